@@ -1,0 +1,553 @@
+using System;
+using System.Text;
+using System.Linq;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using LuaInterface;
+using _Define;
+using UnityEngine;
+
+public class DataParseLua
+{
+    static Dictionary<string, int> BYTE_TYPE;
+    static Dictionary<string, int> SHORT_TYPE;
+    static Dictionary<string, int> INT_TYPE;
+
+    public DataParseLua()
+    {
+    }
+
+    /// <summary>
+    /// 将结构封包成字节  ------>   发包时调用
+    /// </summary>
+    public static byte[] StructToBytes(LuaTable obj)
+    {
+        List<byte> arrays = new List<byte>();
+        for (int i = 0; i < obj.Length; i++)
+        {
+            byte[] value = null;
+            LuaTable table = (LuaTable)obj[i + 1];
+            switch ((string)table["types"])
+            {
+                case "Int32":
+                    {
+                        double str = (double)table["data"];
+                        value = BitConverter.GetBytes((Int32)str);
+                        break;
+                    }
+                case "UInt32":
+                    {
+                        double str1 = (double)table["data"];
+                        value = BitConverter.GetBytes((UInt32)str1);
+                        break;
+                    }
+                case "Byte":
+                    {
+                        value = new byte[1];
+                        value[0] = (byte)((double)table["data"]);
+                        break;
+                    }
+                case "Int16":
+                    {
+                        double str2 = (double)table["data"];
+                        value = BitConverter.GetBytes((Int16)str2);
+                        break;
+                    }
+                case "UInt16":
+                    {
+                        double str3 = (double)table["data"];
+                        value = BitConverter.GetBytes((UInt16)str3);
+                        break;
+                    }
+                case "Int64":
+                    {
+                        double str4 = (double)table["data"];
+                        value = BitConverter.GetBytes((Int64)str4);
+                        break;
+                    }
+                case "LuaByte[]":
+                    {
+                        LuaTable value3 = (LuaTable)table["data"]; 
+                        int num = (int)((double)table["length"]);
+                        value = new byte[num];
+                        for (int i2 = 0; i2 < num; i2++)
+                        {
+                            if (value3[i2 + 1] != null)
+                            {
+                                value[i2] = (byte)((double)value3[i2 + 1]);
+                            }
+                            else
+                            {
+                                value[i2] = 0;
+                            }
+                        }
+                        break;
+                    }
+                case "Byte[]":
+                    {
+                        value = (byte[])table["data"];
+                        int num1 = (int)((double)table["length"]);
+                        if (value.Length != num1)
+                        {
+							byte[] numArray = new byte[num1];
+                            int num2 = (num1 < value.Length ? num1 : value.Length);
+                            Array.Copy(value, 0, numArray, 0, num2);
+                            value = numArray;
+                        }
+                        break;
+                    }
+                case "Int32[]":
+                    {
+                        LuaTable table1 = (LuaTable)table["data"];
+                        int num3 = (int)((double)table["length"]);
+                        List<byte> numArray1 = new List<byte>();
+                        for (int i3 = 1; i3 <= num3; i3++)
+                        {
+                            double num4 = 0;
+                            if (table1[i3] != null)
+                            {
+                                num4 = (double)table1[i3];
+                            }
+                            byte[] bytes = BitConverter.GetBytes((Int32)num4);
+                            numArray1.AddRange(bytes);
+                        }
+                        value = numArray1.ToArray();
+                        break;
+                    }
+                case "UInt32[]":
+                    {
+                        LuaTable value4 = (LuaTable)table["data"];
+                        List<byte> bytes1 = new List<byte>();
+                        int num5 = (int)((double)table["length"]);
+                        for (int j = 1; j <= num5; j++)
+                        {
+                            double num6 = 0;
+                            if (value4[j] != null)
+                            {
+                                num6 = (double)value4[j];
+                            }
+                            byte[] numArray2 = BitConverter.GetBytes((UInt32)num6);
+                            bytes1.AddRange(numArray2);
+                        }
+                        value = bytes1.ToArray();
+                        break;
+                    }
+                case "Int64[]":
+                    {
+                        LuaTable table2 = (LuaTable)table["data"];
+                        List<byte> numArray3 = new List<byte>();
+                        int num7 = (int)((double)table["length"]);
+                        for (int k = 1; k <= num7; k++)
+                        {
+                            double num8 = 0;
+                            if (table2[k] != null)
+                            {
+                                num8 = (double)table2[k];
+                            }
+                            byte[] bytes2 = BitConverter.GetBytes((Int64)num8);
+                            numArray3.AddRange(bytes2);
+                        }
+                        value = numArray3.ToArray();
+                        break;
+                    }
+                case "UInt64[]":
+                    {
+                        LuaTable value5 = (LuaTable)table["data"];
+                        List<byte> bytes3 = new List<byte>();
+                        int num9 = (int)((double)table["length"]);
+                        for (int l = 1; l <= num9; l++)
+                        {
+                            double num10 = 0;
+                            if (value5[l] != null)
+                            {
+                                num10 = (double)value5[l];
+                            }
+                            byte[] numArray4 = BitConverter.GetBytes((UInt64)num10);
+                            bytes3.AddRange(numArray4);
+                        }
+                        value = bytes3.ToArray();
+                        break;
+                    }
+                case "Int16[]":
+                    {
+                        LuaTable table3 = (LuaTable)table["data"];
+                        List<byte> numArray5 = new List<byte>();
+                        int num11 = (int)((double)table["length"]);
+                        for (int m = 1; m <= num11; m++)
+                        {
+                            double num12 = 0;
+                            if (table3[m] != null)
+                            {
+                                num12 = (double)table3[m];
+                            }
+                            byte[] bytes4 = BitConverter.GetBytes((Int16)num12);
+                            numArray5.AddRange(bytes4);
+                        }
+                        value = numArray5.ToArray();
+                        break;
+                    }
+                case "UInt16[]":
+                    {
+                        LuaTable value6 = (LuaTable)table["data"];
+                        List<byte> bytes5 = new List<byte>();
+                        int num13 = (int)((double)table["length"]);
+                        for (int n = 1; n <= num13; n++)
+                        {
+                            double value9 = 0;
+                            if (value6[n] != null)
+                            {
+                                value9 = (double)value6[n];
+                            }
+                            byte[] numArray6 = BitConverter.GetBytes((UInt16)value9);
+                            bytes5.AddRange(numArray6);
+                        }
+                        value = bytes5.ToArray();
+                        break;
+                    }
+               case "Table":
+                    {
+                        LuaTable value7 = (LuaTable)table["data"];
+                        value = StructToBytes(value7);
+                        break;
+                    }
+                case "TableArray":
+                    {
+                        LuaTable table4 = (LuaTable)table["data"];
+                        int num14 = (int)((double)table["length"]);
+                        int luaTableLength = GetLuaTableLength(table4);
+                        for (int o = 1; o <= num14; o++)
+                        {
+                            LuaTable luaTable = (LuaTable)table4[o];
+                            if (luaTable != null)
+                            {
+                                arrays.AddRange(StructToBytes(luaTable));
+                            }
+                            else
+                            {
+                                arrays.AddRange(new byte[luaTableLength]);
+                            }
+                        }
+                        break;
+                    }
+            }
+            if (value != null)
+            {
+                arrays.AddRange(value);
+            }
+        }
+        byte[] numArray7 = arrays.ToArray();
+        return numArray7;
+    }
+
+    /// <summary>
+    /// 字节解析成结构  ------>   收包时调用
+    /// </summary>
+    /// <param name="receiveData">接收到的字节数据</param>
+    /// <param name="luatype">结构体描述</param>
+    /// <param name="start">开始数据位置</param>
+    public static LuaTable BytesToStruct(byte[] receiveData, LuaTable luatype, int start = 0)
+    {
+        LuaState lua = AppFacade.Instance.GetManager<LuaFramework.LuaManager>("LuaScriptMgr").GetLua;
+        LuaTable obj = lua.NewTable();
+        try
+        {
+            for (int i = 0; i < luatype.Length; i++)
+            {
+                LuaTable ts = (LuaTable)luatype[i + 1];
+                string item = (string)ts["names"];
+                switch ((string)ts["types"])
+                {
+                    case "Int32":
+                        {
+                            obj[item] = BitConverter.ToInt32(receiveData, start);
+                            start += 4;
+                            break;
+                        }
+                    case "UInt32":
+                        {
+                            obj[item] = BitConverter.ToUInt32(receiveData, start);
+                            start += 4;
+                            break;
+                        }
+                    case "Byte":
+                        {
+                            obj[item] = receiveData[start];
+                            start++;
+                            break;
+                        }
+                    case "Int16":
+                        {
+                            obj[item] = BitConverter.ToInt16(receiveData, start);
+                            start += 2;
+                            break;
+                        }
+                    case "UInt16":
+                        {
+                            obj[item] = BitConverter.ToUInt16(receiveData, start);
+                            start += 2;
+                            break;
+                        }
+                    case "long":
+                    case "Int64":
+                        {
+                            obj[item] = (double)BitConverter.ToInt64(receiveData, start);
+                            start += 8;
+                            break;
+                        }
+                    case "UInt64":
+                        {
+                            obj[item] = (double)BitConverter.ToUInt64(receiveData, start);
+                            start += 8;
+                            break;
+                        }
+                    case "LuaByte[]":
+                    case "Byte[]":
+                        {
+                            int num = (int)((double)ts["length"]);
+                            byte[] value = new byte[num];
+                            Array.Copy(receiveData, start, value, 0, num);
+                            start = start + num;
+                            obj[item] = value;
+                            break;
+                        }
+                    case "Int32[]":
+                        {
+                            int num1 = (int)((double)ts["length"]);
+                            int[] value1 = new int[num1];
+                            for (int j = 0; j < num1; j++)
+                            {
+                                value1[j] = BitConverter.ToInt32(receiveData, start);
+                                start += 4;
+                            }
+                            obj[item] = value1;
+                            break;
+                        }
+                    case "UInt32[]":
+                        {
+                            int num2 = (int)((double)ts["length"]);
+                            uint[] uInt32 = new UInt32[num2];
+                            for (int k = 0; k < num2; k++)
+                            {
+                                uInt32[k] = BitConverter.ToUInt32(receiveData, start);
+                                start += 4;
+                            }
+                            obj[item] = uInt32;
+                            break;
+                        }
+                    case "Int16[]":
+                        {
+                            int num3 = (int)((double)ts["length"]);
+                            short[] int16 = new short[num3];
+                            for (int l = 0; l < num3; l++)
+                            {
+                                int16[l] = BitConverter.ToInt16(receiveData, start);
+                                start += 2;
+                            }
+                            obj[item] = int16;
+                            break;
+                        }
+                    case "UInt16[]":
+                        {
+                            int num4 = (int)((double)ts["length"]);
+                            ushort[] uInt16 = new ushort[num4];
+                            for (int m = 0; m < num4; m++)
+                            {
+                                uInt16[m] = BitConverter.ToUInt16(receiveData, start);
+                                start += 2;
+                            }
+                            obj[item] = uInt16;
+                            break;
+                        }
+                    case "Int64[]":
+                        {
+                            int num5 = (int)((double)ts["length"]);
+                            double[] int64 = new double[num5];
+                            for (int n = 0; n < num5; n++)
+                            {
+                                int64[n] = BitConverter.ToInt64(receiveData, start);
+                                start += 8;
+                            }
+                            obj[item] = int64;
+                            break;
+                        }
+                    case "UInt64[]":
+                        {
+                            int num6 = (int)((double)ts["length"]);
+                            double[] uInt64 = new double[num6];
+                            for (int i1 = 0; i1 < num6; i1++)
+                            {
+                                uInt64[i1] = BitConverter.ToUInt64(receiveData, start);
+                                start += 8;
+                            }
+                            obj[item] = uInt64;
+                            break;
+                        }
+                    case "Table":
+                        {
+                            LuaTable data = (LuaTable)ts["data"];
+                            obj[item] = BytesToStruct(receiveData, data, start);
+                            start += GetLuaTableLength(data);
+                            break;
+                        }
+                    case "TableArray":
+                        {
+                            LuaTable table = (LuaTable)ts["data"];
+                            int num7 = (int)((double)ts["length"]);
+                            LuaTable ts1 = lua.NewTable();
+                            int luaTableLength = GetLuaTableLength(table);
+                            for (int i2 = 0; i2 < num7; i2++)
+                            {
+                                ts1[i2] = BytesToStruct(receiveData, table, start);
+                                start += luaTableLength;
+                            }
+                            obj[item] = ts1;
+                            break;
+                        }
+                }
+            }
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(" DataParse解析包的时候错误！！  Erro:" + e.ToString());
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// 解析一串结构
+    /// </summary>
+    /// <param name="receiveData">数据</param>
+    /// <param name="luatype">结构名</param>
+    /// <param name="isreadlen">是否需要读取长度</param>
+    public static LuaTable BytesToStructList(byte[] receiveData, LuaTable luatype, bool isreadlen = false)
+    {
+        int len = GetLuaTableLength(luatype);
+        LuaState lua = AppFacade.Instance.GetManager<LuaFramework.LuaManager>("LuaScriptMgr").GetLua;
+        LuaTable obj = lua.NewTable();
+        int num = 0;
+        if (!isreadlen)
+        {
+            num = receiveData.Length / len;
+        }
+        else
+        {
+            if (receiveData.Length < 4)
+            {
+                return null;
+            }
+            num = BitConverter.ToInt32(receiveData, 0);
+            byte[] newarr = new byte[receiveData.Length - 4];
+            Array.Copy(receiveData, 4, newarr, 0, newarr.Length);
+            receiveData = newarr;
+        }
+
+        //防止数据流出边界
+        for (int i = 0; i < num; i++)
+        {
+            if (receiveData.Length < (i + 1) * len)
+            {
+                return null;
+            }
+            byte[] val = new byte[len];
+            Array.Copy(receiveData, i * len, val, 0, len);
+            obj[i + 1] = BytesToStruct(val, luatype);
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// 获取一个luatable定义的长度
+    /// </summary>
+    public static int GetLuaTableLength(LuaTable tb)
+    {
+        if (tb == null)
+        {
+            Debug.LogError("Erro1 : LuaTable is Null!");
+            return 0;
+        }
+        int num = 0;
+        for (int i = 0; i < tb.Length; i++)
+        {
+            if (tb[i + 1] == null)
+            {
+                Debug.LogError("Erro2 " + tb.Length);
+                continue;
+            }
+            LuaTable ts = (LuaTable)tb[i + 1];
+            if (ts == null)
+            {
+                Debug.LogError("Erro3 : LuaTable is Null!");
+                continue;
+            }
+            switch ((string)ts["types"])
+            {
+                case "Int32":
+                case "UInt32":
+                    {
+                        num = num + 4;
+                        break;
+                    }
+                case "Byte":
+                    {
+                        num++;
+                        break;
+                    }
+                case "Int16":
+                case "UInt16":
+                    {
+                        num = num + 2;
+                        break;
+                    }
+                case "Int64":
+                case "UInt64":
+                    {
+                        num = num + 8;
+                        break;
+                    }
+                case "LuaByte[]":
+                case "Byte[]":
+                    {
+                        int num1 = (int)((double)ts["length"]);
+                        num = num + num1;
+                        break;
+                    }
+                case "Int32[]":
+                case "UInt32[]":
+                    {
+                        int num2 = (int)((double)ts["length"]);
+                        num = num + num2 * 4;
+                        break;
+                    }
+                case "Int64[]":
+                case "UInt64[]":
+                    {
+                        int num3 = (int)((double)ts["length"]);
+                        num = num + num3 * 8;
+                        break;
+                    }
+                case "Int16[]":
+                case "UInt16[]":
+                    {
+                        int num4 = (int)((double)ts["length"]);
+                        num = num + num4 * 2;
+                        break;
+                    }
+                case "Table":
+                    {
+                        LuaTable data = (LuaTable)ts["data"];
+                        num += GetLuaTableLength(data);
+                        break;
+                    }
+                case "TableArray":
+                    {
+                        LuaTable table = (LuaTable)ts["data"];
+                        int num5 = (int)((double)ts["length"]);
+                        num += GetLuaTableLength(table) * num5;
+                        break;
+                    }
+            }
+        }
+        return num;
+    }
+
+}
