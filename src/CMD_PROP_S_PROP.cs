@@ -1,4 +1,3 @@
-using DESManager;
 using MyTyper = MyTypeAttribute;
 using _Define;
 using LuaInterface;
@@ -24,7 +23,7 @@ public struct CMD_PROP_S_PROP {
 	
 	public int iPropSex;                                        //对异性使用功能
 
-    public CMD_PROP_S_PROP(int a) {
+    public CMD_PROP_S_PROP(int a) : this() {
         szPropName = new byte[50];
     }
 }

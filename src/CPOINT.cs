@@ -1,4 +1,3 @@
-using DESManager;
 using MyTyper = MyTypeAttribute;
 using _Define;
 using LuaInterface;

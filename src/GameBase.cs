@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using CString;
 using Common;
 using LuaInterface;
 using LuaFramework;

@@ -3,7 +3,6 @@ using System;
 using LuaInterface;
 using Debug = UnityEngine.Debug;
 using LuaFramework;
-using DESManager;
 using LitJson;
 using MyHttp;
 using WebService;

@@ -1,4 +1,3 @@
-using DESManager;
 using MyTyper = MyTypeAttribute;
 using _Define;
 using LuaInterface;
@@ -22,7 +21,7 @@ public struct MSG_LEVEL_REWARDITEM {
 	[MyTyper(16)]
 	public byte[] szPropName;                                        //玩家道具名
 
-    public MSG_LEVEL_REWARDITEM(int a) {
+    public MSG_LEVEL_REWARDITEM(int a) : this() {
         this.szPropName = new byte[16];
     }
 }

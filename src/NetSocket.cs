@@ -127,7 +127,7 @@ public class NetSocket
                     Receive();   //开始接收数据
                     LuaFramework.NetworkManager.ConnectSuccess();
 
-                    SendData(1, 1, 0);   //发送服务器版本验证信息
+                    SendData(1, 1, 0u);   //发送服务器版本验证信息
 
                 }
                 else
@@ -243,7 +243,7 @@ public class NetSocket
                 //复制接收的数据包
                 Array.Copy(DataBuff, ReceiveData, dwHead);
                 byte[] mainMsg;
-                byte[] netHead = DataParse.ReceiveData(ReceiveData, out mainMsg);
+                byte[] netHead = DataParse.ReceiveData(ReceiveData, out mainMsg,28);
 
                 NetMessageHead myHead = DataParse.BytesToStruct<NetMessageHead>(netHead);
                 netdata netData = new netdata

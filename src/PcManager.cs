@@ -1,14 +1,8 @@
-using UnityEngine.SceneManagement;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using System;
 using System.IO;
 using System.Diagnostics;
-using FairyGUI;
-using SimpleJSON;
 using LitJson;
-using DG.Tweening;
 using System.Security.Policy;
 using System.Net.Mime;
 public class PcManager : MonoBehaviour {

@@ -1,5 +1,4 @@
 using _Define;
-using PacketProperty;
 
 
 public class SUserBaseInfo:SUserBankInfo

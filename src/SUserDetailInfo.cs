@@ -1,5 +1,4 @@
 using _Define;
-using PacketProperty;
 using System.Collections.Generic;
 
 public class SUserDetailInfo:SUserBaseInfo

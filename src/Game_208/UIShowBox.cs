@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UDLobby.Common;
 
 namespace Game_208
 {

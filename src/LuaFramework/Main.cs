@@ -2,7 +2,6 @@ using System.Net.Sockets;
 using LuaInterface;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
-using mygame;
 
 namespace LuaFramework {
     public class Main : MonoBehaviour {

@@ -1,5 +1,4 @@
 using Common;
-using LK.Resource;
 using UnityEngine;
 
 namespace _105

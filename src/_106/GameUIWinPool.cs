@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Common;
-using U3DSource;
-using table;
 
 namespace _106
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Common;
-using table;
 
 
 namespace _106

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Common;
-using table;
 using ConfigStatic;
 
 namespace _106

@@ -1,6 +1,5 @@
 using System;
 using System.Security.Cryptography;
-using DESManager;
 using ICSharpCode.SharpZipLib.Zip;
 namespace _110
 {

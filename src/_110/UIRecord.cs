@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Common;
 using UnityEngine;
-using Protocol;
 namespace _110
 {
     /// <summary>

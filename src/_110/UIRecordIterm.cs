@@ -1,6 +1,5 @@
 using UnityEngine;
 using Common;
-using Protocol;
 namespace _110
 {
     /// <summary>

@@ -1,7 +1,5 @@
 using Common;
 using UnityEngine;
-using _001;
-using Protocol;
 
 namespace _201
 {

@@ -1,7 +1,5 @@
 using Common;
 using LitJson;
-using NetWorkService;
-using ResData;
 using UnityEngine;
 
 namespace _303

@@ -3,7 +3,6 @@ using _303;
 using System.Collections.Generic;
 using System;
 using LitJson;
-using CString;
 using Common;
 namespace _303
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Common;
 using Common_Game;
-using vp_Utility;
-using DES;
 using System;
 using System.Linq;
 

@@ -1,12 +1,10 @@
 using Common;
-using Common_Confing;
 using System.Collections.Generic;
 using UnityEngine;
 using Common_Game;
 using System.Collections;
 using System.Text;
 using System;
-using DES;
 
 namespace solrenex
 {

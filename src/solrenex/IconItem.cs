@@ -1,7 +1,6 @@
 using LitJson;
 using System;
 using UnityEngine;
-using Network;
 
 namespace solrenex
 {

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a manager registered on AppFacade.
+/// </summary>
+public interface IManager
+{
+}

@@ -1,0 +1,15 @@
+namespace LuaFramework
+{
+    public static class LuaHelper
+    {
+        public static ResourceManager GetResManager()
+        {
+            return AppFacade.Instance.GetManager<ResourceManager>(ManagerName.Resource);
+        }
+
+        public static GameResourceManager GetGameResManager()
+        {
+            return AppFacade.Instance.GetManager<GameResourceManager>(ManagerName.GameResource);
+        }
+    }
+}

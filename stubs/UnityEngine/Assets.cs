@@ -1,0 +1,396 @@
+// Stand-in for the Unity engine's assets and files: AssetBundle, Resources, textures, PlayerPrefs (a file
+// in the data folder) and WWW/WWWForm over a real HTTP client. Loaded assets are blank placeholders.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public int width;
+        public int height;
+    }
+
+    public class Texture2D : Texture
+    {
+    }
+
+    public class TextAsset : Object
+    {
+        public string text = "";
+        public byte[] bytes = new byte[0];
+    }
+
+    internal static class Placeholders
+    {
+        // A blank asset of the asked type, named by its path.
+        internal static Object Make(string path, Type type)
+        {
+            string name = Path.GetFileNameWithoutExtension(path);
+            if (type == null || type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject go = Engine.MakePlaceholder(name);
+                return typeof(Component).IsAssignableFrom(type) ? (Object)go.GetComponent(type) : go;
+            }
+            if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type))
+            {
+                return null;
+            }
+            Object asset = (Object)Activator.CreateInstance(type, true);
+            asset.name = name;
+            return asset;
+        }
+    }
+
+    public class AssetBundle : Object
+    {
+        internal string path;
+
+        public static AssetBundle LoadFromFile(string path)
+        {
+            if (!File.Exists(path))
+            {
+                Debug.LogError("Unable to open archive file: " + path);
+                return null;
+            }
+            AssetBundle bundle = new AssetBundle();
+            bundle.path = path;
+            bundle.name = Path.GetFileName(path);
+            return bundle;
+        }
+
+        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
+        {
+            AssetBundle bundle = null;
+            if (binary != null)
+            {
+                bundle = new AssetBundle();
+                bundle.name = "memory";
+            }
+            return new AssetBundleCreateRequest(bundle);
+        }
+
+        public Object LoadAsset(string name)
+        {
+            return LoadAsset(name, typeof(Object));
+        }
+
+        public T LoadAsset<T>(string name) where T : Object
+        {
+            return (T)LoadAsset(name, typeof(T));
+        }
+
+        public Object LoadAsset(string name, Type type)
+        {
+            return Placeholders.Make(name, type);
+        }
+
+        public string[] GetAllAssetNames()
+        {
+            return new string[] { Path.GetFileNameWithoutExtension(name) };
+        }
+
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            destroyed = true;
+        }
+    }
+
+    public class AssetBundleCreateRequest : AsyncOperation
+    {
+        readonly AssetBundle m_bundle;
+
+        internal AssetBundleCreateRequest(AssetBundle bundle)
+        {
+            m_bundle = bundle;
+        }
+
+        public AssetBundle assetBundle
+        {
+            get { return m_bundle; }
+        }
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path)
+        {
+            return Placeholders.Make(path, typeof(Object));
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return (T)Placeholders.Make(path, typeof(T));
+        }
+
+        public static Object Load(string path, Type type)
+        {
+            return Placeholders.Make(path, type);
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            return new AsyncOperation();
+        }
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, string> s_values;
+        static string s_file;
+
+        // Kept in "playerprefs.txt" of the data folder, one key=value a line (escaped).
+        static Dictionary<string, string> Values
+        {
+            get
+            {
+                string file = Application.DataFolder + "/playerprefs.txt";
+                if (s_values == null || s_file != file)
+                {
+                    s_file = file;
+                    s_values = new Dictionary<string, string>();
+                    if (File.Exists(file))
+                    {
+                        foreach (string line in File.ReadAllLines(file))
+                        {
+                            int eq = line.IndexOf('=');
+                            if (eq > 0)
+                            {
+                                s_values[Uri.UnescapeDataString(line.Substring(0, eq))] = Uri.UnescapeDataString(line.Substring(eq + 1));
+                            }
+                        }
+                    }
+                }
+                return s_values;
+            }
+        }
+
+        static void Set(string key, string value)
+        {
+            Values[key] = value;
+            Save();
+        }
+
+        public static void Save()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (KeyValuePair<string, string> pair in Values)
+            {
+                sb.Append(Uri.EscapeDataString(pair.Key)).Append('=').Append(Uri.EscapeDataString(pair.Value)).Append('\n');
+            }
+            File.WriteAllText(s_file, sb.ToString());
+        }
+
+        public static bool HasKey(string key)
+        {
+            return Values.ContainsKey(key);
+        }
+
+        public static void DeleteKey(string key)
+        {
+            if (Values.Remove(key))
+            {
+                Save();
+            }
+        }
+
+        public static void DeleteAll()
+        {
+            Values.Clear();
+            Save();
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            Set(key, value.ToString());
+        }
+
+        public static int GetInt(string key)
+        {
+            return GetInt(key, 0);
+        }
+
+        public static int GetInt(string key, int defaultValue)
+        {
+            string s;
+            int v;
+            return Values.TryGetValue(key, out s) && int.TryParse(s, out v) ? v : defaultValue;
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        public static float GetFloat(string key)
+        {
+            return GetFloat(key, 0f);
+        }
+
+        public static float GetFloat(string key, float defaultValue)
+        {
+            string s;
+            float v;
+            return Values.TryGetValue(key, out s) && float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v) ? v : defaultValue;
+        }
+
+        public static void SetString(string key, string value)
+        {
+            Set(key, value ?? "");
+        }
+
+        public static string GetString(string key)
+        {
+            return GetString(key, "");
+        }
+
+        public static string GetString(string key, string defaultValue)
+        {
+            string s;
+            return Values.TryGetValue(key, out s) ? s : defaultValue;
+        }
+    }
+
+    public sealed class WWWForm
+    {
+        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+
+        public void AddField(string fieldName, string value)
+        {
+            fields.Add(new KeyValuePair<string, string>(fieldName, value));
+        }
+
+        public void AddField(string fieldName, int i)
+        {
+            AddField(fieldName, i.ToString());
+        }
+
+        public byte[] data
+        {
+            get
+            {
+                StringBuilder sb = new StringBuilder();
+                foreach (KeyValuePair<string, string> f in fields)
+                {
+                    if (sb.Length > 0)
+                    {
+                        sb.Append('&');
+                    }
+                    sb.Append(Uri.EscapeDataString(f.Key)).Append('=').Append(Uri.EscapeDataString(f.Value ?? ""));
+                }
+                return Encoding.UTF8.GetBytes(sb.ToString());
+            }
+        }
+    }
+
+    // A web request (GET, or POST with a form) run on a real HTTP client; file:// URLs read the file.
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        static readonly HttpClient client = new HttpClient();
+        readonly Task task;
+        byte[] m_bytes;
+        string m_error;
+        AssetBundle m_bundle;
+        public readonly string url;
+
+        public WWW(string url) : this(url, (byte[])null)
+        {
+        }
+
+        public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data)
+        {
+        }
+
+        public WWW(string url, byte[] postData)
+        {
+            this.url = url;
+            task = Task.Run(async () =>
+            {
+                try
+                {
+                    if (url.StartsWith("file://"))
+                    {
+                        m_bytes = File.ReadAllBytes(new Uri(url).LocalPath);
+                        return;
+                    }
+                    if (!url.Contains("://"))
+                    {
+                        m_bytes = File.ReadAllBytes(url);
+                        return;
+                    }
+                    HttpResponseMessage response;
+                    if (postData == null)
+                    {
+                        response = await client.GetAsync(url);
+                    }
+                    else
+                    {
+                        ByteArrayContent content = new ByteArrayContent(postData);
+                        content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
+                        response = await client.PostAsync(url, content);
+                    }
+                    m_bytes = await response.Content.ReadAsByteArrayAsync();
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        m_error = (int)response.StatusCode + " " + response.ReasonPhrase;
+                    }
+                }
+                catch (Exception e)
+                {
+                    m_error = e.InnerException != null ? e.InnerException.Message : e.Message;
+                }
+            });
+        }
+
+        public bool isDone
+        {
+            get { return task.IsCompleted; }
+        }
+
+        public override bool keepWaiting
+        {
+            get { return !task.IsCompleted; }
+        }
+
+        public float progress
+        {
+            get { return isDone ? 1f : 0f; }
+        }
+
+        public string error
+        {
+            get { return isDone ? m_error : null; }
+        }
+
+        public byte[] bytes
+        {
+            get { return isDone && m_bytes != null ? m_bytes : new byte[0]; }
+        }
+
+        public string text
+        {
+            get { return Encoding.UTF8.GetString(bytes); }
+        }
+
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                if (m_bundle == null && isDone && m_error == null)
+                {
+                    m_bundle = new AssetBundle();
+                    m_bundle.name = Path.GetFileName(url);
+                }
+                return m_bundle;
+            }
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

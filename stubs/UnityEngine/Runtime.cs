@@ -1,0 +1,283 @@
+// Stand-in for the Unity engine's Time, Debug, Application, Screen, Input, SystemInfo and LayerMask.
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static readonly Stopwatch clock = Stopwatch.StartNew();
+        static float s_time;
+        static float s_unscaled;
+        static float s_delta;
+        static int s_frames;
+
+        public static float timeScale = 1f;
+        public static float fixedDeltaTime = Engine.FrameTime;
+
+        internal static void Advance(float dt)
+        {
+            s_unscaled += dt;
+            s_delta = dt * timeScale;
+            s_time += s_delta;
+            s_frames++;
+        }
+
+        internal static void Reset()
+        {
+            s_time = s_unscaled = s_delta = 0f;
+            s_frames = 0;
+            timeScale = 1f;
+        }
+
+        public static float time
+        {
+            get { return s_time; }
+        }
+
+        public static float deltaTime
+        {
+            get { return s_delta; }
+        }
+
+        public static float unscaledDeltaTime
+        {
+            get { return Engine.FrameTime; }
+        }
+
+        public static float unscaledTime
+        {
+            get { return s_unscaled; }
+        }
+
+        public static float realtimeSinceStartup
+        {
+            get { return (float)clock.Elapsed.TotalSeconds; }
+        }
+
+        public static int frameCount
+        {
+            get { return s_frames; }
+        }
+    }
+
+    public enum LogType
+    {
+        Error,
+        Assert,
+        Warning,
+        Log,
+        Exception
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.Out.WriteLine(message);
+        }
+
+        public static void Log(object message, Object context)
+        {
+            Log(message);
+        }
+
+        public static void LogFormat(string format, params object[] args)
+        {
+            Log(string.Format(format, args));
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.Out.WriteLine("Warning: " + message);
+        }
+
+        public static void LogWarning(object message, Object context)
+        {
+            LogWarning(message);
+        }
+
+        public static void LogError(object message)
+        {
+            Console.Error.WriteLine("Error: " + message);
+        }
+
+        public static void LogError(object message, Object context)
+        {
+            LogError(message);
+        }
+
+        public static void LogErrorFormat(string format, params object[] args)
+        {
+            LogError(string.Format(format, args));
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Console.Error.WriteLine("Exception: " + exception);
+        }
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+        LinuxEditor = 16,
+        WebGLPlayer = 17
+    }
+
+    public static class Application
+    {
+        static string s_dataFolder;
+
+        // The data folder: set by the start program or a test, else GAME_DATA_DIR, else "data" in the working folder.
+        public static string DataFolder
+        {
+            get
+            {
+                if (s_dataFolder == null)
+                {
+                    string env = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+                    DataFolder = string.IsNullOrEmpty(env) ? Path.Combine(Directory.GetCurrentDirectory(), "data") : env;
+                }
+                return s_dataFolder;
+            }
+            set
+            {
+                s_dataFolder = Path.GetFullPath(value).Replace('\\', '/').TrimEnd('/');
+                Directory.CreateDirectory(s_dataFolder);
+            }
+        }
+
+        public static string dataPath
+        {
+            get { return DataFolder; }
+        }
+
+        public static string persistentDataPath
+        {
+            get { return DataFolder; }
+        }
+
+        public static string streamingAssetsPath
+        {
+            get { return DataFolder + "/StreamingAssets"; }
+        }
+
+        public static string temporaryCachePath
+        {
+            get { return DataFolder + "/Temp"; }
+        }
+
+        public static RuntimePlatform platform
+        {
+            get { return RuntimePlatform.LinuxPlayer; }
+        }
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        public static bool isEditor
+        {
+            get { return false; }
+        }
+
+        public static bool isMobilePlatform
+        {
+            get { return false; }
+        }
+
+        public static int targetFrameRate = -1;
+        public static bool runInBackground;
+
+        public static void Quit()
+        {
+            Engine.QuitRequested = true;
+        }
+
+        public static void OpenURL(string url)
+        {
+            Debug.Log("OpenURL " + url);
+        }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class Screen
+    {
+        public static int width = 1280;
+        public static int height = 720;
+        public static int sleepTimeout = SleepTimeout.SystemSetting;
+    }
+
+    public static class Input
+    {
+        public static Vector3 mousePosition;
+
+        public static bool GetMouseButtonDown(int button)
+        {
+            return false;
+        }
+
+        public static bool GetMouseButtonUp(int button)
+        {
+            return false;
+        }
+
+        public static bool GetMouseButton(int button)
+        {
+            return false;
+        }
+    }
+
+    public static class GUIUtility
+    {
+        public static string systemCopyBuffer = "";
+    }
+
+    // The text editor that the code uses to reach the clipboard.
+    public class TextEditor
+    {
+        public string text = "";
+
+        public void OnFocus()
+        {
+        }
+
+        public void Copy()
+        {
+            GUIUtility.systemCopyBuffer = text;
+        }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier
+        {
+            get { return Environment.MachineName; }
+        }
+    }
+
+    public struct LayerMask
+    {
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+
+        public static int NameToLayer(string layerName)
+        {
+            int i = Array.IndexOf(names, layerName);
+            return string.IsNullOrEmpty(layerName) ? -1 : i;
+        }
+    }
+}
