@@ -26,18 +26,10 @@ namespace Start
             Dictionary<string, string> settings = Settings(args);
             if (settings == null)
             {
-                output.WriteLine("usage: Start [--data DIR] [--lua DIR] [--seconds N] [--server HOST:PORT | --messages FILE]");
+                output.WriteLine("usage: Start [--data DIR] [--lua DIR] [--seconds N] [--server HOST:PORT | --messages FILE] [--game ID]");
                 return 2;
             }
             string value;
-            if (settings.TryGetValue("data", out value))
-            {
-                Application.DataFolder = value;
-            }
-            if (settings.TryGetValue("lua", out value))
-            {
-                LuaInterface.LuaFileUtils.LuaRoot = value;
-            }
             float seconds = settings.TryGetValue("seconds", out value) ? float.Parse(value, System.Globalization.CultureInfo.InvariantCulture) : 3f;
             if (settings.TryGetValue("server", out value))
             {
@@ -50,15 +42,16 @@ namespace Start
                 LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
                 LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, value, (int)seconds + 5);
             }
-
-            Engine.Reset();
-            GameObject root = new GameObject("GameManager");
-            root.AddComponent<LuaFramework.Main>();
+            Boot(settings.TryGetValue("data", out value) ? value : null, settings.TryGetValue("lua", out value) ? value : null);
             Stopwatch clock = Stopwatch.StartNew();
             int frames = (int)Math.Ceiling(seconds / Engine.FrameTime);
             for (int i = 0; i < frames && !Engine.QuitRequested; i++)
             {
                 Engine.Step(1);
+                if (i == 0 && settings.TryGetValue("game", out value))
+                {
+                    EnterGame(value);
+                }
                 int wait = (int)((i + 1) * Engine.FrameTime * 1000 - clock.ElapsedMilliseconds);
                 if (wait > 0)
                 {
@@ -68,6 +61,61 @@ namespace Start
             output.Write(ScenePrinter.Print());
             Engine.Shutdown();
             return 0;
+        }
+
+        /// <summary>
+        /// Sets the folders (null keeps the default) and makes the scene root with LuaFramework.Main.
+        /// </summary>
+        public static GameObject Boot(string dataFolder, string luaFolder)
+        {
+            Engine.Reset();
+            if (dataFolder != null)
+            {
+                Application.DataFolder = dataFolder;
+            }
+            LuaInterface.LuaFileUtils.LuaRoot = luaFolder;
+            GameObject root = new GameObject("GameManager");
+            root.AddComponent<LuaFramework.Main>();
+            return root;
+        }
+
+        /// <summary>
+        /// Enters a game as the hall would: its prefab (a blank placeholder bundle in the data folder)
+        /// is loaded through GameResourceManager and its root gets the components that the game's
+        /// prefab root holds: the folder's GameManager, and its GameUIManager where it has one. The
+        /// game is there a frame later.
+        /// </summary>
+        public static void EnterGame(string game)
+        {
+            uint id;
+            string ns = uint.TryParse(game, out id) ? (id == 208 ? "Game_208" : "_" + game) : game;
+            System.Reflection.Assembly assembly = typeof(CommonBase).Assembly;
+            Type manager = assembly.GetType(ns + ".GameManager");
+            if (manager == null)
+            {
+                UnityEngine.Debug.LogError("no game " + game);
+                return;
+            }
+            Type ui = assembly.GetType(ns + ".GameUIManager");
+            string bundle = game + "/Phone/Prefab/Game/gamegroup.u3d";
+            string file = LuaFramework.Util.DataPath + bundle;
+            if (!File.Exists(file))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllBytes(file, new byte[0]);
+            }
+            LuaFramework.GameResourceManager.GameId = id;
+            LuaFramework.LuaHelper.GetGameResManager().LoadPrefab(bundle, "gamegroup", objs =>
+            {
+                GameObject go = (GameObject)UnityEngine.Object.Instantiate(objs[0]);
+                go.SetActive(false);
+                if (ui != null)
+                {
+                    go.AddComponent(ui);
+                }
+                go.AddComponent(manager);
+                go.SetActive(true);
+            });
         }
 
         static Dictionary<string, string> Settings(string[] args)
