@@ -470,15 +470,14 @@ namespace _102
                 LbWinScore.gameObject.SetActive(true);
                 LbWinScore.text = "+" + GameBase.ParseValue(walletMoney);
                 IconLossOrWinBack.spriteName = "om_jiesuan_guangxiao1";
-                // The "lost" clip plays on the win branch and "win" on the loss branch.
-                EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/lost"));
+                EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/win"));
             }
             else
             {
                 LbLossScore.gameObject.SetActive(true);
                 LbLossScore.text = GameBase.ParseValue(walletMoney) + "";
                 IconLossOrWinBack.spriteName = "om_jiesuan_guangxiao2";
-                EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/win"));
+                EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/lost"));
             }
             // Plays the result animation on the grandparent of the background sprite, the group
             // that holds the result widgets.
