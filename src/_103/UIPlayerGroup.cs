@@ -484,7 +484,7 @@ namespace _103
                 LbWinScore.text = "+" + GameBase.ParseValue(walletMoney);
                 IconLossOrWinBack.spriteName = "om_jiesuan_green";
                 //声音调度
-                EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/lost"));
+                EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/win"));
             }
             else
             {
@@ -492,7 +492,7 @@ namespace _103
                 LbLossScore.text = string.Empty + GameBase.ParseValue(walletMoney);
                 IconLossOrWinBack.spriteName = "om_jiesuan_yellow";
                 //声音调度
-                EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/win"));
+                EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/lost"));
             }
             IconLossOrWinBack.transform.parent.parent.gameObject.GetComponent<Animation>().Play();
             // The service tax is subtracted from the balance on every result, win or loss.

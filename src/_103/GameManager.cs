@@ -1,0 +1,441 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Common;
+using Common_Game;
+
+namespace _103
+{
+    /// <summary>
+    /// 通比牛牛的消息接收者，也是桌面：五个座位、时钟、开牌按钮、规则与奖池界面都在游戏根节点下
+    /// </summary>
+    public class GameManager : GameBase
+    {
+        public static GameManager Instance;
+
+        /// <summary>
+        /// 本局服务费（结算消息带来）
+        /// </summary>
+        public int ServeTax;
+
+        private UIPlayerGroup[] seats = new UIPlayerGroup[5];
+        private SUserBaseInfo[] users = new SUserBaseInfo[5];
+        private UIClock clock;
+        private UIRule uiRule;
+        private GameUIJiangChi uiJiangChi;
+        private GameUIWinPool uiWinPool;
+        private GamePlayerInfor uiPlayerInfo;
+        private UILabel LbJiangChi;
+        private GameObject BtnJiangChi;
+        private GameObject BtnKaiPai;
+
+        private long poolMoney;
+        private int iTax;
+        private List<JiangChiInfo> jiangChiList = new List<JiangChiInfo>();
+
+        void Start()
+        {
+            Instance = this;
+            uDeskPeople = 5;
+            AudioGameManager audio = new GameObject("AudioManager").AddComponent<AudioGameManager>();
+            audio.InitUi();
+            UICommonHelp.SetParent(gameObject, audio.gameObject);
+
+            for (int i = 0; i < seats.Length; i++)
+            {
+                seats[i] = UICommonHelp.FindChildByName<UIPlayerGroup>(gameObject, "Playeritems/" + i);
+                seats[i].StartCardPosition = Config.StartCardPosition[i];
+                seats[i].InstanceChouMaPos = Config.InstanceChouMaPos[i];
+                seats[i].ChouMaToPosRange = Config.ChouMaToPosRange[i];
+                int view = i;
+                UIEventListener.Get(UICommonHelp.FindChildByName(seats[i].gameObject, "IconHeadBox/ImHead").gameObject).onClick = go => ShowPlayerInfo(view);
+            }
+            seats[0].IsMyselfGroup = 0;
+
+            clock = UICommonHelp.FindChildByName<UIClock>(gameObject, "TipsGroup/LbTime");
+            uiRule = UICommonHelp.FindChildByName<UIRule>(gameObject, "GameHelp");
+            uiJiangChi = UICommonHelp.FindChildByName<GameUIJiangChi>(gameObject, "Game_JiangChi");
+            uiWinPool = UICommonHelp.FindChildByName<GameUIWinPool>(gameObject, "Game_JiangChi_Win");
+            uiPlayerInfo = UICommonHelp.FindChildByName<GamePlayerInfor>(gameObject, "GamePlayerInfor");
+            BtnJiangChi = UICommonHelp.FindChildByName(gameObject, "BtnJiangChi").gameObject;
+            LbJiangChi = UICommonHelp.FindChildByName<UILabel>(gameObject, "BtnJiangChi/Label_Coin");
+            UIEventListener.Get(BtnJiangChi).onClick = OnBtnJiangChi;
+            UIEventListener.Get(UICommonHelp.FindChildByName(gameObject, "Btn_Group/BtnRule").gameObject).onClick = OnBtnRule;
+            BtnKaiPai = UICommonHelp.FindChildByName(gameObject, "Btn_Group/BtnKaiPai").gameObject;
+            UIEventListener.Get(BtnKaiPai).onClick = OnBtnKaiPai;
+
+            UICommonHelp.SetActiveStatus(false, clock.gameObject, uiRule.gameObject, uiJiangChi.gameObject, uiWinPool.gameObject, uiPlayerInfo.gameObject, BtnKaiPai);
+            if (MyUserInfo.iDeskStation < uDeskPeople)
+            {
+                Action_UserSit(MyUserInfo);
+            }
+            Action_ResetBGVolume();
+            EventManager.Instance.Excute(AUDIOMANAGER.PLAYBGSOURCE, new EventParams("cheerful"));
+            GameBase_StartListenData();
+        }
+
+        public override void HandleData(_Define.NetMessageHead headStruct, byte[] dataMsg)
+        {
+            if (headStruct.dwMainID != (uint)GameRoomConfig.NetMsgMain.ASS_GR_GAME_BASE)
+            {
+                return;
+            }
+            switch ((GAME_MSG_TYPE)headStruct.dwAssistantID)
+            {
+                case GAME_MSG_TYPE.GM_SUB_GAMESTATION:
+                    if (dataMsg.Length > 0)
+                    {
+                        GameStation((GAME_STATE)dataMsg[0], dataMsg);
+                    }
+                    break;
+                case GAME_MSG_TYPE.GM_SUB_BEGIN:
+                    ResetRound();
+                    for (int i = 0; i < seats.Length; i++)
+                    {
+                        if (users[i] != null)
+                        {
+                            seats[i].PlayBetTweenPos();
+                        }
+                    }
+                    break;
+                case GAME_MSG_TYPE.GM_SUB_SENDCARD:
+                    if (IsMatchLength<CMD_GM_SendCard>(dataMsg))
+                    {
+                        CMD_GM_SendCard send = DataParse.BytesToStruct<CMD_GM_SendCard>(dataMsg);
+                        byte[] cards = new byte[send.iCardCount];
+                        Array.Copy(send.bCard, cards, cards.Length);
+                        SendCard(cards);
+                    }
+                    break;
+                case GAME_MSG_TYPE.GM_SUB_OPENCARD:
+                    if (IsMatchLength<CMD_GM_Begin_OpenCard>(dataMsg))
+                    {
+                        CMD_GM_Begin_OpenCard open = DataParse.BytesToStruct<CMD_GM_Begin_OpenCard>(dataMsg);
+                        seats[0].InitCards(open.bCardHand);
+                        seats[0].ShowOrHideAllCards(true);
+                        BtnKaiPai.SetActive(true);
+                    }
+                    break;
+                case GAME_MSG_TYPE.GM_SUB_OPENCARD_RESULT:
+                    if (IsMatchLength<CMD_GM_OpenCard_Result>(dataMsg))
+                    {
+                        CMD_GM_OpenCard_Result open = DataParse.BytesToStruct<CMD_GM_OpenCard_Result>(dataMsg);
+                        if (View(open.uDeskStation) == 0)
+                        {
+                            BtnKaiPai.SetActive(false);
+                        }
+                        seats[View(open.uDeskStation)].KaiPai(false, open.bCard, open.iCardType);
+                    }
+                    break;
+                case GAME_MSG_TYPE.GM_SUB_CONTINUE_SETTLEMENT:
+                    if (IsMatchLength<GameCutStruct>(dataMsg))
+                    {
+                        Settlement(DataParse.BytesToStruct<GameCutStruct>(dataMsg));
+                    }
+                    break;
+                case GAME_MSG_TYPE.GM_SUB_CONTINUE:
+                    SendAgree();
+                    break;
+                case GAME_MSG_TYPE.SUB_GM_POOLDATA_FRESH:
+                    if (IsMatchLength<CMD_GR_PoolData_Fresh>(dataMsg))
+                    {
+                        SetPool(DataParse.BytesToStruct<CMD_GR_PoolData_Fresh>(dataMsg).iPoolMoney);
+                    }
+                    break;
+                case GAME_MSG_TYPE.SUB_GM_POOL_DISTRIBUTE:
+                    PoolDistribute(DataParse.ByteListToStructList<CMD_GR_PoolData_Distrubute>(dataMsg, DataParse.GetStructLength<CMD_GR_PoolData_Distrubute>()));
+                    break;
+                case GAME_MSG_TYPE.SUB_GM_POOL_CONFIG:
+                    if (IsMatchLength<CMD_GR_PoolConfig>(dataMsg))
+                    {
+                        CMD_GR_PoolConfig config = DataParse.BytesToStruct<CMD_GR_PoolConfig>(dataMsg);
+                        iTax = config.Tax;
+                        uiJiangChi.SetPlane(config.CardTypePro);
+                        BtnJiangChi.SetActive(config.cbPoolSwitch != 0);
+                    }
+                    break;
+                case GAME_MSG_TYPE.SUB_GM_POOL_RECORD:
+                    jiangChiList.Clear();
+                    foreach (SUB_GM_PoolRecord record in DataParse.ByteListToStructList<SUB_GM_PoolRecord>(dataMsg, DataParse.GetStructLength<SUB_GM_PoolRecord>()))
+                    {
+                        jiangChiList.Add(new JiangChiInfo() { UserName = CommonManager.ByteArrayToString(record.sName), DataTime = System.Text.Encoding.ASCII.GetString(record.sTime).TrimEnd('\0'), UserImageNO = record.cbFace, WinMoney = record.iPoolMoney.ToString(), CardType = record.bCardType });
+                    }
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 断线重连或进入时的游戏状态
+        /// </summary>
+        private void GameStation(GAME_STATE state, byte[] dataMsg)
+        {
+            ResetRound();
+            switch (state)
+            {
+                case GAME_STATE.GS_WAIT_SETGAME:
+                case GAME_STATE.GS_WAIT_ARGEE:
+                    if (IsMatchLength<CMD_GM_Station_Agree>(dataMsg))
+                    {
+                        CMD_GM_Station_Agree agree = DataParse.BytesToStruct<CMD_GM_Station_Agree>(dataMsg);
+                        iTax = agree.iTax;
+                        SetPool(agree.iActiveRewardVaul);
+                        SendAgree();
+                    }
+                    break;
+                case GAME_STATE.GS_FAPAI:
+                    if (IsMatchLength<CMD_GM_Station_SendCard>(dataMsg))
+                    {
+                        CMD_GM_Station_SendCard send = DataParse.BytesToStruct<CMD_GM_Station_SendCard>(dataMsg);
+                        iTax = send.iTax;
+                        SetPool(send.iActiveRewardVaul);
+                        SendCard(send.iUserCardList);
+                        ShowClock(send.iLeaveTime);
+                    }
+                    break;
+                case GAME_STATE.GS_BIPAI:
+                    if (IsMatchLength<CMD_GM_Station_OpenCard>(dataMsg))
+                    {
+                        CMD_GM_Station_OpenCard open = DataParse.BytesToStruct<CMD_GM_Station_OpenCard>(dataMsg);
+                        iTax = open.iTax;
+                        SetPool(open.iActiveRewardVaul);
+                        for (int i = 0; i < open.bIsDo.Length; i++)
+                        {
+                            if (open.bIsDo[i] == 0)
+                            {
+                                continue;
+                            }
+                            UIPlayerGroup seat = seats[View(i)];
+                            seat.InitCards(open.iUserCardList[i].data);
+                            seat.ShowOrHideAllCards(true);
+                            if (open.iDoShowCard[i] != 0)
+                            {
+                                seat.SetCardNtUp(open.CardNN[i].data);
+                                seat.ShowNiuPai(open.iCardType[i]);
+                            }
+                        }
+                        BtnKaiPai.SetActive(MyStation() < 5 && open.bIsDo[MyStation()] != 0 && open.iDoShowCard[MyStation()] == 0);
+                        ShowClock(open.iLeaveTime);
+                    }
+                    break;
+                case GAME_STATE.GS_WAIT_NEXT:
+                    if (IsMatchLength<CMD_GM_Station_Next>(dataMsg))
+                    {
+                        CMD_GM_Station_Next next = DataParse.BytesToStruct<CMD_GM_Station_Next>(dataMsg);
+                        iTax = next.iTax;
+                        SetPool(next.iActiveRewardVaul);
+                        SendAgree();
+                    }
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 一局开始：清掉上一局的牌和结算
+        /// </summary>
+        private void ResetRound()
+        {
+            for (int i = 0; i < seats.Length; i++)
+            {
+                seats[i].ResetReadyPlayerGroup();
+            }
+            BtnKaiPai.SetActive(false);
+        }
+
+        /// <summary>
+        /// 发牌：自己的牌正面朝上可摸起，桌上其他人是牌背
+        /// </summary>
+        private void SendCard(byte[] myCards)
+        {
+            for (int i = 0; i < seats.Length; i++)
+            {
+                if (i == 0)
+                {
+                    seats[i].InitCards(myCards);
+                    seats[i].SetIsCanHit(true);
+                }
+                else if (users[i] != null)
+                {
+                    seats[i].InitCards(new byte[5]);
+                }
+                else
+                {
+                    continue;
+                }
+                seats[i].ShowOrHideReadyTishi(0);
+                seats[i].ShowOrHideAllCards(true);
+            }
+        }
+
+        private void Settlement(GameCutStruct cut)
+        {
+            ServeTax = cut.iFuWuFeiMoney;
+            BtnKaiPai.SetActive(false);
+            for (int i = 0; i < cut.iCountCard.Length; i++)
+            {
+                if (cut.iCountCard[i] > 0)
+                {
+                    seats[View(i)].ShowWinLost(cut.iTurePoint[i]);
+                }
+            }
+            ShowClock(cut.iEndTimes);
+        }
+
+        private void SetPool(long money)
+        {
+            poolMoney = money;
+            LbJiangChi.text = GameBase.ParseValue(poolMoney);
+            if (uiJiangChi.gameObject.activeSelf)
+            {
+                uiJiangChi.UpdatePoolData(poolMoney);
+            }
+        }
+
+        /// <summary>
+        /// 奖池发奖：获奖者加钱，本桌获奖者弹出获奖界面，并记入奖池记录
+        /// </summary>
+        private void PoolDistribute(List<CMD_GR_PoolData_Distrubute> list)
+        {
+            List<PoolPrizeInfo> prizeList = new List<PoolPrizeInfo>();
+            foreach (CMD_GR_PoolData_Distrubute distrubute in list)
+            {
+                SUserBaseInfo user = GetUserItemInfoById((int)distrubute.uUserId);
+                if (user == null)
+                {
+                    continue;
+                }
+                if (user.iDeskNO == MyUserInfo.iDeskNO && user.iDeskStation < uDeskPeople)
+                {
+                    UIPlayerGroup seat = seats[View(user.iDeskStation)];
+                    seat.UpDatePool(distrubute.uPoolMoney);
+                    byte[] cards = new byte[5];
+                    for (int i = 0; i < cards.Length; i++)
+                    {
+                        cards[i] = seat.GetCardData(i);
+                    }
+                    prizeList.Add(new PoolPrizeInfo() { UserName = user.szNickName, UserImageNO = user.iImageNO, WinMoney = distrubute.uPoolMoney.ToString(), uCardType = (int)distrubute.uCardType, CardData = cards });
+                }
+                if (jiangChiList.Count >= 10)
+                {
+                    jiangChiList.RemoveAt(0);
+                }
+                jiangChiList.Add(new JiangChiInfo() { UserName = user.szNickName, UserImageNO = user.iImageNO, WinMoney = distrubute.uPoolMoney.ToString(), CardType = (int)distrubute.uCardType, DataTime = DateTime.Now.ToString("HH:mm:ss") });
+            }
+            if (prizeList.Count > 0)
+            {
+                uiWinPool.gameObject.SetActive(true);
+                uiWinPool.ShowUi();
+                uiWinPool.UpdateUI(prizeList);
+            }
+            if (uiJiangChi.gameObject.activeSelf)
+            {
+                uiJiangChi.UpdateUI(jiangChiList);
+            }
+        }
+
+        private void ShowClock(int time)
+        {
+            clock.gameObject.SetActive(true);
+            clock.StartClock(time, null);
+        }
+
+        /// <summary>
+        /// 同意开始（准备），底注飞出
+        /// </summary>
+        private void SendAgree()
+        {
+            seats[0].ShowOrHideReadyTishi(2);
+            SendGameData((int)GameRoomConfig.NetMsgMain.ASS_GR_GAME_BASE, (int)ASS_MSG_TYPE.SUB_GM_AGREE_INGAME);
+        }
+
+        private void OnBtnKaiPai(GameObject go)
+        {
+            BtnKaiPai.SetActive(false);
+            SendGameData((int)GameRoomConfig.NetMsgMain.ASS_GR_GAME_BASE, (int)GAME_MSG_TYPE.GM_SUB_OPENCARD);
+        }
+
+        private void OnBtnJiangChi(GameObject go)
+        {
+            uiJiangChi.gameObject.SetActive(true);
+            uiJiangChi.ShowUi(poolMoney);
+            uiJiangChi.UpdateUI(jiangChiList);
+        }
+
+        private void OnBtnRule(GameObject go)
+        {
+            uiRule.gameObject.SetActive(true);
+            uiRule.ShowUi(iTax);
+        }
+
+        private void ShowPlayerInfo(int view)
+        {
+            SUserBaseInfo user = users[view];
+            if (user == null)
+            {
+                return;
+            }
+            uiPlayerInfo.gameObject.SetActive(true);
+            uiPlayerInfo.Show(new PlayerInfo() { UserId = user.uiUserID, UserImageNO = (int)user.iImageNO, iPhotoFrame = user.iPhotoFrame, UserName = user.szNickName, UserMoney = user.iMoney, szGameSign = user.szGameSign, iWinCount = user.iWinCount, iLostCount = user.iLostCount });
+        }
+
+        // 用户进入
+        public override void Action_UserSit(SUserBaseInfo userInfo)
+        {
+            if (userInfo.iDeskStation >= uDeskPeople)
+            {
+                return;
+            }
+            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            UserBaseInfo.Add(userInfo);
+            int view = View(userInfo.iDeskStation);
+            users[view] = userInfo;
+            seats[view].gameObject.SetActive(true);
+            seats[view].ResetPlayerGroup(userInfo);
+        }
+
+        public override void Action_UserLeft(SUserBaseInfo userInfo)
+        {
+            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            if (userInfo.iDeskStation < uDeskPeople)
+            {
+                users[View(userInfo.iDeskStation)] = null;
+                seats[View(userInfo.iDeskStation)].gameObject.SetActive(false);
+            }
+        }
+
+        // 刷新用户信息
+        public override void Action_RefleshUserInfo(SUserBaseInfo userInfo)
+        {
+            if (userInfo.iDeskStation < uDeskPeople)
+            {
+                seats[View(userInfo.iDeskStation)].SetMoney(userInfo.iMoney);
+            }
+        }
+
+        /// <summary>
+        /// 服务器座位号转成界面座位（0是自己）；还没坐下时按服务器座位显示
+        /// </summary>
+        private int View(int station)
+        {
+            return MyStation() < uDeskPeople ? GetPlayerDirectionView(station) : station;
+        }
+
+        private int MyStation()
+        {
+            return MyUserInfo.iDeskStation;
+        }
+
+        /// <summary>
+        /// 消息体比结构体短时丢弃
+        /// </summary>
+        private bool IsMatchLength<T>(byte[] dataMsg)
+        {
+            int length = DataParse.GetStructLength<T>();
+            if (dataMsg.Length < length)
+            {
+                Debug.LogError("len not match! clent=" + length + " server=" + dataMsg.Length);
+                return false;
+            }
+            return true;
+        }
+    }
+}
