@@ -419,11 +419,11 @@ namespace _105
             EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams(GetAudioClipPath("nn" + cardType)));
 
             // For these types the five cards stay in one row.
-            if (cardType == (int)EnumUtils.NiuCardTypes.noNiu
-                || cardType == (int)EnumUtils.NiuCardTypes.Niu5
-                || cardType == (int)EnumUtils.NiuCardTypes.Niu10
-                || cardType == (int)EnumUtils.NiuCardTypes.NiuHulu
-                || cardType == (int)EnumUtils.NiuCardTypes.NiuBomb)
+            if (cardType == (int)EnumUtils.NiuCardTypes.NO_POINT
+                || cardType == (int)EnumUtils.NiuCardTypes.BULL_WUHUANIU
+                || cardType == (int)EnumUtils.NiuCardTypes.BULL_WUXIAONIU
+                || cardType == (int)EnumUtils.NiuCardTypes.BULL_HULU
+                || cardType == (int)EnumUtils.NiuCardTypes.BULL_SIZHA)
             {
                 InitCards(cardData, 5, GoCardGroup);
             }
@@ -481,15 +481,14 @@ namespace _105
         /// </summary>
         public void ShowWinLost(long walletMoney)
         {
-            // Zero counts as a win. The win sprite plays the "lost" clip and the loss sprite plays
-            // the "win" clip.
+            // Zero counts as a win.
             if (walletMoney >= 0)
             {
                
                     LbWinScore.gameObject.SetActive(true);
                     LbWinScore.text = "+" + GameBase.ParseValue(walletMoney);
                     IconLossOrWinBack.spriteName = "icon_jsnbr_box1";
-                    EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/lost"));
+                    EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/win"));
                
             }
             else
@@ -498,7 +497,7 @@ namespace _105
                     LbLossScore.gameObject.SetActive(true);
                     LbLossScore.text = GameBase.ParseValue(walletMoney);
                     IconLossOrWinBack.spriteName = "icon_jsnbr_box2";
-                    EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/win"));
+                    EventManager.Instance.Excute(AUDIOMANAGER.PLAYSOURCE, new EventParams("Game/Effect/lost"));
                 
             }
             GoLoseOrWinObj.SetActive(true);
