@@ -1,5 +1,5 @@
 using Common;
-using GameDefine;
+using static _106.GameDefine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

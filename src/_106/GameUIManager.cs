@@ -1684,9 +1684,7 @@ namespace _106
                 Array.Copy(dataMsg, a * len, temp, 0, len);
                 GameDefine.CMD_GR_PoolData_Distrubute distrubute = DataParse.BytesToStruct<GameDefine.CMD_GR_PoolData_Distrubute>(temp);
                 SUserBaseInfo user = GameManager.Instance.GetUserItemInfoById((int)distrubute.uUserId); //获取用户信息
-                // An unknown user id stops the whole parse. Later records are skipped, and neither
-                // the list refresh nor the win popup runs.
-                if (user == null) return;
+                if (user == null) continue;
                 if (CommonBase.MyUserInfo.iDeskNO == distrubute.uDeskId)//自己的桌子
                 {
                     int uiSit = GameManager.Instance.GetPlayerDirectionView(user.iDeskStation);

@@ -1,0 +1,138 @@
+using UnityEngine;
+
+namespace _106
+{
+    /// <summary>
+    /// 扎金花的消息接收：解析游戏消息交给GameUIManager，保存1001带来的房间设置
+    /// </summary>
+    public class GameManager : GameBase
+    {
+        private static GameManager instance;
+        public static GameManager Instance
+        {
+            get
+            {
+                // GameUIManager on the same root wakes first and asks for it
+                if (instance == null)
+                {
+                    instance = FindObjectOfType<GameManager>();
+                }
+                return instance;
+            }
+        }
+
+        public int[] iAddNote = new int[GameDefine.ADDNOTE_COUNT];
+        public int iBaseNote;
+        public int iMaxGameCount;
+        public int iThinkOperateTick;      //毫秒
+        public int iCompareCardTick;       //毫秒
+        public int iStuffyCardCount;
+        public int iNextGameTick;          //毫秒
+
+        void Start()
+        {
+            uDeskPeople = GameDefine.PLAY_COUNT;
+        }
+
+        public override void HandleData(_Define.NetMessageHead headStruct, byte[] dataMsg)
+        {
+            if (headStruct.dwMainID != (uint)GameRoomConfig.NetMsgMain.ASS_GR_GAME_BASE)
+            {
+                return;
+            }
+            GameUIManager ui = GameUIManager.Instance;
+            switch ((int)headStruct.dwAssistantID)
+            {
+                case GameDefine.ASS_GM_GAME_STATION:
+                    GameDefine.CMD_GM_Station_Note station = DataParse.BytesToStruct<GameDefine.CMD_GM_Station_Note>(dataMsg);
+                    GameDefine.CMD_GM_Station_Base gmStation = station.GmStation;
+                    if (gmStation.iAddNote != null)
+                    {
+                        iAddNote = gmStation.iAddNote;
+                    }
+                    iBaseNote = gmStation.iBaseNote;
+                    iMaxGameCount = gmStation.iMaxGameCount;
+                    iThinkOperateTick = gmStation.iThinkOperateTick;
+                    iCompareCardTick = gmStation.iCompareCardTick;
+                    iStuffyCardCount = gmStation.iStuffyCardCount;
+                    iNextGameTick = gmStation.iNextGameTick;
+                    if (gmStation.bEnableLookCard != null)
+                    {
+                        for (int i = 0; i < GameDefine.PLAY_COUNT; i++)
+                        {
+                            ui.bEnableLookCard[i] = gmStation.bEnableLookCard[i] == 1;
+                        }
+                    }
+                    ui.SetNtDeskStation(gmStation.cbNtDeskStation);
+                    if (gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_NOTE || gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_COMPARE)
+                    {
+                        ui.SetContorNowPlayer(station);
+                    }
+                    break;
+                case GameDefine.GM_SUB_SENDCARD:
+                    GameDefine.CMD_GM_SendCard sendCard = DataParse.BytesToStruct<GameDefine.CMD_GM_SendCard>(dataMsg);
+                    ui.SetNtDeskStation(sendCard.cbNtDeskStation);
+                    ui.SendCard(sendCard);
+                    break;
+                case GameDefine.GM_SUB_NOTE_NOTICE:
+                    ui.NoteNotice(DataParse.BytesToStruct<GameDefine.CMD_GM_NoteNotice>(dataMsg));
+                    break;
+                case GameDefine.GM_SUB_NOTE_RESULT:
+                    ui.NoteResult(DataParse.BytesToStruct<GameDefine.CMD_GM_NoteResult>(dataMsg));
+                    break;
+                case GameDefine.GM_SUB_LOOKCARD:
+                    ui.LookCard(DataParse.BytesToStruct<GameDefine.CMD_GM_LookCard>(dataMsg));
+                    break;
+                case GameDefine.GM_SUB_COMPARECARD:
+                    ui.ComPare(DataParse.BytesToStruct<GameDefine.CMD_GM_CompareCard>(dataMsg));
+                    break;
+                case GameDefine.CMD_GM_ACCOUNT:
+                    ui.ShowAccount(DataParse.BytesToStruct<GameDefine.CMD_GM_Account>(dataMsg));
+                    break;
+                case GameDefine.CMD_GM_ENABLE_LOOKCARD:
+                    GameDefine.CMD_GM_Enable_LookCard enable = DataParse.BytesToStruct<GameDefine.CMD_GM_Enable_LookCard>(dataMsg);
+                    ui.bEnableLookCard[enable.cbDeskStation] = enable.cbEnable == 1;
+                    if (enable.cbEnable == 1)
+                    {
+                        ui.IsShowCard(enable.cbDeskStation);
+                    }
+                    break;
+                case GameDefine.GM_SUB_SHOWCARD:
+                    ui.ShowCard(DataParse.BytesToStruct<GameDefine.ShowCardData>(dataMsg));
+                    break;
+                case GameDefine.SUB_GM_POOLDATA_FRESH:
+                    ui.PoolDataRefresh(DataParse.BytesToStruct<GameDefine.CMD_GR_PoolData_Fresh>(dataMsg).iPoolMoney);
+                    break;
+                case GameDefine.SUB_GM_POOL_DISTRIBUTE:
+                    ui.PoolDataDistrubute(dataMsg);
+                    break;
+                case GameDefine.SUB_GM_POOL_CONFIG:
+                    GameDefine.CMD_GR_PoolConfig config = DataParse.BytesToStruct<GameDefine.CMD_GR_PoolConfig>(dataMsg);
+                    ui.PoolConfig(config.CardTypePro, config.Tax, config.iFetchPercent);
+                    ui.SetBtnJiangChiState(config.cbPoolSwitch == 1);
+                    break;
+                case GameDefine.SUB_GM_POOL_RECORD:
+                    ui.PoolRecord(dataMsg);
+                    break;
+            }
+        }
+
+        public override void Action_UserSit(SUserBaseInfo userInfo)
+        {
+            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            UserBaseInfo.Add(userInfo);
+            GameUIManager.Instance.PlayerSit(userInfo);
+        }
+
+        public override void Action_UserLeft(SUserBaseInfo userInfo)
+        {
+            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            GameUIManager.Instance.PlayerLeft(userInfo);
+        }
+
+        public override void Action_RefleshUserInfo(SUserBaseInfo userInfo)
+        {
+            GameUIManager.Instance.UdataUserInfo(userInfo);
+        }
+    }
+}
