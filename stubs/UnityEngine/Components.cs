@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public AnimationClip clip
         {
-            get { return m_clip; }
+            get { return m_clip ?? (gameObject != null && gameObject.placeholder ? GetClip("") : null); }
             set
             {
                 m_clip = value;
