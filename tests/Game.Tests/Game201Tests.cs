@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using _201;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Game201Tests
+    {
+        static GameManager Enter(int seat)
+        {
+            GameTable.Enter("201");
+            CommonBase.MyUserInfo.iDeskStation = seat;
+            // the config's item array is not one that DataParse packs: its bytes are put together here
+            List<byte> config = new List<byte>(BitConverter.GetBytes((short)10));
+            config.AddRange(Enumerable.Range(1, 10).SelectMany(i => BitConverter.GetBytes(i * 10)));
+            config.AddRange(new short[] { 1, 1, 1, 2, 2, 2, 3, 3, 3, 3 }.SelectMany(n => BitConverter.GetBytes(n)));
+            config.AddRange(BitConverter.GetBytes(20));
+            config.AddRange(Enumerable.Range(1, 22).SelectMany(k => DataParse.StructToBytes(new CMD_GM_FishConfigItem { btFishKind = (byte)k, nBaseMultiple = (short)(k * 20), nFishWidth = 80, nFishHeight = 60 })));
+            config.AddRange(new byte[13]);
+            GameTable.Receive(GameManager.Instance, 1010, config.ToArray());
+            GameTable.Receive(GameManager.Instance, 1000, new CMD_GM_CurrentGameScene { btCureSeaSceneKind = 1 });
+            return GameManager.Instance;
+        }
+
+        static Fish Trace(byte kind, uint id, params short[] xys)
+        {
+            List<byte> body = new List<byte>(DataParse.StructToBytes(new CMD_GM_S_FishTrajectory { btFishKind = kind, dwFishID = id, nInitCount = (short)(xys.Length / 3) }));
+            for (int i = 0; i < xys.Length; i += 3)
+            {
+                body.AddRange(DataParse.StructToBytes(new CMD_GM_FishTrajectoryPoint { nInitX = xys[i], nInitY = xys[i + 1], nSpead = xys[i + 2] }));
+            }
+            GameTable.Receive(GameManager.Instance, 1012, body.ToArray());
+            Transform fishes = GameUIManager.Instance.Parent_Fish;
+            return fishes.GetChild(fishes.childCount - 1).GetComponent<Fish>();
+        }
+
+        static UIPlayerGroup Seat(int view)
+        {
+            return GameUIManager.Instance.Parent_FirstUI.Find("PlayerGroup" + view).GetComponent<UIPlayerGroup>();
+        }
+
+        static CMD_GM_S_ShootFish Catch(byte chair, ushort bullet, uint fish, byte kind, long score, short more)
+        {
+            return new CMD_GM_S_ShootFish { wChairID = chair, dwBulletID = bullet, dwFishID = fish, btFishKind = kind, iFishScore = score, nFloatFishCount = more };
+        }
+
+        [Fact]
+        public void AnotherSeatShootsAndCatchesAFishThatSwamItsTrace()
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 1, iMoney = 1000 });
+            Fish fish = Trace(4, 77, 0, 450, 50, 720, 450, 50);
+            GameTable.Receive(game, 1003, new CMD_GM_S_ShootCannon { wChairID = 1, fAngle = -120, byCannonLevelIndex = 2, dwBulletID = 9 });
+            Bullet bullet = Seat(1).DicBullets[9];
+            Vector3 bulletFrom = bullet.transform.localPosition;
+            Engine.Step(50);
+
+            Assert.InRange(fish.transform.localPosition.x, -568 + 100, -568 + 200);
+            Assert.Equal(120f, Mathf.Atan2(bullet.transform.localPosition.y - bulletFrom.y, bullet.transform.localPosition.x - bulletFrom.x) * Mathf.Rad2Deg, 1);
+            Assert.Equal("970", Seat(1).UILbl_Money.text);
+
+            GameTable.Receive(game, 1005, Catch(1, 9, 77, 4, 400, 0));
+            Assert.True(fish.IsDead);
+            Assert.False(bullet.gameObject.activeSelf);
+            Transform net = GamePoolManager.Instance.NetSpawnPool.transform.GetChild(0);
+            Assert.True(net.gameObject.activeSelf);
+            Transform gold = GamePoolManager.Instance.GoldSpawnPool.transform.GetChild(0);
+            Assert.True(gold.gameObject.activeSelf);
+            Engine.Step(250);
+
+            Assert.False(fish);
+            Assert.False(net.gameObject.activeSelf);
+            Assert.False(gold.gameObject.activeSelf);
+            Assert.Equal("1370", Seat(1).UILbl_Money.text);
+        }
+
+        [Theory]
+        [InlineData(0, 0, 0, -568, -320)]
+        [InlineData(1, 720, 450, 0, 0)]
+        [InlineData(1, 1440, 0, 568, -320)]
+        [InlineData(2, 0, 0, 568, 320)]
+        [InlineData(3, 360, 675, 284, -160)]
+        public void TracePointsTurnFromTheServersScreenToTheSeatsView(int seat, short x, short y, float viewX, float viewY)
+        {
+            GameManager game = Enter(seat);
+            Fish fish = Trace(1, 5, x, y, 0, 720, 450, 0);
+
+            Assert.Equal(new Vector3(viewX, viewY, 0), fish.transform.localPosition);
+            float backX = fish.transform.localPosition.x;
+            float backY = fish.transform.localPosition.y;
+            game.RealPointToScreenPoint(ref backX, ref backY);
+            Assert.Equal(x, backX, 3);
+            Assert.Equal(y, backY, 3);
+        }
+
+        [Theory]
+        [InlineData(2, 8)]
+        [InlineData(5, 15)]
+        [InlineData(22, 30)]
+        public void ABombCatchPaysAllItsFishOnOneStackAsHighAsTheKindsMultiple(byte kind, int steps)
+        {
+            GameManager game = Enter(0);
+            Fish bomb = Trace(kind, 1, 700, 450, 0, 720, 450, 0);
+            Fish near = Trace(1, 2, 900, 300, 0, 720, 450, 0);
+            List<byte> body = new List<byte>(DataParse.StructToBytes(Catch(2, 1, 1, kind, 300, 1)));
+            body.AddRange(DataParse.StructToBytes(new CMD_GM_S_ShootFishItem { dwFishID = 2, btFishKind = 1, iFishScore = 20 }));
+            GameTable.Receive(game, 1005, body.ToArray());
+
+            Assert.True(bomb.IsDead && near.IsDead);
+            Assert.True(GamePoolManager.Instance.ThunderSpawnPool.transform.GetChild(0).gameObject.activeSelf);
+            UIMoneyEffect stack = Seat(2).GetComponentInChildren<UIMoneyEffect>();
+            Engine.Step(60);
+            Assert.Equal("320", stack.UILbl_Money.text);
+            Assert.Equal(steps * 6, stack.UISprite_Money.height);
+            Assert.Equal("", Seat(2).UILbl_Money.text);
+            Engine.Step(100);
+            Assert.Equal("320", Seat(2).UILbl_Money.text);
+        }
+
+        [Fact]
+        public void APressOnAFishLocksItAndFiresAtItUntilItSwimsOff()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                GameManager game = Enter(0);
+                GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
+                Fish fish = Trace(3, 40, 720, 700, 80, 1440, 700, 80);
+                GameUIManager ui = GameUIManager.Instance;
+                ui.IsCanLockFish = true;
+                Engine.Step(1);
+                fish.SendMessage("OnPress", true);
+
+                Assert.Same(fish, ui.MyPlayerGroup.FollowTargetFish);
+                Assert.True(server.WaitFor(2000180, 1013));
+                Assert.True(server.WaitFor(2000180, 1002));
+                Bullet bullet = ui.MyPlayerGroup.DicBullets.Values.First();
+                Engine.Step(5);
+                Vector3 muzzle = new Vector3(-284, -320, 0);
+                Vector3 toFish = (fish.GetFishLocalPosition() - muzzle).normalized;
+                Assert.Equal(0f, Vector3.Cross(toFish, (bullet.transform.localPosition - muzzle).normalized).z, 2);
+                Assert.True(ui.MyPlayerGroup.Money < 100);
+
+                Engine.Step(300);
+                Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
+                Assert.False(fish);
+            }
+        }
+
+        [Fact]
+        public void FrozenFishStayWhileTheStopTimeRunsAndSwimOnAfter()
+        {
+            Enter(0);
+            Fish fish = Trace(2, 3, 720, 450, 100, 0, 450, 100);
+            GameUIManager.Instance.FishStopTime = 1f;
+            Engine.Step(25);
+            Assert.Equal(0f, fish.transform.localPosition.x);
+            Engine.Step(50);
+            Assert.True(fish.transform.localPosition.x < -100);
+        }
+    }
+}
