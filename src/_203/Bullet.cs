@@ -159,7 +159,7 @@ namespace _203
             {
                 // The direction is derived from the current rotation each frame, so bounces take
                 // effect without storing MoveDirection.
-                MyTransform.Translate(transform.TransformDirection(Vector3.forward) * Time.deltaTime * BulletSpeed);
+                MyTransform.Translate(transform.TransformDirection(Vector3.forward) * Time.deltaTime * BulletSpeed, Space.World);
             }
         }
 

@@ -455,7 +455,7 @@ namespace _203
             Vector3 moveDir = new Vector3(tempDir.x * GameUIManager.Instance.Speed.x,
                 tempDir.y * GameUIManager.Instance.Speed.y, tempDir.z);
 
-            MyTransform.Translate(Time.deltaTime * MoveSpeed * moveDir);
+            MyTransform.Translate(Time.deltaTime * MoveSpeed * moveDir, Space.World);
 
             float angle = GetFishRotateAngle(tempDir, GameUIManager.Instance.Parent_FirstUI);
             MyTransform.localEulerAngles = new Vector3(angle, 90, 0);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using _201;
@@ -13,26 +12,19 @@ namespace Game.Tests
         {
             GameTable.Enter("201");
             CommonBase.MyUserInfo.iDeskStation = seat;
-            // the config's item array is not one that DataParse packs: its bytes are put together here
-            List<byte> config = new List<byte>(BitConverter.GetBytes((short)10));
-            config.AddRange(Enumerable.Range(1, 10).SelectMany(i => BitConverter.GetBytes(i * 10)));
-            config.AddRange(new short[] { 1, 1, 1, 2, 2, 2, 3, 3, 3, 3 }.SelectMany(n => BitConverter.GetBytes(n)));
-            config.AddRange(BitConverter.GetBytes(20));
-            config.AddRange(Enumerable.Range(1, 22).SelectMany(k => DataParse.StructToBytes(new CMD_GM_FishConfigItem { btFishKind = (byte)k, nBaseMultiple = (short)(k * 20), nFishWidth = 80, nFishHeight = 60 })));
-            config.AddRange(new byte[13]);
-            GameTable.Receive(GameManager.Instance, 1010, config.ToArray());
+            GameTable.Receive(GameManager.Instance, 1010, FishTable.Config(22));
             GameTable.Receive(GameManager.Instance, 1000, new CMD_GM_CurrentGameScene { btCureSeaSceneKind = 1 });
             return GameManager.Instance;
         }
 
         static Fish Trace(byte kind, uint id, params short[] xys)
         {
-            List<byte> body = new List<byte>(DataParse.StructToBytes(new CMD_GM_S_FishTrajectory { btFishKind = kind, dwFishID = id, nInitCount = (short)(xys.Length / 3) }));
-            for (int i = 0; i < xys.Length; i += 3)
+            object[] points = new object[xys.Length / 3];
+            for (int i = 0; i < points.Length; i++)
             {
-                body.AddRange(DataParse.StructToBytes(new CMD_GM_FishTrajectoryPoint { nInitX = xys[i], nInitY = xys[i + 1], nSpead = xys[i + 2] }));
+                points[i] = new CMD_GM_FishTrajectoryPoint { nInitX = xys[3 * i], nInitY = xys[3 * i + 1], nSpead = xys[3 * i + 2] };
             }
-            GameTable.Receive(GameManager.Instance, 1012, body.ToArray());
+            GameTable.Receive(GameManager.Instance, 1012, FishTable.Body(new CMD_GM_S_FishTrajectory { btFishKind = kind, dwFishID = id, nInitCount = (short)points.Length }, points));
             Transform fishes = GameUIManager.Instance.Parent_Fish;
             return fishes.GetChild(fishes.childCount - 1).GetComponent<Fish>();
         }
@@ -105,9 +97,7 @@ namespace Game.Tests
             GameManager game = Enter(0);
             Fish bomb = Trace(kind, 1, 700, 450, 0, 720, 450, 0);
             Fish near = Trace(1, 2, 900, 300, 0, 720, 450, 0);
-            List<byte> body = new List<byte>(DataParse.StructToBytes(Catch(2, 1, 1, kind, 300, 1)));
-            body.AddRange(DataParse.StructToBytes(new CMD_GM_S_ShootFishItem { dwFishID = 2, btFishKind = 1, iFishScore = 20 }));
-            GameTable.Receive(game, 1005, body.ToArray());
+            GameTable.Receive(game, 1005, FishTable.Body(Catch(2, 1, 1, kind, 300, 1), new CMD_GM_S_ShootFishItem { dwFishID = 2, btFishKind = 1, iFishScore = 20 }));
 
             Assert.True(bomb.IsDead && near.IsDead);
             Assert.True(GamePoolManager.Instance.ThunderSpawnPool.transform.GetChild(0).gameObject.activeSelf);
@@ -126,6 +116,7 @@ namespace Game.Tests
             using (ServerLog server = new ServerLog())
             {
                 GameManager game = Enter(0);
+                Assert.NotNull(server.WaitFor(1, 1));
                 GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
                 Fish fish = Trace(3, 40, 720, 700, 80, 1440, 700, 80);
                 GameUIManager ui = GameUIManager.Instance;
@@ -134,8 +125,8 @@ namespace Game.Tests
                 fish.SendMessage("OnPress", true);
 
                 Assert.Same(fish, ui.MyPlayerGroup.FollowTargetFish);
-                Assert.True(server.WaitFor(2000180, 1013));
-                Assert.True(server.WaitFor(2000180, 1002));
+                Assert.Equal("2800000001", server.WaitFor(2000180, 1013));
+                Assert.NotNull(server.WaitFor(2000180, 1002));
                 Bullet bullet = ui.MyPlayerGroup.DicBullets.Values.First();
                 Engine.Step(5);
                 Vector3 muzzle = new Vector3(-284, -320, 0);

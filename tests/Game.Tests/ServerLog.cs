@@ -23,16 +23,20 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Runs frames (in real time, for the socket) until the server has received main/sub.
+        /// Runs frames (in real time, for the socket) until the server has received main/sub, and
+        /// gives that message's body in hex (null when it did not come).
         /// </summary>
-        public bool WaitFor(uint main, uint sub)
+        public string WaitFor(uint main, uint sub)
         {
-            for (int i = 0; i < 200 && !log.ToString().Contains("received main " + main + " sub " + sub + " "); i++)
+            string received = "received main " + main + " sub " + sub + " body ";
+            for (int i = 0; i < 200 && !log.ToString().Contains(received); i++)
             {
                 Engine.Step(1);
                 Thread.Sleep(10);
             }
-            return log.ToString().Contains("received main " + main + " sub " + sub + " ");
+            string text = log.ToString();
+            int at = text.IndexOf(received);
+            return at < 0 ? null : text.Substring(at + received.Length).Split('\n')[0].Trim();
         }
 
         public void Dispose()

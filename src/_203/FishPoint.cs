@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace _203
+{
+    /// <summary>
+    /// 鱼的坐标序列
+    /// </summary>
+    public class FishPoint
+    {
+        public Vector3 MovePoint;
+        public float MoveSpeed;
+        public float StopTime;
+    }
+}

@@ -1,0 +1,403 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Common;
+
+namespace _203
+{
+    /// <summary>
+    /// The fish table: the seats, the fish, the player's own shots, locks, catches, chain kills and
+    /// the scene change.
+    /// </summary>
+    public class GameUIManager : MonoBehaviour
+    {
+        public static GameUIManager Instance;
+
+        public Transform Parent_FirstUI;
+        public Transform Parent_Fish;
+        public Transform Trans_WaterWave;
+        public UISprite UISprite_BG;
+
+        [HideInInspector]
+        public bool IsCanLockFish;
+        [HideInInspector]
+        public bool IsAutoShot;
+        [HideInInspector]
+        public bool IsPressMouse;
+
+        [System.NonSerialized]
+        public UIPlayerGroup MyPlayerGroup;
+
+        /// <summary>
+        /// 定屏：剩余时间内，FishStopID 相同的鱼不动
+        /// </summary>
+        [HideInInspector]
+        public float FishStopTime;
+        [HideInInspector]
+        public uint FishStopID;
+
+        /// <summary>
+        /// 鱼游动按屏幕比例在 x、y 上的缩放
+        /// </summary>
+        [HideInInspector]
+        public Vector3 Speed;
+
+        private UIPlayerGroup[] PlayerGroups = new UIPlayerGroup[4];
+        private Dictionary<uint, Fish> FishList = new Dictionary<uint, Fish>();
+        private Transform Trans_FishAssets;
+        private ushort BulletID;
+        private float NextShotTime;
+        private byte NextSceneKind;
+
+        void Awake()
+        {
+            Instance = this;
+            Speed = new Vector3((float)Screen.width / 1440, (float)Screen.height / 900, 0).normalized;
+            Speed = new Vector3(Speed.x / Speed.y, 1.1f, 0);
+            Trans_WaterWave.gameObject.SetActive(false);
+            UICommonHelp.FindChildByName<GamePoolManager>(gameObject, "GamePoolManager");
+            Trans_FishAssets = UICommonHelp.FindChildByName(gameObject, "FishAssets");
+            Trans_FishAssets.gameObject.SetActive(false);
+            // 0 左下，1 右下，2 右上，3 左上
+            for (int i = 0; i < PlayerGroups.Length; i++)
+            {
+                PlayerGroups[i] = UICommonHelp.FindChildByName<UIPlayerGroup>(gameObject, "Parent_FirstUI/PlayerGroup" + i);
+                PlayerGroups[i].Direction = i;
+                PlayerGroups[i].transform.localPosition = new Vector3(i == 0 || i == 3 ? -284 : 284, i < 2 ? -320 : 320, 0);
+            }
+        }
+
+        void Start()
+        {
+            GameManager.Instance.GameBase_StartListenData();
+        }
+
+        void Update()
+        {
+            if (FishStopTime > 0)
+            {
+                FishStopTime -= Time.deltaTime;
+            }
+            if ((IsPressMouse || IsAutoShot) && Time.time >= NextShotTime)
+            {
+                Shoot();
+            }
+        }
+
+        public UIPlayerGroup GetPlayerGroup(int chairID)
+        {
+            return PlayerGroups[GameManager.Instance.GetFishPlayerDirection(chairID)];
+        }
+
+        private Fish GetFish(uint fishID)
+        {
+            Fish fish;
+            FishList.TryGetValue(fishID, out fish);
+            return fish;
+        }
+
+        public void InitScene(byte sceneKind)
+        {
+            UISprite_BG.spriteName = "UI_SceneBG" + sceneKind;
+            MyPlayerGroup = GetPlayerGroup(CommonBase.MyUserInfo.iDeskStation);
+            foreach (UIPlayerGroup group in PlayerGroups)
+            {
+                group.IsMyGroup = group == MyPlayerGroup;
+            }
+            foreach (SUserBaseInfo user in GameManager.Instance.UserBaseInfo)
+            {
+                UIPlayerGroup group = GetPlayerGroup(user.iDeskStation);
+                group.UILbl_Name.text = user.szNickName;
+                group.Money = user.iMoney;
+                group.ShowMoney();
+            }
+        }
+
+        public void ShowGuns()
+        {
+            foreach (UIPlayerGroup group in PlayerGroups)
+            {
+                group.ShowGun();
+            }
+        }
+
+        public void UpdateMoney(int chairID, long money)
+        {
+            UIPlayerGroup group = GetPlayerGroup(chairID);
+            group.Money = money;
+            group.ShowMoney();
+        }
+
+        /// <summary>
+        /// 本玩家开炮：朝锁定的鱼，没有锁定时朝鼠标；子弹数、金币不够或结算时不开炮
+        /// </summary>
+        private void Shoot()
+        {
+            GameManager manager = GameManager.Instance;
+            int cost = manager.ConfigData.nCannonLevelValList[MyPlayerGroup.GunLevel];
+            if (manager.CurrentGameState == GameState.GameState_Jiesuan || MyPlayerGroup.Money < cost
+                || MyPlayerGroup.DicBullets.Count >= manager.ConfigData.nBulletCountInSereen)
+            {
+                return;
+            }
+            NextShotTime = Time.time + 0.2f;
+            Vector3 target = new Vector3((Input.mousePosition.x / Screen.width - 0.5f) * manager.ResolutionWidth,
+                (Input.mousePosition.y / Screen.height - 0.5f) * manager.ResolutionHeigth, 0);
+            if (MyPlayerGroup.FollowTargetFish != null && MyPlayerGroup.FollowTargetFish.IsCanHit)
+            {
+                target = MyPlayerGroup.FollowTargetFish.GetFishLocalPosition();
+            }
+            Vector3 direction = target - Parent_FirstUI.InverseTransformPoint(MyPlayerGroup.Trans_BulletPosition.position);
+            float angle = Vector3.Angle(direction, Vector3.right);
+            if (direction.y > 0)
+            {
+                angle = -angle;
+            }
+            BulletID++;
+            SpawnBullet(MyPlayerGroup, angle, MyPlayerGroup.GunLevel, BulletID, true, false, 0);
+            CMD_GM_C_ShootCannon cmd = new CMD_GM_C_ShootCannon();
+            cmd.dwBulletID = BulletID;
+            cmd.fAngle = (short)(manager.IsUpView ? angle + 180 : angle);
+            cmd.byCannonLevelIndex = MyPlayerGroup.GunLevel;
+            manager.SendGameData(cmd, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_SHOOTCANNON);
+        }
+
+        /// <summary>
+        /// Another seat's (or a robot's) shot; the angle comes in the server's view.
+        /// </summary>
+        public void ShootBullet(int chairID, short angle, byte gunLevel, ushort bulletID, bool isJiQiRen, byte procChairID)
+        {
+            UIPlayerGroup group = GetPlayerGroup(chairID);
+            group.GunLevel = gunLevel;
+            group.ShowGun();
+            if (isJiQiRen)
+            {
+                group.HelJiQiRen_ID = procChairID;
+            }
+            SpawnBullet(group, GameManager.Instance.IsUpView ? angle + 180 : angle, gunLevel, bulletID, false, isJiQiRen, procChairID);
+        }
+
+        private void SpawnBullet(UIPlayerGroup group, float angle, byte gunLevel, ushort bulletID, bool isMine, bool isJiQiRen, byte procChairID)
+        {
+            CMD_GM_S_FishConfig config = GameManager.Instance.ConfigData;
+            Transform trans = GamePoolManager.Instance.BulletSpawnPool.Spawn(GamePoolManager.Instance.Trans_Bullet);
+            trans.position = group.Trans_BulletPosition.position;
+            trans.localScale = Vector3.one;
+            trans.localEulerAngles = new Vector3(angle, 90, 0);
+            Bullet bullet = trans.GetComponent<Bullet>();
+            bullet.InitData(group.FollowTargetFish, group, trans.position, isMine, bulletID, group.PowerFlag, config.nCannonShowNumList[gunLevel] < 3, isJiQiRen, procChairID);
+            group.DicBullets[bulletID] = bullet;
+            group.Money -= config.nCannonLevelValList[gunLevel];
+            group.ShowMoney();
+        }
+
+        public void ChangGunCode(bool isAdd)
+        {
+            int count = GameManager.Instance.ConfigData.nCannonLevelValSize;
+            MyPlayerGroup.GunLevel = (byte)((MyPlayerGroup.GunLevel + (isAdd ? 1 : count - 1)) % count);
+            MyPlayerGroup.ShowGun();
+        }
+
+        public void Send_LockFish(bool isLock, uint fishID, Fish fish)
+        {
+            MyPlayerGroup.FollowTargetFish = isLock ? fish : null;
+            CMD_GM_C_SelectLockFish cmd = new CMD_GM_C_SelectLockFish();
+            cmd.dwFishID = fishID;
+            cmd.btLock = (byte)(isLock ? 1 : 0);
+            GameManager.Instance.SendGameData(cmd, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_SELECT_LOCK_FISH);
+        }
+
+        public void LockFish(int chairID, uint fishID, bool isLock)
+        {
+            GetPlayerGroup(chairID).FollowTargetFish = isLock ? GetFish(fishID) : null;
+        }
+
+        public Fish CreateFish(CMD_GM_S_FishTrajectory fishData, List<FishPoint> points, Transform parent)
+        {
+            Transform trans = Instantiate(Trans_FishAssets.Find("Fish" + fishData.btFishKind), parent);
+            Fish fish = trans.GetComponent<Fish>();
+            fish.FishData = fishData;
+            fish.FishStopID = FishStopID;
+            FishList[fishData.dwFishID] = fish;
+            if (points != null)
+            {
+                trans.localPosition = points[0].MovePoint;
+                fish.FishPointList = points;
+                fish.InitMoveData();
+            }
+            return fish;
+        }
+
+        private CMD_GM_S_FishTrajectory GetFishData(byte fishKind, uint fishID)
+        {
+            CMD_GM_S_FishTrajectory fishData = new CMD_GM_S_FishTrajectory();
+            fishData.btFishKind = fishKind;
+            fishData.dwFishID = fishID;
+            return fishData;
+        }
+
+        /// <summary>
+        /// 鱼阵：一条线上的鱼，依次相隔 nFishDistance 走同一条轨迹
+        /// </summary>
+        public void CreateFishLine(CMD_GM_S_SpecialFishTrajectory1 line, List<FishPoint> points)
+        {
+            Vector3 back = (points[0].MovePoint - points[1].MovePoint).normalized * line.nFishDistance * GameManager.Instance.ResolutionWidth / 1440;
+            for (int i = 0; i < line.nFishCount; i++)
+            {
+                List<FishPoint> list = new List<FishPoint>(points);
+                list[0] = new FishPoint();
+                list[0].MovePoint = points[0].MovePoint + back * i;
+                list[0].MoveSpeed = points[0].MoveSpeed;
+                CreateFish(GetFishData(line.btFishKind, line.dwStartFishID + (uint)i), list, Parent_Fish);
+            }
+        }
+
+        /// <summary>
+        /// 鱼阵：一圈鱼绕中心转 btTotalCircleCount 圈，再各自朝外游走
+        /// </summary>
+        public void CreateFishCircle(CMD_GM_S_SpecialFishTrajectory2 circle)
+        {
+            Transform round = new GameObject("RoundFish").transform;
+            round.SetParent(Parent_Fish, false);
+            round.localPosition = GameManager.Instance.ScreenPointToRealPoint(circle.nCenterPX, circle.nCenterPY);
+            RoundFishControl control = round.gameObject.AddComponent<RoundFishControl>();
+            float radius = circle.nFishCountEveryCircle * GameManager.Instance.ConfigData.fishTypeBaseMul[circle.btFishKind - 1].nFishWidth / (2 * Mathf.PI);
+            for (int i = 0; i < circle.nFishCountEveryCircle; i++)
+            {
+                uint fishID = circle.dwStartFishID + (uint)i;
+                // 圈上的鱼先停在圈上，朝外
+                List<FishPoint> points = new List<FishPoint> { new FishPoint(), new FishPoint() };
+                points[0].MovePoint = Quaternion.Euler(0, 0, 360f * i / circle.nFishCountEveryCircle) * Vector3.right * radius;
+                points[1].MovePoint = points[0].MovePoint * 2;
+                Fish fish = CreateFish(GetFishData(circle.btFishKind, fishID), points, round);
+                fish.IsCanMove = false;
+                if (fishID == circle.dwRedFishID)
+                {
+                    fish.SetRedFish();
+                }
+                control.MyFishList.Add(fish);
+            }
+            control.InitData(circle.btTotalCircleCount * 360f / circle.nSpead, circle.nSpead, circle.nSpead * 0.01f, Vector3.forward);
+        }
+
+        /// <summary>
+        /// 捕获：还在飞的子弹张网，鱼死去，金币飞向炮口，分数堆在座位旁；本玩家打中连锁鱼时，
+        /// 把屏幕上受波及种类的鱼报给服务器
+        /// </summary>
+        public void CatchFish(CMD_GM_S_ShootFish shootFish, List<CMD_GM_S_ShootFishItem> items)
+        {
+            List<Fish> fishes = new List<Fish>();
+            fishes.Add(GetFish(shootFish.dwFishID));
+            long score = shootFish.iFishScore;
+            foreach (CMD_GM_S_ShootFishItem item in items)
+            {
+                fishes.Add(GetFish(item.dwFishID));
+                score += item.iFishScore;
+            }
+            UIPlayerGroup group = GetPlayerGroup(shootFish.wChairID);
+            PayCatch(group, shootFish.dwBulletID, fishes, shootFish.btFishKind, score);
+            List<byte> kinds = new List<byte> { shootFish.FishKindGroup1, shootFish.FishKindGroup2, shootFish.FishKindGroup3, shootFish.FishKindGroup4 };
+            kinds.RemoveAll(kind => kind == 0);
+            if (group.IsMyGroup && kinds.Count > 0)
+            {
+                List<byte> data = new List<byte>();
+                foreach (Fish fish in FishList.Values)
+                {
+                    if (fish.IsCanHit && kinds.Contains(fish.FishData.btFishKind))
+                    {
+                        data.AddRange(System.BitConverter.GetBytes(fish.FishData.dwFishID));
+                    }
+                }
+                CMD_GM_C_KilledFishList cmd = new CMD_GM_C_KilledFishList();
+                cmd.dwBombFishID = shootFish.dwFishID;
+                cmd.nListCount = (short)(data.Count / 4);
+                data.InsertRange(0, DataParse.StructToBytes(cmd));
+                GameManager.Instance.SendGameData(data.ToArray(), 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_KILLED_FISHLIST);
+            }
+        }
+
+        /// <summary>
+        /// 连锁：服务器确认的受波及的鱼一起死去
+        /// </summary>
+        internal void KilledFishList(CMD_GM_S_KilledFishList killed, List<uint> fishIDs)
+        {
+            List<Fish> fishes = fishIDs.ConvertAll(GetFish);
+            PayCatch(GetPlayerGroup(killed.btChairID), killed.dwBulletID, fishes, killed.btFishKind, killed.iFishScore);
+        }
+
+        private void PayCatch(UIPlayerGroup group, ushort bulletID, List<Fish> fishes, byte fishKind, long score)
+        {
+            Bullet bullet;
+            if (group.DicBullets.TryGetValue(bulletID, out bullet))
+            {
+                bullet.DestroyBullet();
+            }
+            foreach (Fish fish in fishes)
+            {
+                KillFish(fish, group);
+            }
+            group.Money += score;
+            Transform trans = Instantiate(GamePoolManager.Instance.Trans_MoneyEffect, group.transform);
+            UIMoneyEffect moneyEffect = trans.GetComponent<UIMoneyEffect>();
+            moneyEffect.InitData(score, GameManager.Instance.ConfigData.fishTypeBaseMul[fishKind - 1].nBaseMultiple, group.IsMyGroup, group.Direction < 2, group);
+            StartCoroutine(HideMoneyEffect(moneyEffect));
+        }
+
+        IEnumerator HideMoneyEffect(UIMoneyEffect moneyEffect)
+        {
+            yield return new WaitForSeconds(2f);
+            moneyEffect.HideObject();
+            Destroy(moneyEffect.gameObject, 1.5f);
+        }
+
+        private void KillFish(Fish fish, UIPlayerGroup group)
+        {
+            if (fish == null)
+            {
+                return;
+            }
+            fish.IsDead = true;
+            fish.DestroyFishTime = 1f;
+            Transform gold = GamePoolManager.Instance.GoldSpawnPool.Spawn(GamePoolManager.Instance.Trans_Gold);
+            gold.position = fish.transform.position;
+            gold.GetComponent<MoneyGold>().Init(group.Trans_BulletPosition.position);
+            DestroyFish(fish, 1f);
+        }
+
+        public void DestroyFish(Fish fish, float delay)
+        {
+            FishList.Remove(fish.FishData.dwFishID);
+            foreach (UIPlayerGroup group in PlayerGroups)
+            {
+                if (group.FollowTargetFish == fish)
+                {
+                    group.FollowTargetFish = null;
+                }
+            }
+            Destroy(fish.gameObject, delay);
+        }
+
+        /// <summary>
+        /// 结算：海浪从右向左扫过，之后换场景、清掉剩下的鱼
+        /// </summary>
+        public void SwitchScene(byte sceneKind)
+        {
+            NextSceneKind = sceneKind;
+            float width = GameManager.Instance.ResolutionWidth;
+            Trans_WaterWave.gameObject.SetActive(true);
+            Trans_WaterWave.localPosition = new Vector3(width / 2, 0, 0);
+            TweenPosition.Begin(Trans_WaterWave.gameObject, 3f, new Vector3(-width / 2, 0, 0)).SetOnFinished(SwitchSceneEnd);
+        }
+
+        void SwitchSceneEnd()
+        {
+            foreach (Fish fish in new List<Fish>(FishList.Values))
+            {
+                DestroyFish(fish, 0);
+            }
+            Trans_WaterWave.gameObject.SetActive(false);
+            UISprite_BG.spriteName = "UI_SceneBG" + NextSceneKind;
+            GameManager.Instance.CurrentGameState = GameState.GameState_FishQun;
+        }
+    }
+}

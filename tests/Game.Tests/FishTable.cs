@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Message bodies of the fish games that DataParse does not pack by itself.
+    /// </summary>
+    public static class FishTable
+    {
+        /// <summary>
+        /// The fish config: cannons 10 to 100, 20 bullets on screen, kind k pays k × 20 and is 80
+        /// wide. Its item array is not one that DataParse packs: its bytes are put together here.
+        /// </summary>
+        public static byte[] Config(int kinds)
+        {
+            List<byte> config = new List<byte>(BitConverter.GetBytes((short)10));
+            config.AddRange(Enumerable.Range(1, 10).SelectMany(i => BitConverter.GetBytes(i * 10)));
+            config.AddRange(new short[] { 1, 1, 1, 2, 2, 2, 3, 3, 3, 3 }.SelectMany(n => BitConverter.GetBytes(n)));
+            config.AddRange(BitConverter.GetBytes(20));
+            config.AddRange(Enumerable.Range(1, kinds).SelectMany(k => DataParse.StructToBytes(new CMD_GM_FishConfigItem { btFishKind = (byte)k, nBaseMultiple = (short)(k * 20), nFishWidth = 80, nFishHeight = 60 })));
+            config.AddRange(new byte[13]);
+            return config.ToArray();
+        }
+
+        /// <summary>
+        /// A record followed by more records or by little-endian numbers.
+        /// </summary>
+        public static byte[] Body(object head, params object[] rest)
+        {
+            List<byte> body = new List<byte>(DataParse.StructToBytes(head));
+            foreach (object part in rest)
+            {
+                body.AddRange(part is uint id ? BitConverter.GetBytes(id) : DataParse.StructToBytes(part));
+            }
+            return body.ToArray();
+        }
+    }
+}
