@@ -1,0 +1,231 @@
+using System;
+using System.IO;
+using System.Threading;
+using _206;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Game206Tests
+    {
+        static GameManager Enter(int deskStation)
+        {
+            GameTable.Enter("206");
+            CommonBase.MyUserInfo.iDeskStation = deskStation;
+            Engine.Step(1);
+            GameManager game = GameManager.Instance;
+            GameTable.Receive(game, 1000, new CMD_GM_CurrentGameScene { btStatus = 3 });
+            // cannon rates 10, 50, 100; 20 bullets on the screen; kind k has multiple 2k
+            MemoryStream config = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(config);
+            writer.Write((short)3);
+            foreach (int rate in new[] { 10, 50, 100, 0, 0, 0, 0, 0, 0, 0 })
+            {
+                writer.Write(rate);
+            }
+            writer.Write(new byte[20]);
+            writer.Write(20);
+            for (int kind = 1; kind <= 30; kind++)
+            {
+                writer.Write(kind * 2);
+                writer.Write((byte)kind);
+            }
+            writer.Write(new byte[9]);
+            GameTable.Receive(game, 1010, config.ToArray());
+            return game;
+        }
+
+        static Fish Trace(GameManager game, uint fishID, byte kind, params short[] points)
+        {
+            byte[] head = DataParse.StructToBytes(new CMD_GM_S_FishTrajectory { btFishKind = kind, dwFishID = fishID });
+            byte[] body = new byte[head.Length + points.Length * 2];
+            head.CopyTo(body, 0);
+            Buffer.BlockCopy(points, 0, body, head.Length, points.Length * 2);
+            GameTable.Receive(game, 1012, body);
+            return GameUIManager.Instance.FishList[fishID];
+        }
+
+        static void ShootFish(GameManager game, byte chair, ushort bulletID, uint fishID, long score, byte rateIndex)
+        {
+            GameTable.Receive(game, 1005, new CMD_GM_S_ShootFish { wChairID = chair, dwBulletID = bulletID, dwFishID = fishID, iFishScore = score, byCannonLevelIndex = rateIndex });
+        }
+
+        [Fact]
+        public void ARoundMakesFishBulletsCoinsAndPaysTheSeat()
+        {
+            GameManager game = Enter(0);
+            Fish fish = Trace(game, 1, 5, 0, 450, 60, 1440, 450, 60);
+            Assert.True(fish.transform.localPosition == new Vector3(-568, 0, 0));
+            GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 1, iMoney = 5000 });
+            GameTable.Receive(game, 1003, new CMD_GM_S_ShootCannon { wChairID = 1, fAngle = 60, byCannonLevelIndex = 1, dwBulletID = 7 });
+            UIPlayerGroup seat = GameObject.Find("PlayerGroup_1").GetComponent<UIPlayerGroup>();
+            Transform bullet = seat.DicBullets[7].transform;
+            Engine.Step(25);
+            Assert.True(fish.transform.localPosition.x > -568 + 50);
+            Assert.True(bullet.localPosition.y > 50 && bullet.localPosition.x > 25);
+
+            ShootFish(game, 1, 7, 1, 1000, 1);
+            Assert.True(fish.IsDead);
+            Assert.False(bullet.gameObject.activeSelf);
+            Assert.Equal("6000", seat.UILbl_Money.text);
+            Assert.Equal("50", seat.UILbl_GunRate.text);
+            Transform gold = GamePoolManager.Instance.GoldSpawnPool.transform;
+            Assert.Equal(2, gold.childCount);
+            Engine.Step(150);
+            Assert.False(fish);
+            Assert.Empty(GameUIManager.Instance.FishList);
+            Assert.False(gold.GetChild(0).gameObject.activeSelf);
+
+            Fish other = Trace(game, 2, 3, 200, 0, 50, 900, 900, 50);
+            GameTable.Receive(game, 1011, new CMD_GM_S_SwitchScene { szTraceFile = new byte[30] });
+            Assert.Equal(GameState.GameState_Jiesuan, game.CurrentGameState);
+            Engine.Step(160);
+            Assert.False(other);
+            Assert.Equal(GameState.GameState_FishZhen, game.CurrentGameState);
+        }
+
+        [Theory]
+        [InlineData(0, 720, 450, 0, 0)]
+        [InlineData(1, 1440, 900, 568, 320)]
+        [InlineData(2, 1440, 900, -568, -320)]
+        [InlineData(3, 360, 225, 284, 160)]
+        public void ServerPointsTurnForTheUpperSeatsAndComeBack(int deskStation, short x, short y, float localX, float localY)
+        {
+            GameManager game = Enter(deskStation);
+            Fish fish = Trace(game, 1, 5, x, y, 60, 720, 450, 60);
+            Assert.True(fish.transform.localPosition == new Vector3(localX, localY, 0));
+
+            float serverX = localX;
+            float serverY = localY;
+            game.RealPointToScreenPoint(ref serverX, ref serverY);
+            Assert.Equal(x, serverX, 3);
+            Assert.Equal(y, serverY, 3);
+        }
+
+        [Theory]
+        [InlineData(0, 2, 2)]
+        [InlineData(2, 2, 0)]
+        [InlineData(3, 0, 2)]
+        [InlineData(3, 3, 1)]
+        public void ASeatIsShownWhereTheViewOfTheTablePutsIt(int deskStation, byte chair, int direction)
+        {
+            GameManager game = Enter(deskStation);
+            GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = chair, iMoney = 777 });
+            Assert.Equal("777", GameObject.Find("PlayerGroup_" + direction).GetComponent<UIPlayerGroup>().UILbl_Money.text);
+            Assert.Equal(deskStation % 2, GameUIManager.Instance.MyPlayerGroup.Direction);
+        }
+
+        [Theory]
+        [InlineData(1000, 1, 2)]
+        [InlineData(80, 0, 1)]
+        [InlineData(100000, 2, 10)]
+        public void ACatchPaysItsScoreAndSendsACoinForEachTenTimesTheGun(long score, byte rateIndex, int coins)
+        {
+            GameManager game = Enter(0);
+            Trace(game, 1, 5, 0, 450, 60, 1440, 450, 60);
+            Trace(game, 2, 6, 0, 300, 60, 1440, 300, 60);
+            ShootFish(game, 0, 1, 1, score, rateIndex);
+            Assert.Equal(coins, GamePoolManager.Instance.GoldSpawnPool.transform.childCount);
+            Assert.Equal(score.ToString(), GameUIManager.Instance.MyPlayerGroup.UILbl_Money.text);
+            Assert.True(GameUIManager.Instance.FishList.ContainsKey(2));
+        }
+
+        [Fact]
+        public void ABombCatchTakesTheFishItReachesWithALightning()
+        {
+            GameManager game = Enter(0);
+            Trace(game, 1, 5, 0, 450, 60, 1440, 450, 60);
+            Fish reached = Trace(game, 2, 6, 0, 300, 60, 1440, 300, 60);
+            byte[] head = DataParse.StructToBytes(new CMD_GM_S_ShootFish { wChairID = 0, dwFishID = 1, iFishScore = 500, nFloatFishCount = 1 });
+            byte[] item = DataParse.StructToBytes(new CMD_GM_S_ShootFishItem { dwFishID = 2, btFishKind = 6 });
+            byte[] body = new byte[head.Length + item.Length];
+            head.CopyTo(body, 0);
+            item.CopyTo(body, head.Length);
+            GameTable.Receive(game, 1005, body);
+            Assert.True(reached.IsDead);
+            Assert.Empty(GameUIManager.Instance.FishList);
+            Assert.Equal(1, GamePoolManager.Instance.ThunderSpawnPool.transform.childCount);
+        }
+
+        [Fact]
+        public void PressingAFishLocksItAndTheGunShootsAtItUntilItLeavesTheScreen()
+        {
+            GameManager game = Enter(0);
+            GameUIManager ui = GameUIManager.Instance;
+            Fish fish = Trace(game, 1, 5, 1000, 800, 300, 1500, 800, 300);
+            ui.IsCanLockFish = true;
+            Engine.Step(1);
+            fish.SendMessage("OnPress", true);
+            Assert.Same(fish, ui.MyPlayerGroup.FollowTargetFish);
+            Assert.False(ui.IsPressMouse);
+            Engine.Step(12);
+            Assert.True(ui.IsPressMouse);
+            Bullet bullet = Assert.Single(ui.MyPlayerGroup.DicBullets).Value;
+            Vector3 toFish = fish.GetFishLocalPosition() - bullet.transform.localPosition;
+            Assert.True(toFish.x > 0 && toFish.y > 0);
+
+            Engine.Step(50);
+            Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
+            Assert.False(fish.IsCanHit);
+        }
+
+        [Fact]
+        public void FrozenFishWaitWhileOthersSwimOn()
+        {
+            GameManager game = Enter(0);
+            GameUIManager ui = GameUIManager.Instance;
+            Fish frozen = Trace(game, 1, 5, 0, 450, 60, 1440, 450, 60);
+            Fish free = Trace(game, 2, 6, 0, 300, 60, 1440, 300, 60);
+            frozen.FishStopID = 3;
+            ui.FishStopID = 3;
+            ui.FishStopTime = 0.5f;
+            Engine.Step(20);
+            Assert.Equal(-568f, frozen.transform.localPosition.x, 2);
+            Assert.True(free.transform.localPosition.x > -568f);
+            Engine.Step(20);
+            Assert.True(frozen.transform.localPosition.x > -568f);
+        }
+
+        [Fact]
+        public void ChangingTheGunGoesRoundTheRatesOfTheConfig()
+        {
+            Enter(0);
+            GameUIManager ui = GameUIManager.Instance;
+            ui.ChangGunCode(false);
+            Assert.Equal("100", ui.MyPlayerGroup.UILbl_GunRate.text);
+            ui.ChangGunCode(true);
+            ui.ChangGunCode(true);
+            Assert.Equal("50", ui.MyPlayerGroup.UILbl_GunRate.text);
+        }
+
+        [Fact]
+        public void TheOwnShotReachesTheServer()
+        {
+            StringWriter log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                string messages = Path.GetTempFileName();
+                File.WriteAllText(messages, "2000180 1000 0003\n");
+                LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
+                LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, messages, 5);
+                GameManager game = Enter(0);
+                GameUIManager.Instance.IsPressMouse = true;
+                for (int i = 0; i < 100 && !log.ToString().Contains("sub 1002"); i++)
+                {
+                    Engine.Step(1);
+                    Thread.Sleep(20);
+                }
+            }
+            finally
+            {
+                Console.SetOut(console);
+                LuaFramework.NetworkManager.ServerHost = null;
+            }
+            // bullet 1 at 90 degrees, gun rate index 0
+            Assert.Contains("received main 2000180 sub 1002 body 01005A0000", log.ToString());
+        }
+    }
+}
