@@ -126,7 +126,7 @@ namespace _205
             }
             // 电磁炮
             else if (IsRailgun) {
-                MyTransform.Translate(transform.TransformDirection(Vector3.forward) * Time.deltaTime * BulletSpeed, Space.Self);
+                MyTransform.Translate(transform.TransformDirection(Vector3.forward) * Time.deltaTime * BulletSpeed, Space.World);
                 // The railgun collects hit fish for one second and then reports them all at once.
                 if (Time.time - _railgunStartTime > 1) {
                     List<uint> removeFishList = new List<uint>();
@@ -206,7 +206,7 @@ namespace _205
             }
             else
             {
-                MyTransform.Translate(transform.TransformDirection(Vector3.forward) * Time.deltaTime * BulletSpeed, Space.Self);
+                MyTransform.Translate(transform.TransformDirection(Vector3.forward) * Time.deltaTime * BulletSpeed, Space.World);
             }
         }
 

@@ -106,6 +106,16 @@ namespace UnityEngine
             return Play();
         }
 
+        // Plays the clip once the one playing now has ended.
+        public void PlayQueued(string animation)
+        {
+            float start = isPlaying ? m_endTime : Time.time;
+            if (Play(animation))
+            {
+                m_endTime = start + GetClip(animation).length;
+            }
+        }
+
         public void Stop()
         {
             m_playing = null;
