@@ -42,12 +42,13 @@ public class Facade
     public T AddManager<T>(string typeName) where T : Component
     {
         object result;
-        if (m_Managers.TryGetValue(typeName, out result))
+        // A manager of a scene that has been destroyed (a new start in the same process) is made again.
+        if (m_Managers.TryGetValue(typeName, out result) && (UnityEngine.Object)result)
         {
             return (T)result;
         }
         T c = AppGameManager.AddComponent<T>();
-        m_Managers.Add(typeName, c);
+        m_Managers[typeName] = c;
         LogUtility.Log(false, "AppFacade: started " + typeName);
         return c;
     }

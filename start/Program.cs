@@ -42,6 +42,10 @@ namespace Start
                 LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
                 LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, value, (int)seconds + 5);
             }
+            if (settings.TryGetValue("seat", out value))
+            {
+                CommonBase.MyUserInfo.iDeskStation = int.Parse(value);
+            }
             Boot(settings.TryGetValue("data", out value) ? value : null, settings.TryGetValue("lua", out value) ? value : null);
             Stopwatch clock = Stopwatch.StartNew();
             int frames = (int)Math.Ceiling(seconds / Engine.FrameTime);

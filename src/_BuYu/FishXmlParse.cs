@@ -369,9 +369,9 @@ namespace _BuYu
                 if (_fish_point.Children.Count >= 2)
                 {
                     List<FishPoint> list = GetStartFishPointList(_fish_point, StartPtPyDis, true);
-                    // The first two points are already turned into the start pair by
-                    // GetStartFishPointList, so reading begins at index 2.
-                    for (int i = 2; i < _fish_point.Children.Count; i++)
+                    // GetStartFishPointList has already read every point (the first turned into the
+                    // start), so reading goes on after them.
+                    for (int i = list.Count; i < _fish_point.Children.Count; i++)
                     {
                         FishPoint point = new FishPoint();
                         SecurityElement fish_route = _fish_point.Children[i] as SecurityElement;

@@ -33,7 +33,7 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; internal set; }
 
-        // Runs the given number of frames: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy.
+        // Runs the given number of frames: Start, FixedUpdate, trigger contacts, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy.
         public static void Step(int frames)
         {
             for (int i = 0; i < frames && !QuitRequested; i++)
@@ -52,6 +52,7 @@ namespace UnityEngine
                     }
                 }
                 Each("FixedUpdate");
+                RunTriggers();
                 Each("Update");
                 foreach (MonoBehaviour mb in Snapshot())
                 {
@@ -296,6 +297,61 @@ namespace UnityEngine
             }
         }
 
+        // Trigger contacts: two enabled box colliders of active objects, one of them a trigger, whose boxes
+        // (in world space) begin to overlap send OnTriggerEnter to both objects.
+        static HashSet<long> touching = new HashSet<long>();
+
+        static void RunTriggers()
+        {
+            List<BoxCollider> boxes = new List<BoxCollider>();
+            foreach (GameObject go in SceneObjects())
+            {
+                foreach (Component c in go.components)
+                {
+                    if (c is BoxCollider b && b.enabled && !b.destroyed && go.activeInHierarchy)
+                    {
+                        boxes.Add(b);
+                    }
+                }
+            }
+            Vector3[] min = new Vector3[boxes.Count];
+            Vector3[] max = new Vector3[boxes.Count];
+            for (int i = 0; i < boxes.Count; i++)
+            {
+                min[i] = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
+                max[i] = -min[i];
+                for (int corner = 0; corner < 8; corner++)
+                {
+                    Vector3 s = boxes[i].size * 0.5f;
+                    Vector3 p = boxes[i].transform.TransformPoint(boxes[i].center + new Vector3((corner & 1) == 0 ? -s.x : s.x, (corner & 2) == 0 ? -s.y : s.y, (corner & 4) == 0 ? -s.z : s.z));
+                    min[i] = new Vector3(Mathf.Min(min[i].x, p.x), Mathf.Min(min[i].y, p.y), Mathf.Min(min[i].z, p.z));
+                    max[i] = new Vector3(Mathf.Max(max[i].x, p.x), Mathf.Max(max[i].y, p.y), Mathf.Max(max[i].z, p.z));
+                }
+            }
+            HashSet<long> now = new HashSet<long>();
+            for (int i = 0; i < boxes.Count; i++)
+            {
+                for (int j = i + 1; j < boxes.Count; j++)
+                {
+                    BoxCollider a = boxes[i];
+                    BoxCollider b = boxes[j];
+                    if ((!a.isTrigger && !b.isTrigger) || a.gameObject == b.gameObject
+                        || min[i].x > max[j].x || min[j].x > max[i].x || min[i].y > max[j].y || min[j].y > max[i].y || min[i].z > max[j].z || min[j].z > max[i].z)
+                    {
+                        continue;
+                    }
+                    long key = ((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID();
+                    now.Add(key);
+                    if (!touching.Contains(key))
+                    {
+                        a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+                        b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+                    }
+                }
+            }
+            touching = now;
+        }
+
         static void RunCoroutines(bool endOfFrame)
         {
             foreach (MonoBehaviour mb in Snapshot())
@@ -483,9 +539,17 @@ namespace UnityEngine
             {
                 Type t = f.FieldType;
                 object value = f.GetValue(c);
+                if (f.IsDefined(typeof(HideInInspector), true))
+                {
+                    continue;
+                }
                 if (t.IsArray && value == null && IsObjectType(t.GetElementType()))
                 {
                     f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                }
+                else if (value == null && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && IsObjectType(t.GetGenericArguments()[0]))
+                {
+                    f.SetValue(c, Activator.CreateInstance(t));
                 }
                 else if (value == null && depth < MaxPlaceholderDepth && (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)))
                 {

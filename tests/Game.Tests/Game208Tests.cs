@@ -1,0 +1,263 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Game_208;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Game208Tests
+    {
+        // cannon levels 10/50/100, 20 bullets a seat; kind k: multiple 2k, 60+4k wide, 30+2k high
+        static byte[] Config()
+        {
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(stream);
+            w.Write((short)3);
+            foreach (int level in new[] { 10, 50, 100, 0, 0, 0, 0, 0, 0, 0 })
+            {
+                w.Write(level);
+            }
+            for (int i = 0; i < 10; i++)
+            {
+                w.Write((short)1);
+            }
+            w.Write(20);
+            for (int kind = 1; kind <= 30; kind++)
+            {
+                w.Write((byte)kind);
+                w.Write((short)(kind * 2));
+                w.Write((short)(60 + kind * 4));
+                w.Write((short)(30 + kind * 2));
+            }
+            w.Write((byte)1);
+            w.Write(0L);
+            w.Write(0);
+            return stream.ToArray();
+        }
+
+        // a fish of kind 4 from (x0,y0) to (x1,y1) in the server's 1440x900, speed in hundredths
+        static byte[] Trace(uint id, short x0, short y0, short x1, short y1, short speed)
+        {
+            CMD_S_FishTrace trace = new CMD_S_FishTrace();
+            trace.btFishKind = 4;
+            trace.dwFishID = id;
+            trace.nInitCount = 2;
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(stream);
+            w.Write(DataParse.StructToBytes(trace));
+            foreach (short value in new[] { x0, y0, speed, x1, y1, speed })
+            {
+                w.Write(value);
+            }
+            return stream.ToArray();
+        }
+
+        static GameManager Enter(int seat)
+        {
+            // the hall seats the player (closing the last scene's connection unseats him)
+            Engine.Reset();
+            CommonBase.MyUserInfo.iDeskStation = seat;
+            GameTable.Enter("208");
+            GameManager game = GameManager.Instance;
+            GameTable.Receive(game, 2006, Config());
+            for (byte chair = 0; chair < 4; chair++)
+            {
+                CMD_S_MONEY_NOTIFY money = new CMD_S_MONEY_NOTIFY();
+                money.wChairID = chair;
+                money.iMoney = 1000;
+                GameTable.Receive(game, 2005, money);
+            }
+            return game;
+        }
+
+        static int Active(SpawnPool pool)
+        {
+            int count = 0;
+            foreach (Transform child in pool.transform)
+            {
+                count += child.gameObject.activeSelf ? 1 : 0;
+            }
+            return count;
+        }
+
+        static CMD_S_UserShoot Shot(byte chair, short angle, byte cannonType)
+        {
+            CMD_S_UserShoot shoot = new CMD_S_UserShoot();
+            shoot.wChairID = chair;
+            shoot.fAngle = angle;
+            shoot.byCannonLevelIndex = 1;
+            shoot.dwBulletID = 7;
+            shoot.btCurCannonType = cannonType;
+            return shoot;
+        }
+
+        [Fact]
+        public void AFishSwimsItsPointsAShotNetsItAndACatchPaysTheSeat()
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 2008, Trace(103, 720, 450, 1600, 450, 150));
+            GameTable.Receive(game, 2008, Trace(101, 360, 600, 1080, 600, 10));
+            GameTable.Receive(game, 2001, Shot(1, 90, 0));
+            CMD_S_HitFish hit = new CMD_S_HitFish();
+            hit.wChairID = 1;
+            hit.dwFishID = 101;
+            hit.btFishKind = 4;
+            hit.iFishScore = 500;
+            hit.byCannonLevelIndex = 1;
+            GameTable.Receive(game, 2002, hit);
+
+            Fish fish = FishManager.Instance.FishList[103];
+            Engine.Step(20);
+            Assert.Equal(0f, fish.transform.localPosition.y, 3);
+            Assert.InRange(fish.transform.localPosition.x, 200f, 240f);
+            UIPlayerGroup seat = GameUIManager.Instance.GetPlayerGroup(1);
+            Assert.Equal("1450", seat.UILbl_Money.text);
+            Assert.Equal(1, seat.BulletShotNotDestroyCount);
+            Engine.Step(10);
+            Assert.Equal(0, seat.BulletShotNotDestroyCount);
+            Assert.Equal(1, Active(GamePoolManager.Instance.NetSpawnPool));
+            Engine.Step(30);
+            Assert.Equal(2, Active(GamePoolManager.Instance.GoldSpawnPool));
+            Engine.Step(150);
+            Assert.Empty(GameUIManager.Instance.Parent_Fish.GetComponentsInChildren<Fish>());
+            Assert.Equal(0, Active(GamePoolManager.Instance.GoldSpawnPool));
+            Assert.Empty(FishManager.Instance.FishList);
+        }
+
+        [Theory]
+        [InlineData(0, 720, 450, 0f, 0f)]
+        [InlineData(0, 1440, 900, 568f, 320f)]
+        [InlineData(1, 360, 225, -284f, -160f)]
+        [InlineData(2, 360, 225, 284f, 160f)]
+        [InlineData(3, 0, 900, 568f, -320f)]
+        public void ServerPointsTurnForTheUpperSeatsAndComeBack(int seat, short x, short y, float realX, float realY)
+        {
+            GameManager game = Enter(seat);
+            Vector3 real = game.ScreenPointToRealPoint(x, y, true);
+            Assert.Equal(realX, real.x, 3);
+            Assert.Equal(realY, real.y, 3);
+            float backX = real.x;
+            float backY = real.y;
+            game.RealPointToScreenPoint(ref backX, ref backY);
+            Assert.Equal(x, backX, 3);
+            Assert.Equal(y, backY, 3);
+        }
+
+        [Theory]
+        [InlineData(2, 0, 2)]
+        [InlineData(2, 3, 1)]
+        [InlineData(0, 3, 3)]
+        public void ChairsAreSeenFromTheOwnSide(int seat, int chair, int view)
+        {
+            Assert.Equal(view, Enter(seat).GetFishPlayerDirection(chair));
+        }
+
+        [Theory]
+        [InlineData(0, 950)]
+        [InlineData(2, 950)]
+        [InlineData(1, 1000)]
+        [InlineData(3, 1000)]
+        [InlineData(4, 1000)]
+        public void AShotCostsItsCannonLevelUnlessTheGunIsFree(byte cannonType, long money)
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 2001, Shot(2, 270, cannonType));
+            Assert.Equal(money, GameUIManager.Instance.GetPlayerGroup(2).Money);
+        }
+
+        [Fact]
+        public void ASeatsLockTurnsItsBulletsAndLeavingTheScreenDropsTheOwnLock()
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 2008, Trace(103, 1080, 450, 1600, 450, 10));
+            GameTable.Receive(game, 2008, Trace(104, 1300, 800, 1600, 800, 150));
+            CMD_S_LockFish lockFish = new CMD_S_LockFish();
+            lockFish.wChairID = 3;
+            lockFish.dwFishID = 103;
+            GameTable.Receive(game, 2009, lockFish);
+            // chair 3 (top left) shoots straight down, its bullet turns to the fish on the right
+            GameTable.Receive(game, 2001, Shot(3, 270, 0));
+            Fish mine = FishManager.Instance.FishList[104];
+            Engine.Step(1);
+            GameUIManager.Instance.Send_LockFish(true, 104, mine);
+            Engine.Step(80);
+            Assert.Equal(0, GameUIManager.Instance.GetPlayerGroup(3).BulletShotNotDestroyCount);
+            Assert.Equal(1, Active(GamePoolManager.Instance.NetSpawnPool));
+            Assert.False(mine.IsCanLock);
+            Assert.Null(GameUIManager.Instance.MyPlayerGroup.FollowTargetFish);
+        }
+
+        [Fact]
+        public void AFreezeHoldsTheFishOfItsStopIdForItsTime()
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 2008, Trace(103, 720, 450, 1600, 450, 100));
+            GameTable.Receive(game, 2008, Trace(104, 720, 300, 1600, 300, 100));
+            Fish frozen = FishManager.Instance.FishList[103];
+            Fish free = FishManager.Instance.FishList[104];
+            free.FishStopID = 1;
+            GameUIManager.Instance.FishStopTime = 0.5f;
+            Engine.Step(20);
+            Assert.Equal(0f, frozen.transform.localPosition.x, 3);
+            Assert.True(free.transform.localPosition.x > 100f);
+            Engine.Step(20);
+            Assert.True(frozen.transform.localPosition.x > 50f);
+        }
+
+        [Fact]
+        public void LockingAFishShootsAtItAndTheServerGetsTheShotAndTheHit()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[]
+            {
+                "2000180 2006 " + Convert.ToHexString(Config()),
+                "2000180 2005 " + Convert.ToHexString(DataParse.StructToBytes(new CMD_S_MONEY_NOTIFY { wChairID = 0, iMoney = 1000 })),
+                "2000180 2008 " + Convert.ToHexString(Trace(103, 500, 400, 1600, 400, 10))
+            });
+            StringWriter log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
+                LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, file, 10);
+                Engine.Reset();
+                CommonBase.MyUserInfo.iDeskStation = 0;
+                GameTable.Enter("208");
+                for (int i = 0; i < 300 && !FishManager.Instance.FishList.ContainsKey(103); i++)
+                {
+                    Engine.Step(1);
+                    Thread.Sleep(10);
+                }
+                Fish fish = FishManager.Instance.FishList[103];
+                Engine.Step(5);
+                GameUIManager.Instance.IsCanLockFish = true;
+                fish.SendMessage("OnPress", true);
+                for (int i = 0; i < 100 && !Regex.IsMatch(log.ToString(), "sub 1002 body [0-9A-F]{20}"); i++)
+                {
+                    Engine.Step(1);
+                    Thread.Sleep(10);
+                }
+            }
+            finally
+            {
+                // the connection goes now: its socket thread unseats the player as it closes
+                Engine.Reset();
+                Thread.Sleep(200);
+                Console.SetOut(console);
+                LuaFramework.NetworkManager.ServerHost = null;
+            }
+            string text = log.ToString();
+            Assert.Contains("received main 2000180 sub 1009 body 6700000000", text);
+            Assert.Contains("received main 2000180 sub 1001", text);
+            CMD_C_HitFish hit = DataParse.BytesToStruct<CMD_C_HitFish>(Convert.FromHexString(Regex.Match(text, "sub 1002 body ([0-9A-F]{20})").Groups[1].Value));
+            Assert.Equal(103u, hit.dwFishID);
+            // where the fish was hit, on the server's 1440x900 screen: it swam right from (500, 400)
+            Assert.InRange(hit.nCaptureNetX, 500, 600);
+            Assert.Equal(400, hit.nCaptureNetY);
+        }
+    }
+}
