@@ -195,6 +195,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
+        public bool isTrigger;
     }
 
     public class BoxCollider : Collider
