@@ -1,4 +1,3 @@
-using _301;
 using System;
 namespace _303
 {

@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Starts the server stand-in (with no messages of its own) before a game is entered, so that
+    /// what the game sends can be read in the stand-in's log.
+    /// </summary>
+    public sealed class ServerLog : IDisposable
+    {
+        readonly StringWriter log = new StringWriter();
+        readonly TextWriter console = Console.Out;
+
+        public ServerLog()
+        {
+            string file = Path.GetTempFileName();
+            Console.SetOut(TextWriter.Synchronized(log));
+            LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
+            LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, file, 30);
+        }
+
+        public string Text
+        {
+            get { return log.ToString(); }
+        }
+
+        /// <summary>
+        /// Runs frames until the stand-in has logged the text (at most 5 s).
+        /// </summary>
+        public bool WaitFor(string text)
+        {
+            for (int i = 0; i < 500 && !Text.Contains(text); i++)
+            {
+                Engine.Step(1);
+                Thread.Sleep(10);
+            }
+            return Text.Contains(text);
+        }
+
+        public int Count(string text)
+        {
+            return Text.Split(text).Length - 1;
+        }
+
+        public void Dispose()
+        {
+            Console.SetOut(console);
+            LuaFramework.NetworkManager.ServerHost = null;
+            LuaFramework.NetworkManager.ServerPort = 0;
+        }
+    }
+}
