@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using _301;
+using _302;
 namespace _301
 {
     #region 公共协议
