@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using _302;
 #pragma warning disable 1591
 
 // memberSet begin

@@ -72,7 +72,8 @@ namespace _307
     }
 
     //进入游戏基础数据
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    // 没有 Pack = 1：Int64 不按 8 字节对齐时，DataParse 的反射写入在 arm64 上会总线错误
+    [StructLayout(LayoutKind.Sequential)]
     public struct CMD_GM_Station_Base
     {
         public byte bStation;
@@ -146,7 +147,8 @@ namespace _307
     }
 
     //下注
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    // 没有 Pack = 1：Int64 不按 8 字节对齐时，DataParse 的反射写入在 arm64 上会总线错误
+    [StructLayout(LayoutKind.Sequential)]
     public struct CMD_GM_CurNoteData
     {
         public int nDeskStation;

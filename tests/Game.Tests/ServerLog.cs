@@ -12,19 +12,28 @@ namespace Game.Tests
     public sealed class ServerLog : IDisposable
     {
         readonly StringWriter log = new StringWriter();
+        readonly TextWriter writer;
         readonly TextWriter console = Console.Out;
 
         public ServerLog()
         {
             string file = Path.GetTempFileName();
-            Console.SetOut(TextWriter.Synchronized(log));
+            writer = TextWriter.Synchronized(log);
+            Console.SetOut(writer);
             LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
             LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, file, 30);
         }
 
         public string Text
         {
-            get { return log.ToString(); }
+            get
+            {
+                // The synchronized writer locks itself while the stand-in's threads write.
+                lock (writer)
+                {
+                    return log.ToString();
+                }
+            }
         }
 
         /// <summary>
