@@ -6,37 +6,65 @@ using UnityEngine;
 namespace Game.Tests
 {
     /// <summary>
-    /// Points the client at the server stand-in (with no messages to send) and keeps what it logs,
-    /// so that a test can see what the game sent.
+    /// Starts the server stand-in (with no messages of its own) before a game is entered, so that
+    /// what the game sends can be read in the stand-in's log.
     /// </summary>
     public sealed class ServerLog : IDisposable
     {
         readonly StringWriter log = new StringWriter();
+        readonly TextWriter writer;
         readonly TextWriter console = Console.Out;
 
         public ServerLog()
         {
             string file = Path.GetTempFileName();
-            Console.SetOut(TextWriter.Synchronized(log));
+            writer = TextWriter.Synchronized(log);
+            Console.SetOut(writer);
             LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
-            LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, file, 10);
+            LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, file, 30);
+        }
+
+        public string Text
+        {
+            get
+            {
+                // The synchronized writer locks itself while the stand-in's threads write.
+                lock (writer)
+                {
+                    return log.ToString();
+                }
+            }
         }
 
         /// <summary>
-        /// Runs frames (in real time, for the socket) until the server has received main/sub, and
-        /// gives that message's body in hex (null when it did not come).
+        /// Runs frames until the stand-in has logged the text (at most 5 s).
         /// </summary>
-        public string WaitFor(uint main, uint sub)
+        public bool WaitFor(string text)
         {
-            string received = "received main " + main + " sub " + sub + " body ";
-            for (int i = 0; i < 200 && !log.ToString().Contains(received); i++)
+            for (int i = 0; i < 500 && !Text.Contains(text); i++)
             {
                 Engine.Step(1);
                 Thread.Sleep(10);
             }
-            string text = log.ToString();
+            return Text.Contains(text);
+        }
+
+        /// <summary>
+        /// Runs frames until the stand-in has received main/sub, and gives that message's body in
+        /// hex (null when it did not come).
+        /// </summary>
+        public string WaitFor(uint main, uint sub)
+        {
+            string received = "received main " + main + " sub " + sub + " body ";
+            WaitFor(received);
+            string text = Text;
             int at = text.IndexOf(received);
             return at < 0 ? null : text.Substring(at + received.Length).Split('\n')[0].Trim();
+        }
+
+        public int Count(string text)
+        {
+            return Text.Split(text).Length - 1;
         }
 
         public void Dispose()
