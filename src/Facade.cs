@@ -42,12 +42,13 @@ public class Facade
     public T AddManager<T>(string typeName) where T : Component
     {
         object result;
-        if (m_Managers.TryGetValue(typeName, out result))
+        // 场景重来时旧的管理器已被销毁，要重新添加
+        if (m_Managers.TryGetValue(typeName, out result) && (result as UnityEngine.Object) != null)
         {
             return (T)result;
         }
         T c = AppGameManager.AddComponent<T>();
-        m_Managers.Add(typeName, c);
+        m_Managers[typeName] = c;
         LogUtility.Log(false, "AppFacade: started " + typeName);
         return c;
     }
