@@ -1,0 +1,307 @@
+using System.Collections.Generic;
+using Common;
+using UnityEngine;
+
+namespace _309
+{
+    /// <summary>
+    /// 游戏界面根节点：找到各面板并初始化，按消息驱动下注区、中奖区、路单、上庄列表和结算
+    /// </summary>
+    public class GameUIManager : MonoBehaviour
+    {
+        public static GameUIManager Instance;
+
+        /// <summary>
+        /// 庄家位置
+        /// </summary>
+        public int StationZhuang = 255;
+
+        private const int AreaCount = (int)DownIndex.SICE_MAX;
+
+        /// <summary>
+        /// 路单最多条数，与断线包的记录数组一样长
+        /// </summary>
+        private const int RecordMax = 20;
+
+        private UIShangZhuangList ShangZhuangList;
+        private UIJiesuan Jiesuan;
+        private UIRecord Record;
+        private UIAnimation WinAnimation;
+        private UIHelp Help;
+        private GameUIJiangChi JiangChi;
+        private UIPlayerList PlayerList;
+        private UIGoldManager GoldManager;
+        private UISprite IconBetNum;
+        private UISprite IconBetBg;
+        private UILabel LbTime;
+        private UILabel LbMoney;
+        private UILabel LbZhuangName;
+        private UILabel LbZhuangMoney;
+        private GameObject[] GoArea = new GameObject[AreaCount];
+        private UILabel[] LbAllBet = new UILabel[AreaCount];
+        private UILabel[] LbMyBet = new UILabel[AreaCount];
+        private UILabel[] LbChip = new UILabel[6];
+
+        private long[] mAllBet = new long[AreaCount];
+        private long[] mMyBet = new long[AreaCount];
+        private int[] mNotes = new int[6];
+        private int mNoteKind;
+        private byte mState;
+        private float mLeftTime;
+        private long mNtLeastMoney;
+        private long mPoolMoney;
+        private int mTax;
+        private List<byte> mNtList = new List<byte>();
+        private List<uint> mRecords = new List<uint>();
+
+        void Awake()
+        {
+            Instance = this;
+            ShangZhuangList = UICommonHelp.FindChildByName<UIShangZhuangList>(gameObject, "UIShangZhuangList");
+            Jiesuan = UICommonHelp.FindChildByName<UIJiesuan>(gameObject, "UIJiesuan");
+            Jiesuan.gameObject.SetActive(false);
+            Record = UICommonHelp.FindChildByName<UIRecord>(gameObject, "UIRecord");
+            Help = UICommonHelp.FindChildByName<UIHelp>(gameObject, "UIHelp");
+            Help.InitUi();
+            Help.gameObject.SetActive(false);
+            JiangChi = UICommonHelp.FindChildByName<GameUIJiangChi>(gameObject, "GameUIJiangChi");
+            JiangChi.InstanceUI();
+            JiangChi.gameObject.SetActive(false);
+            PlayerList = UICommonHelp.FindChildByName<UIPlayerList>(gameObject, "UIPlayerList");
+            GoldManager = UICommonHelp.FindChildByName<UIGoldManager>(gameObject, "UIGoldManager");
+            IconBetNum = UICommonHelp.FindChildByName<UISprite>(gameObject, "UIGoldManager/IconBetNum");
+            IconBetBg = UICommonHelp.FindChildByName<UISprite>(gameObject, "UIGoldManager/IconBetBg");
+
+            LbTime = UICommonHelp.FindChildByName<UILabel>(gameObject, "LbTime");
+            LbMoney = UICommonHelp.FindChildByName<UILabel>(gameObject, "LbMoney");
+            LbZhuangName = UICommonHelp.FindChildByName<UILabel>(gameObject, "Zhuang/LbName");
+            LbZhuangMoney = UICommonHelp.FindChildByName<UILabel>(gameObject, "Zhuang/LbMoney");
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "Zhuang/BtnShangZhuang").onClick, () =>
+            {
+                byte me = (byte)CommonBase.MyUserInfo.iDeskStation;
+                ShangZhuangList.ShowUI(!mNtList.Contains(me) && StationZhuang != me);
+            });
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "BtnRecord").onClick, Record.ShowUi);
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "BtnHelp").onClick, () =>
+            {
+                Help.gameObject.SetActive(true);
+                Help.Show(mTax);
+            });
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "BtnJiangChi").onClick, () =>
+            {
+                JiangChi.gameObject.SetActive(true);
+                JiangChi.ShowUi(mPoolMoney);
+            });
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "BtnPlayerList").onClick, OnBtnPlayerList);
+
+            // 中奖区域的闪光，由 UIAnimation 按区域下标播放
+            WinAnimation = UICommonHelp.FindChildByName<UIAnimation>(gameObject, "Areas");
+            WinAnimation.Obj_Animation = new GameObject[AreaCount];
+            for (int i = 0; i < AreaCount; i++)
+            {
+                int area = i;
+                GoArea[i] = UICommonHelp.FindChildByName(gameObject, "Areas/Area_" + i).gameObject;
+                LbAllBet[i] = UICommonHelp.FindChildByName<UILabel>(GoArea[i], "LbAllBet");
+                LbMyBet[i] = UICommonHelp.FindChildByName<UILabel>(GoArea[i], "LbBet");
+                WinAnimation.Obj_Animation[i] = UICommonHelp.FindChildByName(GoArea[i], "Win").gameObject;
+                WinAnimation.Obj_Animation[i].SetActive(false);
+                EventDelegate.Set(GoArea[i].GetComponent<UIButton>().onClick, () => RequestNote(area));
+            }
+            for (int i = 0; i < LbChip.Length; i++)
+            {
+                int kind = i;
+                LbChip[i] = UICommonHelp.FindChildByName<UILabel>(gameObject, "Chips/Chip_" + i + "/Label");
+                EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "Chips/Chip_" + i).onClick, () => mNoteKind = kind);
+            }
+            UpdateBets();
+            LbMoney.text = GameBase.ParseValue(CommonBase.MyUserInfo.iMoney);
+        }
+
+        void Start()
+        {
+            GameManager.Instance.GameBase_StartListenData();
+        }
+
+        void Update()
+        {
+            if (mLeftTime > 0)
+            {
+                mLeftTime -= Time.deltaTime;
+                LbTime.text = Mathf.CeilToInt(Mathf.Max(mLeftTime, 0)).ToString();
+            }
+        }
+
+        /// <summary>
+        /// 断线重连：自己的位置、上庄条件、庄家、筹码、状态和路单
+        /// </summary>
+        public void SetStation(byte state, byte deskStation, int leftTick, long ntLeastMoney, int ntStation, int[] notes, uint[] records, int recordCount)
+        {
+            CommonBase.MyUserInfo.iDeskStation = deskStation;
+            mNtLeastMoney = ntLeastMoney;
+            mNotes = notes;
+            for (int i = 0; i < LbChip.Length; i++)
+            {
+                LbChip[i].text = GameBase.ParseValue(mNotes[i]);
+            }
+            SetZhuang(ntStation);
+            SetState(state, leftTick);
+            mRecords = new List<uint>(records).GetRange(0, recordCount);
+            Record.ReSet(mRecords);
+        }
+
+        public void SetState(byte state, int tick)
+        {
+            mState = state;
+            mLeftTime = tick;
+            LbTime.text = tick.ToString();
+            if (state == (byte)GameState.ENUM_GAMESTATE_NOTE)
+            {
+                // 新一局：清掉上局的注和结算
+                System.Array.Clear(mAllBet, 0, AreaCount);
+                System.Array.Clear(mMyBet, 0, AreaCount);
+                UpdateBets();
+                Jiesuan.Hide();
+            }
+        }
+
+        public void SetAreaNotes(long[] allNotes, long[] selfNotes)
+        {
+            mAllBet = allNotes;
+            mMyBet = selfNotes;
+            UpdateBets();
+        }
+
+        /// <summary>
+        /// 玩家下注：成功的注记到区域总注、自己的注并飞出筹码
+        /// </summary>
+        public void OnNote(CMD_GM_CurNoteData note)
+        {
+            if (note.State != (int)DownNoteState.NOTE_ERROR_NONE)
+            {
+                return;
+            }
+            mAllBet[note.AreaIndex] += note.NoteMoney;
+            bool isMe = note.nDeskStation == CommonBase.MyUserInfo.iDeskStation;
+            if (isMe)
+            {
+                mMyBet[note.AreaIndex] += note.NoteMoney;
+            }
+            UpdateBets();
+            UIGoldAnima gold = GoldManager.CreatGold(note.nDeskStation, GoldManager.gameObject, note.NoteMoney.ToString(), note.NoteKind, IconBetNum, IconBetBg);
+            gold.GotoPosition(isMe ? LbMoney.transform.localPosition : PlayerList.transform.localPosition, GoArea[note.AreaIndex].transform.localPosition);
+        }
+
+        void UpdateBets()
+        {
+            for (int i = 0; i < AreaCount; i++)
+            {
+                LbAllBet[i].text = GameBase.ParseValue(mAllBet[i]);
+                LbMyBet[i].text = GameBase.ParseValue(mMyBet[i]);
+            }
+        }
+
+        /// <summary>
+        /// 自己身上的钱（服务器在下注和结算后发）
+        /// </summary>
+        public void SetMoney(int deskStation, long money)
+        {
+            if (deskStation == CommonBase.MyUserInfo.iDeskStation)
+            {
+                CommonBase.MyUserInfo.iMoney = money;
+                LbMoney.text = GameBase.ParseValue(money);
+            }
+        }
+
+        /// <summary>
+        /// 自己下注：只在下注时间，庄家不能下注
+        /// </summary>
+        public void RequestNote(int area)
+        {
+            if (mState != (byte)GameState.ENUM_GAMESTATE_NOTE)
+            {
+                CshapTolLua.ShowLblMsgText("请在下注时间下注!");
+                return;
+            }
+            if (StationZhuang == CommonBase.MyUserInfo.iDeskStation)
+            {
+                CshapTolLua.ShowLblMsgText("自己是庄家，不能下注!");
+                return;
+            }
+            CMD_GM_CurNoteData note = new CMD_GM_CurNoteData();
+            note.nDeskStation = CommonBase.MyUserInfo.iDeskStation;
+            note.AreaIndex = area;
+            note.NoteKind = mNoteKind;
+            note.NoteMoney = mNotes[mNoteKind];
+            GameManager.Instance.SendGameData<CMD_GM_CurNoteData>(note, 2000180, (int)ASS_GAME_MSG_TYPE.GM_SUB_NOTE);
+        }
+
+        /// <summary>
+        /// 开奖：中奖区域闪光，骰子记入路单，显示结算，筹码收回
+        /// </summary>
+        public void ShowPrize(CMD_GM_StateSwitch_Open open)
+        {
+            for (int i = 0; i < AreaCount; i++)
+            {
+                if (open.bWinPrize[i] != 0)
+                {
+                    WinAnimation.StartAnimation(i, open.Tick, null);
+                }
+            }
+            // 路单每条是三个骰子，依次放在低三个字节
+            mRecords.Add((uint)(open.bSicePoint[0] | open.bSicePoint[1] << 8 | open.bSicePoint[2] << 16));
+            if (mRecords.Count > RecordMax)
+            {
+                mRecords.RemoveAt(0);
+            }
+            Record.ReSet(mRecords);
+            Jiesuan.gameObject.SetActive(true);
+            Jiesuan.Show(open.bSicePoint, open.WinLoseMoney, open.iBankerWinMoney, StationZhuang,
+                open.RankingStation, open.RankingMoney, open.RankingCount);
+            GoldManager.RevokePosition();
+            SetZhuang(StationZhuang);
+        }
+
+        public void SetZhuang(int station)
+        {
+            StationZhuang = station;
+            SUserBaseInfo user = GameManager.Instance.GetUserByStation(station);
+            LbZhuangName.text = user != null ? user.szNickName : string.Empty;
+            LbZhuangMoney.text = user != null ? GameBase.ParseValue(user.iMoney) : string.Empty;
+        }
+
+        public void SetNtList(int station, List<byte> list)
+        {
+            mNtList = list;
+            SetZhuang(station);
+            ShangZhuangList.SetShangZhuanglistInfo(mNtLeastMoney, list);
+        }
+
+        public void SetPoolMoney(long poolMoney)
+        {
+            mPoolMoney = poolMoney;
+            JiangChi.UpdatePoolData(poolMoney);
+        }
+
+        public void SetPoolConfig(int tax, int[] points, int fetchPercent)
+        {
+            mTax = tax;
+            JiangChi.SetPlane(points, fetchPercent);
+        }
+
+        void OnBtnPlayerList()
+        {
+            List<PlayerInfo> list = new List<PlayerInfo>();
+            foreach (SUserBaseInfo user in GameManager.Instance.UserBaseInfo)
+            {
+                PlayerInfo info = new PlayerInfo();
+                info.UserId = user.uiUserID;
+                info.UserImageNO = user.iImageNO;
+                info.iPhotoFrame = user.iPhotoFrame;
+                info.UserName = user.szNickName;
+                info.UserMoney = user.iMoney;
+                list.Add(info);
+            }
+            PlayerList.ShowUI(list);
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using landeria;
+using Xunit;
+using static Game.Tests.BetTable;
+
+namespace Game.Tests
+{
+    public class GameLanderiaTests
+    {
+        static GameUIManager Enter()
+        {
+            GameTable.Enter("landeria");
+            CommonBase.MyUserInfo.szNickName = "me";
+            foreach (string name in new[] { "me", "other", "banker" })
+            {
+                SUserBaseInfo user = new SUserBaseInfo();
+                user.szNickName = name;
+                user.iDeskStation = GameManager.Instance.UserBaseInfo.Count + 1;
+                GameManager.Instance.UserBaseInfo.Add(user);
+            }
+            return GameUIManager.Instance;
+        }
+
+        static void Station(GameState state, int banker)
+        {
+            CMD_GM_Station_Note station = Blank<CMD_GM_Station_Note>();
+            station.bStation = (byte)state;
+            station.bDeskStation = 1;
+            station.iNtStation = banker;
+            station.iCanSelectNotes = new[] { 100, 1000, 5000, 10000, 50000, 100000 };
+            station.AreaNotes[0] = 500;
+            GameTable.Receive(GameManager.Instance, 1001, station);
+        }
+
+        static void Note(int seat, int area, int money)
+        {
+            CMD_GM_CurNoteData note = new CMD_GM_CurNoteData();
+            note.nDeskStation = seat;
+            note.AreaIndex = area;
+            note.NoteMoney = money;
+            GameTable.Receive(GameManager.Instance, 1003, note);
+        }
+
+        static void Open(byte[] cards, int[] points, long myWin, params int[] winAreas)
+        {
+            CMD_GM_StateSwitch_Open open = Blank<CMD_GM_StateSwitch_Open>();
+            open.iState = (byte)GameState.ENUM_GAMESTATE_OPENPRIZE;
+            open.Tick = 10;
+            open.bCardData = cards;
+            open.bCardPoint = points;
+            foreach (int area in winAreas)
+            {
+                open.bWinPrize[area] = 1;
+            }
+            open.RankingCount = 1;
+            open.RankingStation[0] = 2;
+            open.RankingMoney[0] = 5000;
+            open.iBankerWinMoney = -5900;
+            open.WinLoseMoney = myWin;
+            GameTable.Receive(GameManager.Instance, 1002, open);
+        }
+
+        [Fact]
+        public void ARoundShowsTheBetsTheHandsTheRecordAndTheMoney()
+        {
+            GameUIManager ui = Enter();
+            Station(GameState.ENUM_GAMESTATE_NOTE, 3);
+            Note(1, 0, 1000);
+            Note(2, 1, 5000);
+            CMD_GM_PlayerOwnMoney money = new CMD_GM_PlayerOwnMoney();
+            money.nDeskStation = 1;
+            money.mMoney = 9000;
+            GameTable.Receive(GameManager.Instance, 1008, money);
+
+            Assert.Equal("1500", Text(ui, "Areas/Area_0/LbAllBet"));
+            Assert.Equal("1000", Text(ui, "Areas/Area_0/LbBet"));
+            Assert.Equal("5000", Text(ui, "Areas/Area_1/LbAllBet"));
+            Assert.Equal("0", Text(ui, "Areas/Area_1/LbBet"));
+            Assert.Equal("9000", Text(ui, "LbMoney"));
+
+            Open(new byte[] { 2, 3, 1, 7, 5, 5, 6, 7 }, new[] { 5, 8, 150, 3 }, 900, 0, 1);
+            Assert.True(Shown(ui, "Areas/Area_1/Win"));
+            Assert.False(Shown(ui, "Areas/Area_2/Win"));
+            Assert.Equal("txt_JSpaixing_200", Find<UISprite>(ui, "UIJiesuan/UIGroup/Score_Group/Icon_PaiXing_2").spriteName);
+            Assert.Equal("+900", Text(ui, "UIJiesuan/UIGroup/Score_Group/IconBox_Xian/Label_Win"));
+            Assert.Equal("banker", Text(ui, "UIJiesuan/UIGroup/Score_Group/IconBox_Zhuang/Label_Name"));
+            Assert.Equal("-5900", Text(ui, "UIJiesuan/UIGroup/Score_Group/IconBox_Zhuang/Label_Lose"));
+            Assert.Equal("other", Text(ui, "UIJiesuan/UIGroup/ScrollView_Player/Grid/iterm0/Label_Name"));
+            Assert.Equal("Ico_Game_7", Find<UISprite>(ui, "UIRecord/LZ_ScrollView/UITable_First/iterm0/Icon_Card_Target7").spriteName);
+            Assert.Equal("LD_200", Find<UISprite>(ui, "UIRecord/LZ_ScrollView/UITable_First/iterm0/Icon_PaiXing_2").spriteName);
+            Assert.True(Shown(ui, "UIRecord/LZ_ScrollView/UITable_First/iterm0/IsFirst_Ray"));
+        }
+
+        [Fact]
+        public void TheOwnBetIsSentOnlyInTheBettingPhaseAndNotByTheBankerAndTheQueueRequestIsSent()
+        {
+            using (BetTable table = new BetTable("landeria"))
+            {
+                GameUIManager ui = GameUIManager.Instance;
+                Station(GameState.ENUM_GAMESTATE_OPENPRIZE, 3);
+                EventDelegate.Execute(Find<UIButton>(ui, "Areas/Area_4").onClick);
+                Station(GameState.ENUM_GAMESTATE_NOTE, 1);
+                EventDelegate.Execute(Find<UIButton>(ui, "Areas/Area_5").onClick);
+                Station(GameState.ENUM_GAMESTATE_NOTE, 3);
+                EventDelegate.Execute(Find<UIButton>(ui, "Chips/Chip_1").onClick);
+                EventDelegate.Execute(Find<UIButton>(ui, "Areas/Area_2").onClick);
+                EventDelegate.Execute(Find<UIButton>(ui, "UIShangZhuangList/Shanghuang_Box/Button_ShangZhuang").onClick);
+
+                Assert.True(table.Sent("main 2000180 sub 1012 body 0001"));
+                Assert.Contains("received main 2000180 sub 1003 body 01000000020000000100000" + "0E803000000000000", table.Log);
+                Assert.Equal(2, table.Log.Split("sub 1003").Length);
+            }
+        }
+
+        [Theory]
+        [InlineData(5, 8, 2, 3, 1, 7, "UI_JS_win")]
+        [InlineData(8, 5, 2, 3, 1, 7, "UI_JS_lose")]
+        [InlineData(7, 7, 2, 3, 1, 9, "UI_JS_he")]
+        [InlineData(0, 0, 2, 3, 1, 7, "UI_JS_win")]
+        [InlineData(0, 0, 6, 3, 6, 1, "UI_JS_he")]
+        [InlineData(0, 0, 9, 3, 6, 1, "UI_JS_lose")]
+        public void AHandBeatsTheBankerByItsTypeAndWithNoTypeByItsHigherTile(int bankerType, int type, byte b1, byte b2, byte t1, byte t2, string result)
+        {
+            GameUIManager ui = Enter();
+            Station(GameState.ENUM_GAMESTATE_NOTE, 3);
+            Open(new byte[] { b1, b2, t1, t2, 1, 1, 1, 1 }, new[] { bankerType, type, 0, 0 }, 0);
+            Assert.Equal(result, Find<UISprite>(ui, "UIJiesuan/UIGroup/Score_Group/Icon_WinOrLose_1").spriteName);
+            Assert.Equal(result == "UI_JS_win", Shown(ui, "UIRecord/LZ_ScrollView/UITable_First/iterm0/Icon_WinOrLose_1"));
+        }
+    }
+}
