@@ -42,12 +42,12 @@ public class Facade
     public T AddManager<T>(string typeName) where T : Component
     {
         object result;
-        if (m_Managers.TryGetValue(typeName, out result))
+        if (m_Managers.TryGetValue(typeName, out result) && (T)result != null)
         {
             return (T)result;
         }
         T c = AppGameManager.AddComponent<T>();
-        m_Managers.Add(typeName, c);
+        m_Managers[typeName] = c;
         LogUtility.Log(false, "AppFacade: started " + typeName);
         return c;
     }
