@@ -516,7 +516,7 @@ namespace _316
             PlayerInfo myplayer = new PlayerInfo()
             {
                 UserId = CommonBase.MyUserInfo.uiUserID,
-                UserMoney = _dataPlayerMoney,
+                UserMoney = iMoney,
                 UserName = CommonBase.MyUserInfo.szNickName,
                 UserImageNO = CommonBase.MyUserInfo.iImageNO,
                 iPhotoFrame = CommonBase.MyUserInfo.iPhotoFrame,
