@@ -39,4 +39,21 @@ namespace _318
         ENUM_STATE_PLAY = 1,        //游戏状态
         ENUM_STATE_BONUS = 2,       //Bonus状态
     }
+
+    /// <summary>
+    /// 滚动列的序号
+    /// </summary>
+    public enum RollIndex
+    {
+        SLOT_COL_2 = 2,
+        SLOT_COL_4 = 4,
+    }
+
+    /// <summary>
+    /// 盘面格子的图标值：万花（问号）格子
+    /// </summary>
+    public enum MatrixIndex
+    {
+        MATRIX_INDEX_KONG = 9,
+    }
 }

@@ -48,21 +48,9 @@ namespace Game.Tests
             return Child(path).GetComponent<UILabel>().text;
         }
 
-        /// <summary>
-        /// The visible cells, row by row, read from where the reel cells stand.
-        /// </summary>
         static Transform[] Cells()
         {
-            Transform[] cells = new Transform[15];
-            foreach (Transform t in Child(Reels).transform)
-            {
-                Vector3 p = t.localPosition;
-                if (t.name.StartsWith("Icon_") && p.y <= 0 && p.y >= -300)
-                {
-                    cells[(int)(-p.y / 150) * 5 + (int)(p.x / 200)] = t;
-                }
-            }
-            return cells;
+            return PrefabTable.Cells(Child(Reels).transform);
         }
 
         static string[] Symbols()
