@@ -26,7 +26,7 @@ namespace Game.Tests
             };
         }
 
-        static CMD_GM_PlayRollResult Result(byte[] grid, byte changeGold = 0, byte free = 2, int freeCount = 0)
+        static CMD_GM_PlayRollResult Result(byte[] grid, byte changeGold = 0, byte free = 0, int freeCount = 0)
         {
             byte[] lineData = new byte[90];
             lineData[0] = lineData[1] = lineData[2] = 1;
