@@ -272,7 +272,7 @@ namespace UnityEngine
 
         static void RunInvokes(MonoBehaviour mb)
         {
-            if (mb.destroyed || mb.invokes.Count == 0 || !mb.gameObject.activeInHierarchy)
+            if (mb.destroyed || mb.invokes.Count == 0)
             {
                 return;
             }
