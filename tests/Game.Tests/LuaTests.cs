@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using LuaInterface;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LuaTests
+    {
+        // Boots the program with a Lua folder holding these files; LuaManager runs Main.lua and calls Main.
+        static LuaState Boot(params string[] files)
+        {
+            string lua = Directory.CreateTempSubdirectory("lua").FullName;
+            for (int i = 0; i < files.Length; i += 2)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(lua, files[i])));
+                File.WriteAllText(Path.Combine(lua, files[i]), files[i + 1]);
+            }
+            Start.Program.Boot(Directory.CreateTempSubdirectory("game").FullName, lua);
+            Engine.Step(1);
+            return AppFacade.Instance.GetManager<LuaFramework.LuaManager>(LuaFramework.ManagerName.Lua).GetLua;
+        }
+
+        [Fact]
+        public void LuaFillsAPlayerRecordAndDecodesABody()
+        {
+            LuaState lua = Boot("Main.lua",
+                "function Main()\n" +
+                "  user = SUserBaseInfo.New()\n" +
+                "  user.uiUserID = 1001\n" +
+                "  user.iMoney = 123456789012\n" +
+                "  user.arrShowID = { 7, 8, 9 }\n" +
+                "  shown = tostring(user) .. ' ' .. user.uiUserID .. ' ' .. user.iMoney .. ' ' .. user.arrShowID[2]\n" +
+                "  msg = DataParseLua.BytesToStruct(string.pack('<i4B', -5, 2), { { names = 'iUserID', types = 'Int32' }, { names = 'bSeat', types = 'Byte' } })\n" +
+                "end\n");
+
+            SUserBaseInfo user = (SUserBaseInfo)lua["user"];
+            Assert.Equal(1001, user.uiUserID);
+            Assert.Equal(123456789012, user.iMoney);
+            Assert.Equal(new[] { 7, 8, 9 }, user.arrShowID);
+            Assert.Equal("SUserBaseInfo 1001 123456789012 9", lua["shown"]);
+            Assert.Equal(-5.0, lua["msg.iUserID"]);
+            Assert.Equal(2.0, lua["msg.bSeat"]);
+        }
+
+        [Fact]
+        public void AnErrorInsideAWrapIsALuaErrorThatPcallCatches()
+        {
+            LuaState lua = Boot("Main.lua",
+                "function Main()\n" +
+                "  local user = SUserBaseInfo.New()\n" +
+                "  ok1, err1 = pcall(SUserBaseInfo.New, 1)\n" +
+                "  ok2, err2 = pcall(function() user.uiUserID = 'many' end)\n" +
+                "  ok3, err3 = pcall(GameSouresData.GetAudioClipByName, 'click')\n" +
+                "  after = 'went on'\n" +
+                "end\n");
+
+            Assert.Equal(false, lua["ok1"]);
+            Assert.Equal("invalid arguments to ctor method: SUserBaseInfo.New", lua["err1"]);
+            Assert.StartsWith("bad argument #2 (number expected", (string)lua["err2"]);
+            Assert.Equal("GameSouresData is null, 没有挂载GameSouresData组件!", lua["err3"]);
+            Assert.Equal("went on", lua["after"]);
+        }
+
+        [Fact]
+        public void LuaGameBaseHandsMessagesToLuaOnceItsFunctionIsThere()
+        {
+            LuaState lua = Boot("Main.lua", "function Main() end\n");
+            LuaGameBase game = new GameObject("game").AddComponent<LuaGameBase>();
+            // no LuaGameBase.HandleData yet: the message is skipped
+            GameTable.Receive(game, GameTable.GameMain, 7, BitConverter.GetBytes(42));
+
+            lua.DoString(
+                "LuaGameBase = {}\n" +
+                "function LuaGameBase.HandleData(data)\n" +
+                "  got = data.headStruct.dwAssistantID .. ' ' .. DataParseLua.BytesToStruct(data.mainMsg, { { names = 'v', types = 'Int32' } }).v\n" +
+                "end\n");
+            GameTable.Receive(game, GameTable.GameMain, 8, BitConverter.GetBytes(43));
+            Assert.Equal("8 43", lua["got"]);
+        }
+
+        [Fact]
+        public void TemLuaBehaviourRunsTheLuaClassLifeWithItsTransform()
+        {
+            LuaState lua = Boot("Main.lua", "function Main() end\n",
+                "ui/Panel.lua",
+                "Panel = { calls = '' }\n" +
+                "for _, name in ipairs({ 'Awake', 'Start', 'OnEnable', 'OnDisable', 'OnDestroy' }) do\n" +
+                "  Panel[name] = function() Panel.calls = Panel.calls .. name .. ':' .. Panel.transform.name .. ' ' end\n" +
+                "end\n");
+            GameObject go = new GameObject("panel");
+            go.SetActive(false);
+            go.AddComponent<TemLuaBehaviour>().classpath = "ui.Panel";
+            go.SetActive(true);
+            Engine.Step(1);
+            go.SetActive(false);
+            UnityEngine.Object.Destroy(go);
+            Engine.Step(1);
+
+            Assert.Equal("Awake:panel OnEnable:panel Start:panel OnDisable:panel OnDestroy:panel ", lua["Panel.calls"]);
+            Assert.Null(lua["Panel.transform"]);
+        }
+    }
+}
