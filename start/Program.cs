@@ -26,7 +26,7 @@ namespace Start
             Dictionary<string, string> settings = Settings(args);
             if (settings == null)
             {
-                output.WriteLine("usage: Start [--data DIR] [--lua DIR] [--seconds N] [--server HOST:PORT | --messages FILE] [--game ID]");
+                output.WriteLine("usage: Start [--data DIR] [--lua DIR] [--seconds N] [--server HOST:PORT | --messages FILE] [--service HOST:PORT | --service-data DIR] [--game ID]");
                 return 2;
             }
             string value;
@@ -41,6 +41,14 @@ namespace Start
             {
                 LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
                 LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, value, (int)seconds + 5);
+            }
+            if (settings.TryGetValue("service", out value))
+            {
+                Environment.SetEnvironmentVariable("GAME_SERVICE_HOST", "http://" + value);
+            }
+            else if (settings.TryGetValue("service-data", out value))
+            {
+                Environment.SetEnvironmentVariable("GAME_SERVICE_HOST", "http://127.0.0.1:" + ServiceServer.Start(value, (int)seconds + 5));
             }
             if (settings.TryGetValue("seat", out value))
             {

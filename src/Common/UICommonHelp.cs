@@ -139,7 +139,7 @@ namespace Common
         }
 
         /// <summary>
-        /// 挂到 parent 下，位置、旋转归零，缩放为 1
+        /// 挂到 parent 下并显示出来（隐藏的模板克隆后直接用），位置、旋转归零，缩放为 1
         /// </summary>
         public static void SetParent(GameObject parent, GameObject child)
         {
@@ -148,6 +148,7 @@ namespace Common
             t.localPosition = Vector3.zero;
             t.localRotation = Quaternion.identity;
             t.localScale = Vector3.one;
+            child.SetActive(true);
         }
 
         /// <summary>

@@ -74,9 +74,12 @@ namespace UnityEngine
             return new AssetBundleCreateRequest(bundle);
         }
 
+        // Gives an asset of the type that a placeholder bundle file names as its text (e.g. "AudioClip"); a blank
+        // file holds prefabs.
         public Object LoadAsset(string name)
         {
-            return LoadAsset(name, typeof(Object));
+            string kind = path == null || new FileInfo(path).Length > 64 ? string.Empty : File.ReadAllText(path).Trim();
+            return LoadAsset(name, typeof(Object).Assembly.GetType("UnityEngine." + kind) ?? typeof(Object));
         }
 
         public T LoadAsset<T>(string name) where T : Object
