@@ -26,7 +26,7 @@ namespace Start
             Dictionary<string, string> settings = Settings(args);
             if (settings == null)
             {
-                output.WriteLine("usage: Start [--data DIR] [--lua DIR] [--seconds N] [--server HOST:PORT | --messages FILE] [--service HOST:PORT | --service-data DIR] [--game ID]");
+                output.WriteLine("usage: Start [--data DIR] [--lua DIR] [--seconds N] [--server HOST:PORT | --messages FILE] [--service HOST:PORT | --service-data DIR] [--game ID] [--seat N]");
                 return 2;
             }
             string value;
