@@ -2,22 +2,18 @@ using System.IO;
 using _102;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameTable;
 
 namespace Game.Tests
 {
     public class Game102Tests
     {
-        static string Text(GameObject root, string path)
-        {
-            return root.transform.Find(path).GetComponent<UILabel>().text;
-        }
-
         [Fact]
         public void RoundShowsBankerBetsCardsAndResultOnTheSeatsSeenFromMyStation()
         {
             GameTable.Enter("102");
             GameManager game = GameManager.Instance;
-            GameObject root = game.gameObject;
+            Transform root = game.transform;
             // the hall seats the player at station 1 and tells the game
             CommonBase.MyUserInfo = new SUserBaseInfo() { uiUserID = 7, iDeskStation = 1, szNickName = "me", iMoney = 1000 };
             try

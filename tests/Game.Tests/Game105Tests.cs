@@ -2,19 +2,15 @@ using System.IO;
 using _105;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameTable;
 
 namespace Game.Tests
 {
     public class Game105Tests
     {
-        static Transform Find(GameObject root, string path)
+        static Transform Find(Transform root, string path)
         {
             return root.transform.Find(path);
-        }
-
-        static string Text(GameObject root, string path)
-        {
-            return Find(root, path).GetComponent<UILabel>().text;
         }
 
         [Fact]
@@ -22,7 +18,7 @@ namespace Game.Tests
         {
             GameTable.Enter("105");
             GameManager game = GameManager.Instance;
-            GameObject root = game.gameObject;
+            Transform root = game.transform;
             // the hall seats the player at station 3, a second player at station 0
             CommonBase.MyUserInfo = new SUserBaseInfo() { uiUserID = 7, iDeskStation = 3, szNickName = "me", iMoney = 1000 };
             try

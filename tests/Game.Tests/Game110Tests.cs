@@ -1,6 +1,7 @@
 using _110;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameTable;
 
 namespace Game.Tests
 {
@@ -8,7 +9,7 @@ namespace Game.Tests
     {
         // Enters the game with me (1001) at station 0, the banker 1002 at 1 and 1003 at 2, as the hall
         // seats them, and hands it the station message of a table waiting for the next round.
-        static GameObject Enter()
+        static Transform Enter()
         {
             GameTable.Enter("110");
             CommonBase.MyUserInfo = User(1001, 0, "Me", 50000);
@@ -20,20 +21,10 @@ namespace Game.Tests
                 bStation = (byte)GAME_STATE.GS_WAIT_NEXT, bIsWin = new byte[288], bIsYaZhu = new byte[288], iXiaZhuTime = 15, iTime = 10, iShengYuTime = 3,
                 iNoteNum = new long[5], iNtStation = 1, iWaitNtID = new int[180], iChouMaNum = 4, iChouMa = new[] { 100, 1000, 10000, 100000, 0, 0, 0, 0, 0, 0 }
             });
-            return GameManager.Instance.gameObject;
+            return GameManager.Instance.transform;
         }
 
-        static SUserBaseInfo User(int id, int station, string name, long money)
-        {
-            return new SUserBaseInfo { uiUserID = id, iDeskStation = station, szNickName = name, iMoney = money };
-        }
-
-        static string Text(GameObject root, string path)
-        {
-            return root.transform.Find(path).GetComponent<UILabel>().text;
-        }
-
-        static string Sprite(GameObject root, string path)
+        static string Sprite(Transform root, string path)
         {
             return root.transform.Find(path).GetComponent<UISprite>().spriteName;
         }
@@ -47,7 +38,7 @@ namespace Game.Tests
         [Fact]
         public void ARoundShowsBetsCardsTypesAndTheSettlement()
         {
-            GameObject root = Enter();
+            Transform root = Enter();
             GameTable.Receive(GameManager.Instance, 1002, new CMD_GM_Begin { iNtStation = 1, iWaitNtID = new int[180], iChouMaNum = 4, iChouMa = new[] { 100, 1000, 10000, 100000, 0, 0, 0, 0, 0, 0 } });
             GameTable.Receive(GameManager.Instance, 1007, new MD_GM_State_Note { bZhuangJiaStation = 1, bUserID = new byte[5] });
             GameTable.Receive(GameManager.Instance, 1011, new MD_GM_NoteResult { itype = 1, iNum = 1000, bDeskStation = 0 });
@@ -80,7 +71,7 @@ namespace Game.Tests
         [InlineData(2, 0, 6, "", "x4")]
         public void AnAreaPaysByItsHandAndLosesByTheBankers(byte type, byte result, byte bankerType, string win, string lose)
         {
-            GameObject root = Enter();
+            Transform root = Enter();
             Open(0, bankerType, 0, new byte[] { 0x04, 0x14, 0x29 });
             Open(2, type, result, new byte[] { 0x31, 0x35, 0x38 });
             Assert.Equal(win, Text(root, "Area_Group/Area2/Cards/Label_WinBei"));
@@ -94,25 +85,25 @@ namespace Game.Tests
         [InlineData(false, 9, false)]
         public void MyBetGoesOutOnlyWhileBettingAgainstAnotherBanker(bool dealt, int banker, bool sent)
         {
-            using (StandInServer server = new StandInServer())
+            using (ServerLog server = new ServerLog())
             {
-                GameObject root = Enter();
+                Transform root = Enter();
                 GameTable.Receive(GameManager.Instance, 1007, new MD_GM_State_Note { bZhuangJiaStation = banker, bUserID = new byte[5] });
                 if (dealt)
                 {
                     GameTable.Receive(GameManager.Instance, 1004, new MD_GM_State_SendCard { bCard = new byte[15], iCountCard = new int[5] });
                 }
-                Assert.True(server.Saw("NetworkManager: connected"));
+                Assert.True(server.WaitFor("NetworkManager: connected"));
                 UIEventListener.Get(root.transform.Find("ChouMa_Group/BtnChouMa1").gameObject).onClick(null);
                 EventDelegate.Execute(root.transform.Find("Area_Group/Area3/BtnArea").GetComponent<UIButton>().onClick);
-                Assert.Equal(sent, server.Saw("sub 1011 body 03000000" + "0000000000000000" + "E8030000" + "00"));
+                Assert.Equal(sent, server.WaitFor("sub 1011 body 03000000" + "0000000000000000" + "E8030000" + "00", 100));
             }
         }
 
         [Fact]
         public void AStationTooShortForItsStructKeepsTheStateAndTheLastChips()
         {
-            GameObject root = Enter();
+            Transform root = Enter();
             GameTable.Receive(GameManager.Instance, 1001, new byte[] { (byte)GAME_STATE.GS_XIAZHU });
             Assert.Equal(GAME_STATE.GS_XIAZHU, GameManager.Instance.CurrentGameState);
             Assert.Equal(new[] { 100, 1000, 10000, 100000 }, GameManager.Instance.ChouMa);

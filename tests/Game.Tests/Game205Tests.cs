@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using _205;
 using UnityEngine;
 using Xunit;
@@ -217,16 +216,10 @@ namespace Game.Tests
         [Fact]
         public void TheOwnShotAndItsHitReachTheServer()
         {
-            StringWriter log = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(log);
-            try
+            using (ServerLog server = new ServerLog(null, "2000180 1000 0003"))
             {
-                string messages = Path.GetTempFileName();
-                File.WriteAllText(messages, "2000180 1000 0003\n");
-                LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
-                LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, messages, 5);
                 GameManager game = Enter(0);
+                server.WaitFor("NetworkManager: connected");
                 Fish fish = Trace(game, 9, 5, 720, 700, 0, 720, 800, 0);
                 fish.UISpriteFishArray = new UIWidget[] { fish.gameObject.AddComponent<UISprite>() };
                 Engine.Step(1);
@@ -235,20 +228,11 @@ namespace Game.Tests
                 GameUIManager.Instance.IsPressMouse = false;
                 Bullet bullet = GamePoolManager.Instance.BulletSpawnPool.GetComponentInChildren<Bullet>();
                 bullet.SendMessage("OnTriggerEnter", fish.GetComponent<Collider>());
-                for (int i = 0; i < 100 && !log.ToString().Contains("sub 1003"); i++)
-                {
-                    Engine.Step(1);
-                    Thread.Sleep(20);
-                }
+                server.WaitFor("sub 1003");
+                // bullet 1 at 90 degrees, gun rate index 0, normal gun; then bullet 1 on fish 9
+                Assert.Contains("received main 2000180 sub 1001 body 01005A000000", server.Text);
+                Assert.Contains("received main 2000180 sub 1003 body 010009000000", server.Text);
             }
-            finally
-            {
-                Console.SetOut(console);
-                LuaFramework.NetworkManager.ServerHost = null;
-            }
-            // bullet 1 at 90 degrees, gun rate index 0, normal gun; then bullet 1 on fish 9
-            Assert.Contains("received main 2000180 sub 1001 body 01005A000000", log.ToString());
-            Assert.Contains("received main 2000180 sub 1003 body 010009000000", log.ToString());
         }
     }
 }

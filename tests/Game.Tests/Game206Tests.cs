@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using _206;
 using UnityEngine;
 using Xunit;
@@ -202,30 +201,15 @@ namespace Game.Tests
         [Fact]
         public void TheOwnShotReachesTheServer()
         {
-            StringWriter log = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(log);
-            try
+            using (ServerLog server = new ServerLog(null, "2000180 1000 0003"))
             {
-                string messages = Path.GetTempFileName();
-                File.WriteAllText(messages, "2000180 1000 0003\n");
-                LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
-                LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, messages, 5);
                 GameManager game = Enter(0);
+                server.WaitFor("NetworkManager: connected");
                 GameUIManager.Instance.IsPressMouse = true;
-                for (int i = 0; i < 100 && !log.ToString().Contains("sub 1002"); i++)
-                {
-                    Engine.Step(1);
-                    Thread.Sleep(20);
-                }
+                server.WaitFor("sub 1002");
+                // bullet 1 at 90 degrees, gun rate index 0
+                Assert.Contains("received main 2000180 sub 1002 body 01005A0000", server.Text);
             }
-            finally
-            {
-                Console.SetOut(console);
-                LuaFramework.NetworkManager.ServerHost = null;
-            }
-            // bullet 1 at 90 degrees, gun rate index 0
-            Assert.Contains("received main 2000180 sub 1002 body 01005A0000", log.ToString());
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Game_208;
 using UnityEngine;
 using Xunit;
@@ -210,47 +209,23 @@ namespace Game.Tests
         [Fact]
         public void LockingAFishShootsAtItAndTheServerGetsTheShotAndTheHit()
         {
-            string file = Path.GetTempFileName();
-            File.WriteAllLines(file, new[]
-            {
+            string text;
+            using (ServerLog server = new ServerLog(null,
                 "2000180 2006 " + Convert.ToHexString(Config()),
                 "2000180 2005 " + Convert.ToHexString(DataParse.StructToBytes(new CMD_S_MONEY_NOTIFY { wChairID = 0, iMoney = 1000 })),
-                "2000180 2008 " + Convert.ToHexString(Trace(103, 500, 400, 1600, 400, 10))
-            });
-            StringWriter log = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(log);
-            try
+                "2000180 2008 " + Convert.ToHexString(Trace(103, 500, 400, 1600, 400, 10))))
             {
-                LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
-                LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, file, 10);
                 Engine.Reset();
                 CommonBase.MyUserInfo.iDeskStation = 0;
                 GameTable.Enter("208");
-                for (int i = 0; i < 300 && !FishManager.Instance.FishList.ContainsKey(103); i++)
-                {
-                    Engine.Step(1);
-                    Thread.Sleep(10);
-                }
+                server.Until(() => FishManager.Instance.FishList.ContainsKey(103), 300);
                 Fish fish = FishManager.Instance.FishList[103];
                 Engine.Step(5);
                 GameUIManager.Instance.IsCanLockFish = true;
                 fish.SendMessage("OnPress", true);
-                for (int i = 0; i < 100 && !Regex.IsMatch(log.ToString(), "sub 1002 body [0-9A-F]{20}"); i++)
-                {
-                    Engine.Step(1);
-                    Thread.Sleep(10);
-                }
+                server.Until(() => Regex.IsMatch(server.Text, "sub 1002 body [0-9A-F]{20}"), 100);
+                text = server.Text;
             }
-            finally
-            {
-                // the connection goes now: its socket thread unseats the player as it closes
-                Engine.Reset();
-                Thread.Sleep(200);
-                Console.SetOut(console);
-                LuaFramework.NetworkManager.ServerHost = null;
-            }
-            string text = log.ToString();
             Assert.Contains("received main 2000180 sub 1009 body 6700000000", text);
             Assert.Contains("received main 2000180 sub 1001", text);
             CMD_C_HitFish hit = DataParse.BytesToStruct<CMD_C_HitFish>(Convert.FromHexString(Regex.Match(text, "sub 1002 body ([0-9A-F]{20})").Groups[1].Value));

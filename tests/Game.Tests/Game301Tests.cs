@@ -62,10 +62,8 @@ namespace Game.Tests
         [Fact]
         public void ABetIsSentOnlyWhileBettingAndTheRoundShowsOnTheTable()
         {
-            using (ServerLog server = new ServerLog())
+            using (ServerLog server = new ServerLog("301"))
             {
-                GameTable.Enter("301");
-                Assert.True(server.WaitFor("received main 1 sub 1 "), server.Text);
                 CommonBase.MyUserInfo.iMoney = 100000;
                 Station();
                 CMD_GM_StateSwitch next = new CMD_GM_StateSwitch();

@@ -55,10 +55,8 @@ namespace Game.Tests
         [Fact]
         public void ABetIsSentOnlyWhileBettingAndTheRoundShowsOnTheTable()
         {
-            using (ServerLog server = new ServerLog())
+            using (ServerLog server = new ServerLog("302"))
             {
-                GameTable.Enter("302");
-                Assert.True(server.WaitFor("received main 1 sub 1 "), server.Text);
                 CommonBase.MyUserInfo.iDeskStation = 3;
                 CommonBase.MyUserInfo.iMoney = 100000;
                 GameTable.Receive(GameManager.Instance, 1001, Station(23, new RecordIterm(1, 2, 0, 0)));

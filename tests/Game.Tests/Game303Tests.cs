@@ -59,10 +59,8 @@ namespace Game.Tests
         [Fact]
         public void ABetIsSentOnlyWhileBettingAndTheRoundShowsOnTheTable()
         {
-            using (ServerLog server = new ServerLog())
+            using (ServerLog server = new ServerLog("303"))
             {
-                GameTable.Enter("303");
-                Assert.True(server.WaitFor("received main 1 sub 1 "), server.Text);
                 CommonBase.MyUserInfo.iMoney = 100000;
                 Station(2);
                 UICamera.Click(Root.Find("Chip_Team/Chip_2").gameObject);

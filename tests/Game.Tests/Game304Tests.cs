@@ -1,7 +1,7 @@
 using _304;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.BetTable;
+using static Game.Tests.GameTable;
 
 namespace Game.Tests
 {
@@ -95,7 +95,7 @@ namespace Game.Tests
         [Fact]
         public void ASpinIsSentOnlyWhenTheMoneyCoversTheStakeAndTheDoubleUpIsAskedFor()
         {
-            using (BetTable table = new BetTable("304"))
+            using (ServerLog server = new ServerLog("304"))
             {
                 GameUIManager ui = GameUIManager.Instance;
                 Station(2499);
@@ -104,9 +104,9 @@ namespace Game.Tests
                 EventDelegate.Execute(Find<UIButton>(ui, Group + "Button_Team/Button_Start").onClick);
                 EventDelegate.Execute(Find<UIButton>(ui, Group + "Button_Team/Button_Bocai").onClick);
 
-                Assert.True(table.Sent("main 2000180 sub 1011 body "));
-                Assert.Contains("received main 2000180 sub 1010 body 00000000190000000A0000000A", table.Log);
-                Assert.Equal(2, table.Log.Split("sub 1010").Length);
+                Assert.True(server.WaitFor("received main 2000180 sub 1011 body "));
+                Assert.Contains("received main 2000180 sub 1010 body 00000000190000000A0000000A", server.Text);
+                Assert.Equal(1, server.Count("sub 1010"));
             }
         }
 

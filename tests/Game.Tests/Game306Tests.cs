@@ -47,10 +47,8 @@ namespace Game.Tests
         [Fact]
         public void ABetIsSentOnlyWhileBettingAndTheRoundShowsOnTheTableWithTheTopPlayers()
         {
-            using (ServerLog server = new ServerLog())
+            using (ServerLog server = new ServerLog("306"))
             {
-                GameTable.Enter("306");
-                Assert.True(server.WaitFor("received main 1 sub 1 "), server.Text);
                 CommonBase.MyUserInfo.iMoney = 100000;
                 Sit(2, "me");
                 Sit(5, "five");

@@ -51,10 +51,8 @@ namespace Game.Tests
         [Fact]
         public void ABetIsSentOnlyWhileBettingAndTheRoundShowsOnTheTableWithTheTopPlayers()
         {
-            using (ServerLog server = new ServerLog())
+            using (ServerLog server = new ServerLog("307"))
             {
-                GameTable.Enter("307");
-                Assert.True(server.WaitFor("received main 1 sub 1 "), server.Text);
                 CommonBase.MyUserInfo.iMoney = 100000;
                 Sit(2, "me");
                 Sit(6, "six");

@@ -1,6 +1,6 @@
 using _308;
 using Xunit;
-using static Game.Tests.BetTable;
+using static Game.Tests.GameTable;
 
 namespace Game.Tests
 {
@@ -94,7 +94,7 @@ namespace Game.Tests
         [Fact]
         public void TheOwnBetIsSentOnlyInTheBettingPhaseAndNotByTheBankerAndTheQueueRequestIsSent()
         {
-            using (BetTable table = new BetTable("308"))
+            using (ServerLog server = new ServerLog("308"))
             {
                 GameUIManager ui = GameUIManager.Instance;
                 Station((uint)GameState.GAMESTATE_OPENPRIZE, 3);
@@ -106,9 +106,9 @@ namespace Game.Tests
                 EventDelegate.Execute(Find<UIButton>(ui, "Areas/Area_2").onClick);
                 EventDelegate.Execute(Find<UIButton>(ui, "UIShangZhuangList/Shanghuang_Box/Button_ShangZhuang").onClick);
 
-                Assert.True(table.Sent("main 2000180 sub 1009 body 0001"));
-                Assert.Contains("received main 2000180 sub 1004 body 0100000002000000" + "01000000E8030000", table.Log);
-                Assert.Equal(2, table.Log.Split("sub 1004").Length);
+                Assert.True(server.WaitFor("received main 2000180 sub 1009 body 0001"));
+                Assert.Contains("received main 2000180 sub 1004 body 0100000002000000" + "01000000E8030000", server.Text);
+                Assert.Equal(1, server.Count("sub 1004"));
             }
         }
 

@@ -81,12 +81,12 @@ namespace Game.Tests
         [InlineData(89, false)]
         public void SpinIsSentOnlyWhenTheMoneyCoversLinesTimesBet(long money, bool sent)
         {
-            using (ServerTable table = new ServerTable("311"))
+            using (ServerLog server = new ServerLog("311"))
             {
                 GameTable.Receive(GameManager.Instance, 1001, Station(money));
                 UICamera.Click(Child("UIStretch/Group/Game_Group/Button_Team/Button_Start"));
-                Assert.Equal(sent, table.Received(1010, sent ? 200 : 50));
-                Assert.Equal(sent, table.Log.Contains("sub 1010 body 00000000090000000A000000"));
+                Assert.Equal(sent, server.Received(1010, sent ? 200 : 50));
+                Assert.Equal(sent, server.Text.Contains("sub 1010 body 00000000090000000A000000"));
             }
         }
 
@@ -142,15 +142,15 @@ namespace Game.Tests
         [Fact]
         public void GuessBigIsSentWithItsChoice()
         {
-            using (ServerTable table = new ServerTable("311"))
+            using (ServerLog server = new ServerLog("311"))
             {
                 GameTable.Receive(GameManager.Instance, 1001, new CMD_GM_Station_GuessBigSmall
                 {
                     byHistory = new byte[30], byGameResult = Grid, NoteChip = Chips, NoteChipCount = 10, nPlayerMoney = 100050, nWinScore = 50,
                 });
                 UICamera.Click(Child("PanelSecond/UIStretch/Group/Game_XuWan/UI_Group/Toggle_Da"));
-                Assert.True(table.Received(1012));
-                Assert.Contains("sub 1012 body FF00000001", table.Log);
+                Assert.True(server.Received(1012));
+                Assert.Contains("sub 1012 body FF00000001", server.Text);
             }
         }
     }

@@ -68,12 +68,12 @@ namespace Game.Tests
         [InlineData(899, false)]
         public void SpinIsSentOnlyWhenTheMoneyCoversChipTimesLines(long money, bool sent)
         {
-            using (ServerTable table = new ServerTable("312"))
+            using (ServerLog server = new ServerLog("312"))
             {
                 GameTable.Receive(GameManager.Instance, 1001, Station(money));
                 UICamera.Click(Child("UIStretch/Group/Game_Group/Button_Team/Button_Start"));
-                Assert.Equal(sent, table.Received(1010, sent ? 200 : 50));
-                Assert.Equal(sent, table.Log.Contains("sub 1010 body 000000000900000064000000"));
+                Assert.Equal(sent, server.Received(1010, sent ? 200 : 50));
+                Assert.Equal(sent, server.Text.Contains("sub 1010 body 000000000900000064000000"));
             }
         }
 

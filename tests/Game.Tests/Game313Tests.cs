@@ -57,12 +57,12 @@ namespace Game.Tests
         [Fact]
         public void PickedFlowerIsSentWithItsIndex()
         {
-            using (ServerTable table = new ServerTable("313"))
+            using (ServerLog server = new ServerLog("313"))
             {
                 GameTable.Receive(GameManager.Instance, 1001, Station(0, new byte[10], new long[10]));
                 UICamera.Click(Child(Flowers + "Flower_4"));
-                Assert.True(table.Received(1013));
-                Assert.Contains("sub 1013 body FF00000004", table.Log);
+                Assert.True(server.Received(1013));
+                Assert.Contains("sub 1013 body FF00000004", server.Text);
             }
         }
 

@@ -73,13 +73,13 @@ namespace Game.Tests
         [InlineData(3, 300, true, "000000006400000003")]
         public void SpinIsSentOnlyWhenTheMoneyCoversChipTimesLevel(int level, long money, bool sent, string body)
         {
-            using (ServerTable table = new ServerTable("316"))
+            using (ServerLog server = new ServerLog("316"))
             {
                 GameTable.Receive(GameManager.Instance, 1001, Station(money, Grid));
                 UICamera.Click(Child(Group + "BeiLv_Team/Button_" + level));
                 UICamera.Click(Child(Group + "Button_Team/Button_Start"));
-                Assert.Equal(sent, table.Received(1010, sent ? 200 : 50));
-                Assert.Equal(sent, table.Log.Contains("sub 1010 body " + body + System.Environment.NewLine));
+                Assert.Equal(sent, server.Received(1010, sent ? 200 : 50));
+                Assert.Equal(sent, server.Text.Contains("sub 1010 body " + body + System.Environment.NewLine));
             }
         }
 

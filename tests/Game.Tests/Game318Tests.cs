@@ -77,12 +77,12 @@ namespace Game.Tests
         [InlineData(899, false)]
         public void SpinIsSentOnlyWhenTheMoneyCoversChipTimesLines(long money, bool sent)
         {
-            using (ServerTable table = new ServerTable("318"))
+            using (ServerLog server = new ServerLog("318"))
             {
                 GameTable.Receive(GameManager.Instance, 1001, Station(money));
                 UICamera.Click(Child(Group + "Button_Team/Button_Start"));
-                Assert.Equal(sent, table.Received(1010, sent ? 200 : 50));
-                Assert.Equal(sent, table.Log.Contains("sub 1010 body 000000000900000064000000"));
+                Assert.Equal(sent, server.Received(1010, sent ? 200 : 50));
+                Assert.Equal(sent, server.Text.Contains("sub 1010 body 000000000900000064000000"));
             }
         }
 
@@ -100,15 +100,15 @@ namespace Game.Tests
         [Fact]
         public void BoxPickIsSentAndItsWinsArePaidWhenABombEndsTheBonus()
         {
-            using (ServerTable table = new ServerTable("318"))
+            using (ServerLog server = new ServerLog("318"))
             {
                 GameTable.Receive(GameManager.Instance, 1001, new CMD_GM_Station_Bonus
                 {
                     NoteChip = Chips, NoteChipCount = 10, byGameResult = Grid, nBetLineCount = 9, nPlayerBet = 100, nPlayerMoney = 100000, nBonusPoint = new int[20],
                 });
                 UICamera.Click(Child(Bonus + "Icon_Team/Icon_Team0/Icon_2"));
-                Assert.True(table.Received(1011));
-                Assert.Contains("sub 1011 body FF00000002", table.Log);
+                Assert.True(server.Received(1011));
+                Assert.Contains("sub 1011 body FF00000002", server.Text);
 
                 GameTable.Receive(GameManager.Instance, 1003, new CMD_GM_Bonus { nWinMoney = 500, nBonusCount = 0, nBonusPoint = new[] { 3, 10, 5, 0, 7 }, nIndex = 2 });
                 Engine.Step(110);

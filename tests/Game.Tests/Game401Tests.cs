@@ -2,6 +2,7 @@ using System.Linq;
 using _401;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameTable;
 
 namespace Game.Tests
 {
@@ -11,7 +12,7 @@ namespace Game.Tests
 
         // Enters the game with me (1001) at station 0, the banker 1002 at 1 and 1003 at 2, as the hall
         // seats them, and hands it the station message of a free table where betting needs 1000.
-        static GameObject Enter(long myMoney = 50000)
+        static Transform Enter(long myMoney = 50000)
         {
             GameTable.Enter("401");
             CommonBase.MyUserInfo = User(1001, 0, "Me", myMoney);
@@ -23,20 +24,10 @@ namespace Game.Tests
                 bIsWin = new byte[288], bIsYaZhu = new byte[288], iXiaZhuTime = 15, iTime = 10, iShengYuTime = 3, iLeastMoney = 1000,
                 iNtStation = 1, iWaitNtID = new int[180], iChouMaNum = 4, iChouMa = new[] { 100, 1000, 10000, 100000, 0, 0, 0, 0, 0, 0 }, cbLuckDeskStation = 2
             });
-            return GameManager.Instance.gameObject;
+            return GameManager.Instance.transform;
         }
 
-        static SUserBaseInfo User(int id, int station, string name, long money)
-        {
-            return new SUserBaseInfo { uiUserID = id, iDeskStation = station, szNickName = name, iMoney = money };
-        }
-
-        static string Text(GameObject root, string path)
-        {
-            return root.transform.Find(path).GetComponent<UILabel>().text;
-        }
-
-        static string[] Cards(GameObject root, int area)
+        static string[] Cards(Transform root, int area)
         {
             return Enumerable.Range(0, 5).Select(i => root.transform.Find("Area_Group/Area" + area + "/Cards/IconCard" + i).GetComponent<UISprite>().spriteName).ToArray();
         }
@@ -60,7 +51,7 @@ namespace Game.Tests
         [Fact]
         public void ARoundShowsBetsCardsTypesAndTheSettlement()
         {
-            GameObject root = Enter();
+            Transform root = Enter();
             Bet();
             GameTable.Receive(GameManager.Instance, 1011, new MD_GM_NoteResult { itype = 1, iNum = 1000, bDeskStation = 0 });
             GameTable.Receive(GameManager.Instance, 1011, new MD_GM_NoteResult { itype = 3, iNum = 10000, bDeskStation = 2 });
@@ -89,7 +80,7 @@ namespace Game.Tests
         [InlineData(0, "txt_game_0", "2_8 1_5 3_2 2_5 4_13")]
         public void ABullShowsItsThreeThenItsPointCardsAndNoBullTheDealtOrder(int type, string sprite, string cards)
         {
-            GameObject root = Enter();
+            Transform root = Enter();
             Deal();
             Open(1, (byte)type, new byte[] { 0x04, 0x14, 0x3C }, new byte[] { 0x17, 0x21 });
             Assert.Equal(sprite, root.transform.Find("Area_Group/Area1/Cards/IconNiuNiu").GetComponent<UISprite>().spriteName);
@@ -99,7 +90,7 @@ namespace Game.Tests
         [Fact]
         public void ARecordDetailUnpacksTheCardsAndSplitsWinsFromLosses()
         {
-            GameObject root = Enter();
+            Transform root = Enter();
             GameUIManager.Instance.ShowGameDetail(new GameDetailData
             {
                 Data = new[] { new DetailItem { Card = 0x0000000A0B0C0D1D, Note = 1000, Point = 3, Type = "牛牛", Win = -3000 } },
@@ -119,18 +110,18 @@ namespace Game.Tests
         [InlineData(50000, false, 0, false)]
         public void MyBetGoesOutOnlyWhileBettingWithEnoughMoneyAgainstAnotherBanker(long money, bool dealt, int banker, bool sent)
         {
-            using (StandInServer server = new StandInServer())
+            using (ServerLog server = new ServerLog())
             {
-                GameObject root = Enter(money);
+                Transform root = Enter(money);
                 GameTable.Receive(GameManager.Instance, 1007, new MD_GM_State_Note { bZhuangJiaStation = banker, bUserID = new byte[5] });
                 if (dealt)
                 {
                     Deal();
                 }
-                Assert.True(server.Saw("NetworkManager: connected"));
+                Assert.True(server.WaitFor("NetworkManager: connected"));
                 UIEventListener.Get(root.transform.Find("ChouMa_Group/BtnChouMa1").gameObject).onClick(null);
                 EventDelegate.Execute(root.transform.Find("Area_Group/Area2/BtnArea").GetComponent<UIButton>().onClick);
-                Assert.Equal(sent, server.Saw("sub 1011 body 00" + "02000000" + "0000000000000000" + "E8030000" + "00"));
+                Assert.Equal(sent, server.WaitFor("sub 1011 body 00" + "02000000" + "0000000000000000" + "E8030000" + "00", 100));
                 Assert.Equal(money < 1000 && !dealt, root.transform.Find("GameRecharge").gameObject.activeSelf);
             }
         }
@@ -138,7 +129,7 @@ namespace Game.Tests
         [Fact]
         public void AStationTooShortForItsStructKeepsTheStateAndTheLastChips()
         {
-            GameObject root = Enter();
+            Transform root = Enter();
             GameTable.Receive(GameManager.Instance, 1001, new byte[] { (byte)GAME_STATE.GS_KAIPAI });
             Assert.Equal(GAME_STATE.GS_KAIPAI, GameManager.Instance.CurrentGameState);
             Assert.Equal(new[] { 100, 1000, 10000, 100000 }, GameManager.Instance.ChouMa);

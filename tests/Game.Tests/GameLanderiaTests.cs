@@ -1,6 +1,6 @@
 using landeria;
 using Xunit;
-using static Game.Tests.BetTable;
+using static Game.Tests.GameTable;
 
 namespace Game.Tests
 {
@@ -93,7 +93,7 @@ namespace Game.Tests
         [Fact]
         public void TheOwnBetIsSentOnlyInTheBettingPhaseAndNotByTheBankerAndTheQueueRequestIsSent()
         {
-            using (BetTable table = new BetTable("landeria"))
+            using (ServerLog server = new ServerLog("landeria"))
             {
                 GameUIManager ui = GameUIManager.Instance;
                 Station(GameState.ENUM_GAMESTATE_OPENPRIZE, 3);
@@ -105,9 +105,9 @@ namespace Game.Tests
                 EventDelegate.Execute(Find<UIButton>(ui, "Areas/Area_2").onClick);
                 EventDelegate.Execute(Find<UIButton>(ui, "UIShangZhuangList/Shanghuang_Box/Button_ShangZhuang").onClick);
 
-                Assert.True(table.Sent("main 2000180 sub 1012 body 0001"));
-                Assert.Contains("received main 2000180 sub 1003 body 01000000020000000100000" + "0E803000000000000", table.Log);
-                Assert.Equal(2, table.Log.Split("sub 1003").Length);
+                Assert.True(server.WaitFor("received main 2000180 sub 1012 body 0001"));
+                Assert.Contains("received main 2000180 sub 1003 body 01000000020000000100000" + "0E803000000000000", server.Text);
+                Assert.Equal(1, server.Count("sub 1003"));
             }
         }
 

@@ -79,12 +79,12 @@ namespace Game.Tests
         [InlineData(899, false)]
         public void SpinIsSentOnlyWhenTheMoneyCoversChipTimesLines(long money, bool sent)
         {
-            using (ServerTable table = new ServerTable("solrenex"))
+            using (ServerLog server = new ServerLog("solrenex"))
             {
                 GameTable.Receive(GameManager.Instance, 1001, Station(money));
                 UICamera.Click(Child(Group + "Button_Team/Button_Start"));
-                Assert.Equal(sent, table.Received(1010, sent ? 200 : 50));
-                Assert.Equal(sent, table.Log.Contains("sub 1010 body 000000000900000064000000"));
+                Assert.Equal(sent, server.Received(1010, sent ? 200 : 50));
+                Assert.Equal(sent, server.Text.Contains("sub 1010 body 000000000900000064000000"));
             }
         }
 
@@ -106,15 +106,15 @@ namespace Game.Tests
         [Fact]
         public void BonusPicksAreSentAndPaidWhenAnEmptyBoxEndsTheBonus()
         {
-            using (ServerTable table = new ServerTable("solrenex"))
+            using (ServerLog server = new ServerLog("solrenex"))
             {
                 GameTable.Receive(GameManager.Instance, 1001, Station(100000));
                 GameTable.Receive(GameManager.Instance, 1002, Result(Grid, 70, 1));
-                Assert.True(table.Until(() => Child("PanelSecond/UIStretch/Group/Game_BonusGame").activeSelf, 400));
+                Assert.True(server.Until(() => Child("PanelSecond/UIStretch/Group/Game_BonusGame").activeSelf, 400));
 
                 UICamera.Click(Child(Bonus + "Icon_Team/Icon_2"));
-                Assert.True(table.Received(1011));
-                Assert.Contains("sub 1011 body FF00000002", table.Log);
+                Assert.True(server.Received(1011));
+                Assert.Contains("sub 1011 body FF00000002", server.Text);
                 GameTable.Receive(GameManager.Instance, 1003, new CMD_GM_Bonus { nWinMoney = 500, nBonusCount = 1, nBonusPoint = new[] { 3, 10, 5, 0, 7 }, cbSelectIndex = 2 });
                 Engine.Step(110);
                 Assert.Equal("500 = 100 x 5", Label(Bonus + "Score_Team/Label_Score"));

@@ -1,11 +1,12 @@
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Enters a game the way the start program does (no Lua scripts, no server) and hands it
-    /// messages the way NetworkManager does.
+    /// Enters a game the way the start program does (no Lua scripts, no server), hands it
+    /// messages the way NetworkManager does and reads the widgets below its root.
     /// </summary>
     public static class GameTable
     {
@@ -31,6 +32,36 @@ namespace Game.Tests
             head.dwMainID = main;
             head.dwAssistantID = sub;
             game.HandleData(head, body);
+        }
+
+        /// <summary>
+        /// A struct of zeros with its arrays at their wire length.
+        /// </summary>
+        public static T Blank<T>() where T : struct
+        {
+            return DataParse.BytesToStruct<T>(new byte[DataParse.GetStructLength<T>()]);
+        }
+
+        public static SUserBaseInfo User(int id, int station, string name, long money)
+        {
+            return new SUserBaseInfo { uiUserID = id, iDeskStation = station, szNickName = name, iMoney = money };
+        }
+
+        public static T Find<T>(Component root, string path) where T : Component
+        {
+            Transform child = root.transform.Find(path);
+            Assert.NotNull(child);
+            return child.GetComponent<T>();
+        }
+
+        public static string Text(Component root, string path)
+        {
+            return Find<UILabel>(root, path).text;
+        }
+
+        public static bool Shown(Component root, string path)
+        {
+            return root.transform.Find(path).gameObject.activeInHierarchy;
         }
     }
 }

@@ -2,26 +2,40 @@ using System;
 using System.IO;
 using System.Threading;
 using UnityEngine;
+using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Starts the server stand-in (with no messages of its own) before a game is entered, so that
-    /// what the game sends can be read in the stand-in's log.
+    /// Starts the server stand-in before a game is entered, so that what the game sends can be read
+    /// in the stand-in's log; it sends the messages given ("main sub body-hex") after the client's
+    /// version check. Given a game, it enters it and waits for that check.
     /// </summary>
     public sealed class ServerLog : IDisposable
     {
         readonly StringWriter log = new StringWriter();
         readonly TextWriter writer;
         readonly TextWriter console = Console.Out;
+        readonly string host = LuaFramework.NetworkManager.ServerHost;
+        readonly int port = LuaFramework.NetworkManager.ServerPort;
 
-        public ServerLog()
+        public ServerLog(string game = null, params string[] messages)
         {
             string file = Path.GetTempFileName();
+            File.WriteAllLines(file, messages);
             writer = TextWriter.Synchronized(log);
             Console.SetOut(writer);
             LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
             LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, file, 30);
+            if (game != null)
+            {
+                GameTable.Enter(game);
+                if (!WaitFor("received main 1 sub 1 "))
+                {
+                    Dispose();
+                    Assert.Fail("no connection: " + Text);
+                }
+            }
         }
 
         public string Text
@@ -37,16 +51,24 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Runs frames until the stand-in has logged the text (at most 5 s).
+        /// Runs frames (10 ms apart) until done, at most the frames given (500: 5 s).
         /// </summary>
-        public bool WaitFor(string text)
+        public bool Until(Func<bool> done, int frames = 500)
         {
-            for (int i = 0; i < 500 && !Text.Contains(text); i++)
+            for (int i = 0; i < frames && !done(); i++)
             {
                 Engine.Step(1);
                 Thread.Sleep(10);
             }
-            return Text.Contains(text);
+            return done();
+        }
+
+        /// <summary>
+        /// Runs frames until the stand-in has logged the text.
+        /// </summary>
+        public bool WaitFor(string text, int frames = 500)
+        {
+            return Until(() => Text.Contains(text), frames);
         }
 
         /// <summary>
@@ -62,16 +84,31 @@ namespace Game.Tests
             return at < 0 ? null : text.Substring(at + received.Length).Split('\n')[0].Trim();
         }
 
+        /// <summary>
+        /// True when the stand-in has received a message of the game's main id with this sub id.
+        /// </summary>
+        public bool Received(int sub, int frames = 500)
+        {
+            return WaitFor("received main " + GameTable.GameMain + " sub " + sub + " ", frames);
+        }
+
         public int Count(string text)
         {
             return Text.Split(text).Length - 1;
         }
 
+        /// <summary>
+        /// Clears the scene, so that the connection goes now: its socket thread unseats the player
+        /// as it sees it go, which is waited for here (at most 2 s), not left to the next test.
+        /// </summary>
         public void Dispose()
         {
+            int gone = Count("NetworkManager: disconnected");
+            Engine.Reset();
+            SpinWait.SpinUntil(() => Count("NetworkManager: disconnected") > gone, 2000);
             Console.SetOut(console);
-            LuaFramework.NetworkManager.ServerHost = null;
-            LuaFramework.NetworkManager.ServerPort = 0;
+            LuaFramework.NetworkManager.ServerHost = host;
+            LuaFramework.NetworkManager.ServerPort = port;
         }
     }
 }
