@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using LuaFramework;
 using UnityEngine;
 using Xunit;
@@ -23,56 +21,24 @@ namespace Game.Tests
             }
         }
 
-        static Table Connect(int port, StringWriter log)
+        static Table Boot()
         {
-            Console.SetOut(log);
-            Console.SetError(log);
-            NetworkManager.ServerHost = "127.0.0.1";
-            NetworkManager.ServerPort = port;
             Start.Program.Boot(Directory.CreateTempSubdirectory("game").FullName, null);
             return new GameObject("game").AddComponent<Table>();
-        }
-
-        static void StepUntil(Func<bool> done)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < 5000)
-            {
-                Engine.Step(1);
-                Thread.Sleep(5);
-            }
-        }
-
-        static void Close(TextWriter console, TextWriter error)
-        {
-            Engine.Reset();
-            NetworkManager.ServerHost = null;
-            Console.SetOut(console);
-            Console.SetError(error);
         }
 
         [Fact]
         public void ServerMessagesReachTheOpenGameAndItsSendsReachTheServer()
         {
-            string file = Path.GetTempFileName();
-            File.WriteAllText(file, "2000180 1001 0A0B0C\n# header only\n2000180 1002\n");
-            StringWriter log = new StringWriter();
-            TextWriter console = Console.Out;
-            TextWriter error = Console.Error;
-            try
+            using (ServerLog server = new ServerLog(null, "2000180 1001 0A0B0C", "# header only", "2000180 1002"))
             {
-                Table table = Connect(GameServer.Start(0, file, 10), log);
-                StepUntil(() => table.got.Count == 2);
+                Table table = Boot();
+                server.Until(() => table.got.Count == 2);
                 Assert.Equal(new[] { "2000180/1001 0A0B0C", "2000180/1002 " }, table.got);
-                Assert.Contains("received main 1 sub 1 body \n", log.ToString().Replace("\r", ""));
+                Assert.Equal("", server.WaitFor(1, 1));
 
                 NetworkManager.Instance.SendData(new byte[] { 1, 2 }, 2000180, 7);
-                StepUntil(() => log.ToString().Contains("sub 7"));
-                Assert.Contains("received main 2000180 sub 7 body 0102", log.ToString());
-            }
-            finally
-            {
-                Close(console, error);
+                Assert.Equal("0102", server.WaitFor(2000180, 7));
             }
         }
 
@@ -81,28 +47,31 @@ namespace Game.Tests
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            StringWriter log = new StringWriter();
-            TextWriter console = Console.Out;
-            TextWriter error = Console.Error;
-            try
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            using (ServerLog log = new ServerLog())
             {
-                Table table = Connect(((IPEndPoint)listener.LocalEndpoint).Port, log);
-                StepUntil(() => listener.Pending());
-                using (TcpClient client = listener.AcceptTcpClient())
+                TextWriter error = Console.Error;
+                Console.SetError(Console.Out);
+                try
                 {
-                    byte[] frame = new byte[28];
-                    BitConverter.GetBytes(10u).CopyTo(frame, 0);
-                    client.GetStream().Write(frame, 0, frame.Length);
-                    StepUntil(() => log.ToString().Contains("数据异常"));
-                    Engine.Step(5);
+                    NetworkManager.ServerPort = port;
+                    Table table = Boot();
+                    log.Until(() => listener.Pending());
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    {
+                        byte[] frame = new byte[28];
+                        BitConverter.GetBytes(10u).CopyTo(frame, 0);
+                        client.GetStream().Write(frame, 0, frame.Length);
+                        Assert.True(log.WaitFor("数据异常!!!"));
+                        log.Until(() => false, 5);
+                    }
+                    Assert.Empty(table.got);
                 }
-                Assert.Contains("数据异常!!!", log.ToString());
-                Assert.Empty(table.got);
-            }
-            finally
-            {
-                listener.Stop();
-                Close(console, error);
+                finally
+                {
+                    Console.SetError(error);
+                    listener.Stop();
+                }
             }
         }
     }
