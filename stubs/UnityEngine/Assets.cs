@@ -15,16 +15,6 @@ namespace UnityEngine
         public int height;
     }
 
-    public class Texture2D : Texture
-    {
-    }
-
-    public class TextAsset : Object
-    {
-        public string text = "";
-        public byte[] bytes = new byte[0];
-    }
-
     internal static class Placeholders
     {
         // A blank asset of the asked type, named by its path.
@@ -188,25 +178,6 @@ namespace UnityEngine
             File.WriteAllText(s_file, sb.ToString());
         }
 
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key))
-            {
-                Save();
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
-
         public static void SetInt(string key, int value)
         {
             Set(key, value.ToString());
@@ -222,28 +193,6 @@ namespace UnityEngine
             string s;
             int v;
             return Values.TryGetValue(key, out s) && int.TryParse(s, out v) ? v : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string s;
-            float v;
-            return Values.TryGetValue(key, out s) && float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-        }
-
-        public static void SetString(string key, string value)
-        {
-            Set(key, value ?? "");
         }
 
         public static string GetString(string key)

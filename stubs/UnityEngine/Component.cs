@@ -82,11 +82,6 @@ namespace UnityEngine
             return m_gameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            return m_gameObject.GetComponentInParent<T>();
-        }
-
         public void SendMessage(string methodName)
         {
             m_gameObject.SendMessage(methodName);
@@ -100,11 +95,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             m_gameObject.SendMessage(methodName, value, options);
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return m_gameObject.CompareTag(tag);
         }
     }
 
@@ -124,11 +114,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_enabled && m_gameObject != null && m_gameObject.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -138,11 +123,6 @@ namespace UnityEngine
         internal bool onEnabled;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {

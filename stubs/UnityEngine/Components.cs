@@ -14,11 +14,7 @@ namespace UnityEngine
         ClampForever = 8
     }
 
-    public class Motion : Object
-    {
-    }
-
-    public class AnimationClip : Motion
+    public class AnimationClip : Object
     {
         public float length;
         public float frameRate = 60f;
@@ -46,12 +42,6 @@ namespace UnityEngine
                     clips[value.name] = value;
                 }
             }
-        }
-
-        public void AddClip(AnimationClip c, string newName)
-        {
-            c.name = newName;
-            clips[newName] = c;
         }
 
         // On a placeholder the clips we don't have are blank ones of no length.
@@ -101,11 +91,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool Play(PlayMode mode)
-        {
-            return Play();
-        }
-
         // Plays the clip once the one playing now has ended.
         public void PlayQueued(string animation)
         {
@@ -128,12 +113,6 @@ namespace UnityEngine
                 m_playing = null;
             }
         }
-    }
-
-    public enum PlayMode
-    {
-        StopSameLayer = 0,
-        StopAll = 4
     }
 
     public class Animator : Behaviour
@@ -219,16 +198,11 @@ namespace UnityEngine
         }
     }
 
-    public class Shader : Object
-    {
-    }
-
     public class Material : Object
     {
         public Color color = Color.white;
         public Texture mainTexture;
         public int renderQueue = -1;
-        public Shader shader;
     }
 
     public class Renderer : Component
@@ -323,10 +297,6 @@ namespace UnityEngine
         public void Pause()
         {
             Stop();
-        }
-
-        public void PlayOneShot(AudioClip c)
-        {
         }
     }
 }

@@ -185,19 +185,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                Component c = t.gameObject.FindComponent(typeof(T));
-                if (c != null)
-                {
-                    return (T)(object)c;
-                }
-            }
-            return default(T);
-        }
-
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
@@ -224,11 +211,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.SceneObjects())
@@ -238,23 +220,6 @@ namespace UnityEngine
                     continue;
                 }
                 if (name.IndexOf('/') < 0 ? go.name == name : Transform.PathMatches(go.transform, name))
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.SceneObjects())
-            {
-                if (go.activeInHierarchy && go.tag == tag)
                 {
                     return go;
                 }

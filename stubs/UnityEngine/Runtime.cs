@@ -9,25 +9,20 @@ namespace UnityEngine
     {
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static float s_time;
-        static float s_unscaled;
         static float s_delta;
-        static int s_frames;
 
         public static float timeScale = 1f;
         public static float fixedDeltaTime = Engine.FrameTime;
 
         internal static void Advance(float dt)
         {
-            s_unscaled += dt;
             s_delta = dt * timeScale;
             s_time += s_delta;
-            s_frames++;
         }
 
         internal static void Reset()
         {
-            s_time = s_unscaled = s_delta = 0f;
-            s_frames = 0;
+            s_time = s_delta = 0f;
             timeScale = 1f;
         }
 
@@ -46,19 +41,9 @@ namespace UnityEngine
             get { return Engine.FrameTime; }
         }
 
-        public static float unscaledTime
-        {
-            get { return s_unscaled; }
-        }
-
         public static float realtimeSinceStartup
         {
             get { return (float)clock.Elapsed.TotalSeconds; }
-        }
-
-        public static int frameCount
-        {
-            get { return s_frames; }
         }
     }
 
@@ -83,11 +68,6 @@ namespace UnityEngine
             Log(message);
         }
 
-        public static void LogFormat(string format, params object[] args)
-        {
-            Log(string.Format(format, args));
-        }
-
         public static void LogWarning(object message)
         {
             Console.Out.WriteLine("Warning: " + message);
@@ -106,11 +86,6 @@ namespace UnityEngine
         public static void LogError(object message, Object context)
         {
             LogError(message);
-        }
-
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            LogError(string.Format(format, args));
         }
 
         public static void LogException(Exception exception)
@@ -165,16 +140,6 @@ namespace UnityEngine
             get { return DataFolder; }
         }
 
-        public static string streamingAssetsPath
-        {
-            get { return DataFolder + "/StreamingAssets"; }
-        }
-
-        public static string temporaryCachePath
-        {
-            get { return DataFolder + "/Temp"; }
-        }
-
         public static RuntimePlatform platform
         {
             get { return RuntimePlatform.LinuxPlayer; }
@@ -185,27 +150,11 @@ namespace UnityEngine
             get { return true; }
         }
 
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        public static bool isMobilePlatform
-        {
-            get { return false; }
-        }
-
         public static int targetFrameRate = -1;
-        public static bool runInBackground;
 
         public static void Quit()
         {
             Engine.QuitRequested = true;
-        }
-
-        public static void OpenURL(string url)
-        {
-            Debug.Log("OpenURL " + url);
         }
     }
 
@@ -232,11 +181,6 @@ namespace UnityEngine
         }
 
         public static bool GetMouseButtonUp(int button)
-        {
-            return false;
-        }
-
-        public static bool GetMouseButton(int button)
         {
             return false;
         }
