@@ -120,7 +120,8 @@ namespace _311
         string RecordName(byte v)
         {
             string[] names = { "i", "j", "q", "k" };
-            return v > 9 ? names[v % 10] : v.ToString();
+            int point = v & 0x0F;
+            return point > 9 ? names[point % 10] : point.ToString();
         }
 
         void SendData(byte chooseIndex)

@@ -140,6 +140,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GambleCardsOfEachSuitShowTheirSuitAndPoint()
+        {
+            Enter();
+            byte[] history = new byte[30];
+            history[27] = 0x01;
+            history[28] = 0x1A;
+            history[29] = 0x2C;
+            GameTable.Receive(GameManager.Instance, 1001, new CMD_GM_Station_GuessBigSmall
+            {
+                byHistory = history, byGameResult = Grid, NoteChip = Chips, NoteChipCount = 10, nPlayerMoney = 100050, nWinScore = 50,
+            });
+            GameTable.Receive(GameManager.Instance, 1003, new CMD_GM_GuessBigSmall_Result { nPlayerMoney = 100100, nPlayerWinMoney = 100, bCard = 0x3D });
+            Engine.Step(30);
+            GameObject panel = Child("PanelSecond/UIStretch/Group/Game_XuWan/UI_Group");
+            Assert.Equal("4_13", UICommonHelp.FindChildByName<UISprite>(panel, "KaiPai/Card").spriteName);
+            Engine.Step(120);
+            Transform grid = panel.transform.Find("Scroll View_History/Grid");
+            Assert.Equal(new[] { "k", "q", "i", "1" }, Enumerable.Range(0, 4).Select(i => grid.GetChild(i).GetComponent<UILabel>().text));
+        }
+
+        [Fact]
         public void GuessBigIsSentWithItsChoice()
         {
             using (ServerLog server = new ServerLog("311"))
