@@ -4,8 +4,8 @@ using GameRoomConfig;
 namespace _313
 {
     /// <summary>
-    /// The game's message receiver: the bonus messages of the server go to GameUIManager, and the
-    /// room's seat events to the player heads.
+    /// The game's message receiver: the station, spin result and bonus messages of the server go to
+    /// GameUIManager, and the room's seat events to the player heads.
     /// </summary>
     public class GameManager : GameBase
     {
@@ -29,18 +29,44 @@ namespace _313
             {
                 return;
             }
+            GameUIManager ui = GameUIManager.Instance;
             switch ((int)headStruct.dwAssistantID)
             {
                 case GameDefine.GM_SUB_GAMESTATION:
+                    // 两种状态数据包长度不同：小游戏中或普通游戏
                     if (dataMsg.Length == DataParse.GetStructLength<GameDefine.CMD_GM_Station_Bonus>())
                     {
-                        GameUIManager.Instance.OpenBounsGamePlane(DataParse.BytesToStruct<GameDefine.CMD_GM_Station_Bonus>(dataMsg));
+                        ui.OpenBounsGamePlane(DataParse.BytesToStruct<GameDefine.CMD_GM_Station_Bonus>(dataMsg));
+                    }
+                    else if (IsMatchLength<GameDefine.CMD_GM_Station_Play>(dataMsg))
+                    {
+                        ui.GameStation_Play(DataParse.BytesToStruct<GameDefine.CMD_GM_Station_Play>(dataMsg));
+                    }
+                    break;
+                case GameDefine.GM_SUB_GAMERESULT:
+                    if (IsMatchLength<GameDefine.CMD_GM_PlayRollResult>(dataMsg))
+                    {
+                        ui.PlayGame_Result(DataParse.BytesToStruct<GameDefine.CMD_GM_PlayRollResult>(dataMsg));
                     }
                     break;
                 case GameDefine.GM_SUB_BONUS:
-                    GameUIManager.Instance.PlayBonus_Result(DataParse.BytesToStruct<GameDefine.CMD_GM_Bonus>(dataMsg));
+                    if (IsMatchLength<GameDefine.CMD_GM_Bonus>(dataMsg))
+                    {
+                        ui.PlayBonus_Result(DataParse.BytesToStruct<GameDefine.CMD_GM_Bonus>(dataMsg));
+                    }
                     break;
             }
+        }
+
+        private bool IsMatchLength<T>(byte[] dataMsg)
+        {
+            int length = DataParse.GetStructLength<T>();
+            if (length != dataMsg.Length)
+            {
+                Debug.LogError("len not match! clent=" + length + " server=" + dataMsg.Length);
+                return false;
+            }
+            return true;
         }
 
         public override void Action_UserSit(SUserBaseInfo userInfo)

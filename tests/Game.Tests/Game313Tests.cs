@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using _313;
 using Common;
@@ -64,6 +65,63 @@ namespace Game.Tests
                 Assert.True(server.Received(1013));
                 Assert.Contains("sub 1013 body FF00000004", server.Text);
             }
+        }
+
+        [Fact]
+        public void SpinIsSentWithTheStationsBetAndItsResultShowsReelsLineMoneyAndFreeGame()
+        {
+            CommonBase.MyUserInfo.uiUserID = 7;
+            try
+            {
+                using (ServerLog server = new ServerLog("313"))
+                {
+                    GameTable.Receive(GameManager.Instance, 1001, new GameDefine.CMD_GM_Station_Play { nBetLineCount = 9, nPlayerBet = 100, nPlayerMoney = 100000 });
+                    UICamera.Click(Child("UIStretch/Group/Game_Group/Button_Team/Button_Start"));
+                    Assert.Equal("FF0000000900000064000000", server.WaitFor(GameTable.GameMain, 1010));
+
+                    byte[] lineData = new byte[90];
+                    lineData[0] = lineData[1] = lineData[2] = 1;
+                    GameTable.Receive(GameManager.Instance, 1002, new GameDefine.CMD_GM_PlayRollResult
+                    {
+                        nPlayerMoney = 99600, nTotalWinScore = 500, iFreeCount = 5, byGameResult = new byte[] { 1, 3, 4, 5, 6, 2, 2, 2, 7, 9, 0, 8, 10, 3, 4 },
+                        byWinLine = new byte[] { 1, 0, 0, 0, 0, 0, 0, 0, 0 }, byLineData = lineData, cbFree = 1,
+                    });
+                    const string me = "UIStretch/Group/Game_Group/Player_Group/Player_Left/Player_5/";
+                    Assert.Equal("99100", Label(me + "Label_Coin"));
+                    Assert.False(Child("PanelSecond/UIStretch/Group/Game_Free").activeSelf);
+                    Engine.Step(300);
+                    Assert.Equal(new[] { 2, 5, 8 }, Enumerable.Range(1, 15).Where(n => Child("UIStretch/Group/Game_Group/Scroll View_Icon/Sprite/Icon_" + n + "/Win_Ray").activeSelf));
+                    Assert.Equal(new[] { true, false }, new[] { 1, 2 }.Select(n => Child("UIStretch/Group/Game_Group/Line_Group/Line_" + n).activeSelf));
+                    Assert.Equal("99600", Label(me + "Label_Coin"));
+                    Assert.Equal("500", Label(me + "Player_Win/Black_Box/Label_Score"));
+                    Assert.Equal("5", Label("PanelSecond/UIStretch/Group/Game_Free/UI_Group/Label_Free"));
+                }
+            }
+            finally
+            {
+                CommonBase.MyUserInfo.uiUserID = 0;
+            }
+        }
+
+        [Theory]
+        [InlineData(1001, 90, 20)]
+        [InlineData(1005, 10, 9)]
+        public void BodyOfTheWrongLengthIsDroppedWithBothLengthsLogged(uint sub, int length, int expected)
+        {
+            GameTable.Enter("313");
+            GameTable.Receive(GameManager.Instance, 1001, Station(0, new byte[10], new long[10]));
+            TextWriter error = System.Console.Error;
+            StringWriter log = new StringWriter();
+            System.Console.SetError(log);
+            try
+            {
+                GameTable.Receive(GameManager.Instance, GameTable.GameMain, sub, Enumerable.Repeat((byte)12, length).ToArray());
+            }
+            finally
+            {
+                System.Console.SetError(error);
+            }
+            Assert.Contains("len not match! clent=" + expected + " server=" + length, log.ToString());
         }
 
         [Theory]
