@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -26,21 +27,33 @@ namespace Start
             Dictionary<string, string> settings = Settings(args);
             if (settings == null)
             {
-                output.WriteLine("usage: Start [--data DIR] [--lua DIR] [--seconds N] [--server HOST:PORT | --messages FILE] [--service HOST:PORT | --service-data DIR] [--game ID] [--seat N]");
+                output.WriteLine("usage: Start [--data DIR] [--lua DIR] [--seconds N] [--server HOST:PORT | --messages FILE] [--service HOST:PORT | --service-data DIR] [--game ID] [--seat N] [--room NAME] [--players FILE] [--input FILE]");
                 return 2;
             }
             string value;
             float seconds = settings.TryGetValue("seconds", out value) ? float.Parse(value, System.Globalization.CultureInfo.InvariantCulture) : 3f;
-            if (settings.TryGetValue("server", out value))
+            List<SUserBaseInfo> players;
+            List<string[]> input;
+            try
             {
-                string[] server = value.Split(':');
-                LuaFramework.NetworkManager.ServerHost = server[0];
-                LuaFramework.NetworkManager.ServerPort = int.Parse(server[1]);
+                players = settings.TryGetValue("players", out value) ? Players(value) : null;
+                input = settings.TryGetValue("input", out value) ? Touches(value) : new List<string[]>();
+                if (settings.TryGetValue("server", out value))
+                {
+                    string[] server = value.Split(':');
+                    LuaFramework.NetworkManager.ServerHost = server[0];
+                    LuaFramework.NetworkManager.ServerPort = int.Parse(server[1]);
+                }
+                else if (settings.TryGetValue("messages", out value))
+                {
+                    LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
+                    LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, value, (int)seconds + 5);
+                }
             }
-            else if (settings.TryGetValue("messages", out value))
+            catch (FormatException e)
             {
-                LuaFramework.NetworkManager.ServerHost = "127.0.0.1";
-                LuaFramework.NetworkManager.ServerPort = GameServer.Start(0, value, (int)seconds + 5);
+                output.WriteLine(e.Message);
+                return 2;
             }
             if (settings.TryGetValue("service", out value))
             {
@@ -50,11 +63,25 @@ namespace Start
             {
                 Environment.SetEnvironmentVariable("GAME_SERVICE_HOST", "http://127.0.0.1:" + ServiceServer.Start(value, (int)seconds + 5));
             }
+            Boot(settings.TryGetValue("data", out value) ? value : null, settings.TryGetValue("lua", out value) ? value : null);
+            // The hall's part, after the boot: closing a socket puts the seat back to 255.
+            if (players != null)
+            {
+                SUserBaseInfo me = players[0];
+                CommonBase.MyUserInfo.uiUserID = me.uiUserID;
+                CommonBase.MyUserInfo.iDeskStation = me.iDeskStation;
+                CommonBase.MyUserInfo.iMoney = me.iMoney;
+                CommonBase.MyUserInfo.szNickName = me.szNickName;
+                players[0] = CommonBase.MyUserInfo;
+            }
             if (settings.TryGetValue("seat", out value))
             {
                 CommonBase.MyUserInfo.iDeskStation = int.Parse(value);
             }
-            Boot(settings.TryGetValue("data", out value) ? value : null, settings.TryGetValue("lua", out value) ? value : null);
+            if (settings.TryGetValue("room", out value))
+            {
+                CommonBase.szGameRoomName = value;
+            }
             Stopwatch clock = Stopwatch.StartNew();
             int frames = (int)Math.Ceiling(seconds / Engine.FrameTime);
             for (int i = 0; i < frames && !Engine.QuitRequested; i++)
@@ -62,7 +89,12 @@ namespace Start
                 Engine.Step(1);
                 if (i == 0 && settings.TryGetValue("game", out value))
                 {
-                    EnterGame(value);
+                    EnterGame(value, players);
+                }
+                while (input.Count > 0 && float.Parse(input[0][0], CultureInfo.InvariantCulture) <= (i + 1) * Engine.FrameTime + 0.0001f)
+                {
+                    Touch(input[0][1], input[0][2]);
+                    input.RemoveAt(0);
                 }
                 int wait = (int)((i + 1) * Engine.FrameTime * 1000 - clock.ElapsedMilliseconds);
                 if (wait > 0)
@@ -95,9 +127,9 @@ namespace Start
         /// Enters a game as the hall would: its prefab (a blank placeholder bundle in the data folder)
         /// is loaded through GameResourceManager and its root gets the components that the game's
         /// prefab root holds: the folder's GameManager, and its GameUIManager where it has one. The
-        /// game is there a frame later.
+        /// game is there a frame later; the players given are then seated through its Action_UserSit.
         /// </summary>
-        public static void EnterGame(string game)
+        public static void EnterGame(string game, List<SUserBaseInfo> players = null)
         {
             uint id;
             string ns = uint.TryParse(game, out id) ? (id == 208 ? "Game_208" : "_" + game) : game;
@@ -125,9 +157,158 @@ namespace Start
                 {
                     go.AddComponent(ui);
                 }
-                go.AddComponent(manager);
+                Component component = go.AddComponent(manager);
                 go.SetActive(true);
+                if (players != null)
+                {
+                    // Its Start runs after the game's own, in the frame where the game starts.
+                    Hall hall = new GameObject("Hall").AddComponent<Hall>();
+                    hall.Game = (GameBase)component;
+                    hall.Players = players;
+                }
             });
+        }
+
+        /// <summary>
+        /// The hall seating the room's players as they sit down, once the game has started.
+        /// </summary>
+        sealed class Hall : MonoBehaviour
+        {
+            public GameBase Game;
+            public List<SUserBaseInfo> Players;
+
+            void Start()
+            {
+                foreach (SUserBaseInfo user in Players)
+                {
+                    UnityEngine.Debug.Log("Start: " + user.szNickName + " (" + user.uiUserID + ") sits at station " + user.iDeskStation);
+                    Game.Action_UserSit(user);
+                }
+                Destroy(gameObject);
+            }
+        }
+
+        /// <summary>
+        /// A touch on an active object of the scene (its path from its root object, as the printed scene
+        /// shows it), sent as NGUI's UICamera does; the touch position is the object's, in screen pixels
+        /// from the middle of the screen.
+        /// </summary>
+        static void Touch(string action, string path)
+        {
+            string[] names = path.Split('/');
+            Transform found = null;
+            foreach (GameObject go in Engine.SceneObjects())
+            {
+                if (go.transform.parent == null && go.activeInHierarchy && go.name == names[0])
+                {
+                    found = go.transform;
+                    break;
+                }
+            }
+            for (int i = 1; i < names.Length && found != null; i++)
+            {
+                Transform parent = found;
+                found = null;
+                foreach (Transform child in parent)
+                {
+                    if (child.name == names[i] && child.gameObject.activeInHierarchy)
+                    {
+                        found = child;
+                        break;
+                    }
+                }
+            }
+            if (found == null)
+            {
+                UnityEngine.Debug.LogWarning("Start: input " + action + ": no active object " + path);
+                return;
+            }
+            UnityEngine.Debug.Log("Start: input " + action + " " + path);
+            if (action != "release")
+            {
+                Vector3 at = found.root.InverseTransformPoint(found.position);
+                UICamera.lastEventPosition = new Vector2(Screen.width / 2f + at.x, Screen.height / 2f + at.y);
+                UnityEngine.Input.mousePosition = UICamera.lastEventPosition;
+            }
+            if (action == "click")
+            {
+                UICamera.Click(found.gameObject);
+            }
+            else
+            {
+                UICamera.Notify(found.gameObject, "OnPress", action == "press");
+            }
+        }
+
+        /// <summary>
+        /// The room's players, one a line: "userID station money nickname"; the first is the player himself.
+        /// </summary>
+        static List<SUserBaseInfo> Players(string file)
+        {
+            List<SUserBaseInfo> players = new List<SUserBaseInfo>();
+            foreach (string[] words in Lines(file, 4, "userID station money nickname"))
+            {
+                int id, station;
+                long money;
+                if (!int.TryParse(words[0], out id) || !int.TryParse(words[1], out station) || !long.TryParse(words[2], out money))
+                {
+                    throw Bad(file, string.Join(" ", words), "userID station money nickname");
+                }
+                players.Add(new SUserBaseInfo { uiUserID = id, iDeskStation = station, iMoney = money, szNickName = words[3] });
+            }
+            if (players.Count == 0)
+            {
+                throw new FormatException(file + ": no players");
+            }
+            return players;
+        }
+
+        /// <summary>
+        /// The touches, one a line: "SECONDS click|press|release PATH", in the order of their time.
+        /// </summary>
+        static List<string[]> Touches(string file)
+        {
+            List<string[]> input = Lines(file, 3, "SECONDS click|press|release PATH");
+            foreach (string[] words in input)
+            {
+                float at;
+                if (!float.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out at) || Array.IndexOf(new[] { "click", "press", "release" }, words[1]) < 0)
+                {
+                    throw Bad(file, string.Join(" ", words), "SECONDS click|press|release PATH");
+                }
+            }
+            input.Sort((a, b) => float.Parse(a[0], CultureInfo.InvariantCulture).CompareTo(float.Parse(b[0], CultureInfo.InvariantCulture)));
+            return input;
+        }
+
+        /// <summary>
+        /// The lines of a file split into the words given (the last one takes the rest of the line); '#'
+        /// starts a comment.
+        /// </summary>
+        static List<string[]> Lines(string file, int count, string format)
+        {
+            List<string[]> lines = new List<string[]>();
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                int comment = raw.IndexOf('#');
+                string[] words = (comment >= 0 ? raw.Substring(0, comment) : raw).Split((char[])null, count, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0)
+                {
+                    continue;
+                }
+                if (words.Length < count)
+                {
+                    throw Bad(file, raw, format);
+                }
+                words[count - 1] = words[count - 1].Trim();
+                lines.Add(words);
+            }
+            return lines;
+        }
+
+        static FormatException Bad(string file, string line, string format)
+        {
+            return new FormatException(file + ": \"" + line + "\" is not \"" + format + "\"");
         }
 
         static Dictionary<string, string> Settings(string[] args)

@@ -1,7 +1,10 @@
 // Stand-in for the game's server: a TCP listener on 127.0.0.1 that logs the main and sub id of each frame the
 // client sends and, after the client's first frame (the version check), sends it the messages of a file, one a
 // line: "main sub body-hex" (decimal ids; the body may be left out or spread over several words; '#' starts a
-// comment). Messages go out as encrypted frames (GameFrame). It stops by itself after the seconds given.
+// comment). A line "wait SECONDS" pauses the sending that long before the messages that follow it (the client
+// handles its messages in its frame loop: a round with the player's own action in it needs its phases apart).
+// Messages go out as encrypted frames (GameFrame). A line that is none of these throws a FormatException that
+// names it. It stops by itself after the seconds given.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +15,8 @@ using System.Threading;
 public sealed class GameServer
 {
     readonly TcpListener listener;
-    readonly List<byte[]> frames = new List<byte[]>();
+    // The frames to send, each after a pause (ms; 0 for most).
+    readonly List<(int wait, byte[] frame)> frames = new List<(int wait, byte[] frame)>();
     readonly List<TcpClient> clients = new List<TcpClient>();
     Timer timer;
     bool stopped;
@@ -39,6 +43,7 @@ public sealed class GameServer
 
     int Read(string messageFile)
     {
+        int wait = 0;
         foreach (string raw in File.ReadAllLines(messageFile))
         {
             string line = raw;
@@ -52,12 +57,25 @@ public sealed class GameServer
             {
                 continue;
             }
-            if (words.Length < 2)
+            try
             {
-                throw new FormatException(messageFile + ": \"" + raw + "\" is not \"main sub body-hex\"");
+                if (words[0] == "wait" && words.Length == 2)
+                {
+                    wait += (int)(double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) * 1000);
+                    continue;
+                }
+                if (words.Length >= 2)
+                {
+                    string hex = string.Join(string.Empty, words, 2, words.Length - 2);
+                    frames.Add((wait, GameFrame.Encode(uint.Parse(words[0]), uint.Parse(words[1]), Convert.FromHexString(hex))));
+                    wait = 0;
+                    continue;
+                }
             }
-            string hex = string.Join(string.Empty, words, 2, words.Length - 2);
-            frames.Add(GameFrame.Encode(uint.Parse(words[0]), uint.Parse(words[1]), Convert.FromHexString(hex)));
+            catch (Exception e) when (e is FormatException || e is OverflowException)
+            {
+            }
+            throw new FormatException(messageFile + ": \"" + raw + "\" is not \"main sub body-hex\" nor \"wait SECONDS\"");
         }
         return frames.Count;
     }
@@ -120,11 +138,9 @@ public sealed class GameServer
                     if (!sent)
                     {
                         sent = true;
-                        foreach (byte[] frame in frames)
-                        {
-                            stream.Write(frame, 0, frame.Length);
-                        }
-                        Log("sent " + frames.Count + " messages");
+                        Thread send = new Thread(() => Send(stream));
+                        send.IsBackground = true;
+                        send.Start();
                     }
                 }
                 if (length < 0)
@@ -142,6 +158,33 @@ public sealed class GameServer
         }
         client.Close();
         Log("client gone");
+    }
+
+    // Sends the messages, pausing where the file says (on its own thread: what the client sends meanwhile is
+    // logged as it comes).
+    void Send(NetworkStream stream)
+    {
+        int count = 0;
+        try
+        {
+            foreach ((int wait, byte[] frame) in frames)
+            {
+                if (wait > 0)
+                {
+                    Log("sent " + count + " messages, waiting " + wait + " ms");
+                    Thread.Sleep(wait);
+                }
+                stream.Write(frame, 0, frame.Length);
+                count++;
+            }
+            Log("sent " + count + " messages");
+        }
+        catch (IOException)
+        {
+        }
+        catch (ObjectDisposedException)
+        {
+        }
     }
 
     void Stop()
