@@ -46,6 +46,20 @@ public class CommonBase : MonoBehaviour
     }
 
     /// <summary>
+    /// Keeps UserBaseInfo in the seat events of the games that read it: a player sits down.
+    /// </summary>
+    protected void KeepUserSit(SUserBaseInfo userInfo)
+    {
+        KeepUserLeft(userInfo);
+        UserBaseInfo.Add(userInfo);
+    }
+
+    protected void KeepUserLeft(SUserBaseInfo userInfo)
+    {
+        UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+    }
+
+    /// <summary>
     /// null when the user is not in UserBaseInfo.
     /// </summary>
     public SUserBaseInfo GetUserItemInfoById(int userId)

@@ -529,8 +529,7 @@ namespace _102
             {
                 return;
             }
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
-            UserBaseInfo.Add(userInfo);
+            KeepUserSit(userInfo);
             int view = View(userInfo.iDeskStation);
             users[view] = userInfo;
             seats[view].gameObject.SetActive(true);
@@ -539,7 +538,7 @@ namespace _102
 
         public override void Action_UserLeft(SUserBaseInfo userInfo)
         {
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            KeepUserLeft(userInfo);
             if (userInfo.iDeskStation < uDeskPeople)
             {
                 users[View(userInfo.iDeskStation)] = null;

@@ -384,8 +384,7 @@ namespace _103
             {
                 return;
             }
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
-            UserBaseInfo.Add(userInfo);
+            KeepUserSit(userInfo);
             int view = View(userInfo.iDeskStation);
             users[view] = userInfo;
             seats[view].gameObject.SetActive(true);
@@ -394,7 +393,7 @@ namespace _103
 
         public override void Action_UserLeft(SUserBaseInfo userInfo)
         {
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            KeepUserLeft(userInfo);
             if (userInfo.iDeskStation < uDeskPeople)
             {
                 users[View(userInfo.iDeskStation)] = null;

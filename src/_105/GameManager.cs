@@ -522,8 +522,7 @@ namespace _105
             {
                 return;
             }
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
-            UserBaseInfo.Add(userInfo);
+            KeepUserSit(userInfo);
             int view = View(userInfo.iDeskStation);
             users[view] = userInfo;
             ui.seats[view].gameObject.SetActive(true);
@@ -532,7 +531,7 @@ namespace _105
 
         public override void Action_UserLeft(SUserBaseInfo userInfo)
         {
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            KeepUserLeft(userInfo);
             if (userInfo.iDeskStation < uDeskPeople)
             {
                 users[View(userInfo.iDeskStation)] = null;

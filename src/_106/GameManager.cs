@@ -119,14 +119,13 @@ namespace _106
 
         public override void Action_UserSit(SUserBaseInfo userInfo)
         {
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
-            UserBaseInfo.Add(userInfo);
+            KeepUserSit(userInfo);
             GameUIManager.Instance.PlayerSit(userInfo);
         }
 
         public override void Action_UserLeft(SUserBaseInfo userInfo)
         {
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            KeepUserLeft(userInfo);
             GameUIManager.Instance.PlayerLeft(userInfo);
         }
 

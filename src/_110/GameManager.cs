@@ -152,14 +152,13 @@ namespace _110
 
         public override void Action_UserSit(SUserBaseInfo userInfo)
         {
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
-            UserBaseInfo.Add(userInfo);
+            KeepUserSit(userInfo);
             Action_RefleshUserInfo(userInfo);
         }
 
         public override void Action_UserLeft(SUserBaseInfo userInfo)
         {
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            KeepUserLeft(userInfo);
         }
 
         public override void Action_RefleshUserInfo(SUserBaseInfo userInfo)

@@ -59,11 +59,13 @@ namespace _304
 
         public override void Action_UserSit(SUserBaseInfo userInfo)
         {
+            KeepUserSit(userInfo);
             GameUIManager.Instance.InsertPlayer(userInfo);
         }
 
         public override void Action_UserLeft(SUserBaseInfo userInfo)
         {
+            KeepUserLeft(userInfo);
             GameUIManager.Instance.RemovePlayer(userInfo);
         }
 
