@@ -15,6 +15,16 @@ namespace _309
             base.Awake();
         }
 
+        public override void Action_UserSit(SUserBaseInfo userInfo)
+        {
+            KeepUserSit(userInfo);
+        }
+
+        public override void Action_UserLeft(SUserBaseInfo userInfo)
+        {
+            KeepUserLeft(userInfo);
+        }
+
         public override void HandleData(_Define.NetMessageHead headStruct, byte[] dataMsg)
         {
             if (headStruct.dwMainID != (uint)GameRoomConfig.NetMsgMain.ASS_GR_GAME_BASE)
