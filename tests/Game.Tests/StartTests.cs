@@ -50,6 +50,8 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(dir, "i.txt"), "0.5 click gamegroup(Clone)/Btn_Group/Note_Box/BtnNote1\n");
             StringWriter log = new StringWriter();
             TextWriter console = Console.Out;
+            string host = LuaFramework.NetworkManager.ServerHost;
+            int port = LuaFramework.NetworkManager.ServerPort;
             Console.SetOut(TextWriter.Synchronized(log));
             try
             {
@@ -58,7 +60,13 @@ namespace Game.Tests
             }
             finally
             {
+                // The start's settings stay in the statics: later tests must not reach its server or its touch.
                 Console.SetOut(console);
+                LuaFramework.NetworkManager.ServerHost = host;
+                LuaFramework.NetworkManager.ServerPort = port;
+                CommonBase.MyUserInfo = new SUserBaseInfo();
+                UnityEngine.Input.mousePosition = UnityEngine.Vector3.zero;
+                UICamera.lastEventPosition = UnityEngine.Vector2.zero;
             }
 
             string text = log.ToString();
