@@ -44,77 +44,124 @@ namespace _106
             switch ((int)headStruct.dwAssistantID)
             {
                 case GameDefine.ASS_GM_GAME_STATION:
-                    GameDefine.CMD_GM_Station_Note station = DataParse.BytesToStruct<GameDefine.CMD_GM_Station_Note>(dataMsg);
-                    GameDefine.CMD_GM_Station_Base gmStation = station.GmStation;
-                    if (gmStation.iAddNote != null)
+                    if (IsMatchLength<GameDefine.CMD_GM_Station_Note>(dataMsg))
                     {
-                        iAddNote = gmStation.iAddNote;
-                    }
-                    iBaseNote = gmStation.iBaseNote;
-                    iMaxGameCount = gmStation.iMaxGameCount;
-                    iThinkOperateTick = gmStation.iThinkOperateTick;
-                    iCompareCardTick = gmStation.iCompareCardTick;
-                    iStuffyCardCount = gmStation.iStuffyCardCount;
-                    iNextGameTick = gmStation.iNextGameTick;
-                    if (gmStation.bEnableLookCard != null)
-                    {
-                        for (int i = 0; i < GameDefine.PLAY_COUNT; i++)
+                        GameDefine.CMD_GM_Station_Note station = DataParse.BytesToStruct<GameDefine.CMD_GM_Station_Note>(dataMsg);
+                        GameDefine.CMD_GM_Station_Base gmStation = station.GmStation;
+                        if (gmStation.iAddNote != null)
                         {
-                            ui.bEnableLookCard[i] = gmStation.bEnableLookCard[i] == 1;
+                            iAddNote = gmStation.iAddNote;
                         }
-                    }
-                    ui.SetNtDeskStation(gmStation.cbNtDeskStation);
-                    if (gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_NOTE || gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_COMPARE)
-                    {
-                        ui.SetContorNowPlayer(station);
+                        iBaseNote = gmStation.iBaseNote;
+                        iMaxGameCount = gmStation.iMaxGameCount;
+                        iThinkOperateTick = gmStation.iThinkOperateTick;
+                        iCompareCardTick = gmStation.iCompareCardTick;
+                        iStuffyCardCount = gmStation.iStuffyCardCount;
+                        iNextGameTick = gmStation.iNextGameTick;
+                        if (gmStation.bEnableLookCard != null)
+                        {
+                            for (int i = 0; i < GameDefine.PLAY_COUNT; i++)
+                            {
+                                ui.bEnableLookCard[i] = gmStation.bEnableLookCard[i] == 1;
+                            }
+                        }
+                        ui.SetNtDeskStation(gmStation.cbNtDeskStation);
+                        if (gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_NOTE || gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_COMPARE)
+                        {
+                            ui.SetContorNowPlayer(station);
+                        }
                     }
                     break;
                 case GameDefine.GM_SUB_SENDCARD:
-                    GameDefine.CMD_GM_SendCard sendCard = DataParse.BytesToStruct<GameDefine.CMD_GM_SendCard>(dataMsg);
-                    ui.SetNtDeskStation(sendCard.cbNtDeskStation);
-                    ui.SendCard(sendCard);
+                    if (IsMatchLength<GameDefine.CMD_GM_SendCard>(dataMsg))
+                    {
+                        GameDefine.CMD_GM_SendCard sendCard = DataParse.BytesToStruct<GameDefine.CMD_GM_SendCard>(dataMsg);
+                        ui.SetNtDeskStation(sendCard.cbNtDeskStation);
+                        ui.SendCard(sendCard);
+                    }
                     break;
                 case GameDefine.GM_SUB_NOTE_NOTICE:
-                    ui.NoteNotice(DataParse.BytesToStruct<GameDefine.CMD_GM_NoteNotice>(dataMsg));
+                    if (IsMatchLength<GameDefine.CMD_GM_NoteNotice>(dataMsg))
+                    {
+                        ui.NoteNotice(DataParse.BytesToStruct<GameDefine.CMD_GM_NoteNotice>(dataMsg));
+                    }
                     break;
                 case GameDefine.GM_SUB_NOTE_RESULT:
-                    ui.NoteResult(DataParse.BytesToStruct<GameDefine.CMD_GM_NoteResult>(dataMsg));
+                    if (IsMatchLength<GameDefine.CMD_GM_NoteResult>(dataMsg))
+                    {
+                        ui.NoteResult(DataParse.BytesToStruct<GameDefine.CMD_GM_NoteResult>(dataMsg));
+                    }
                     break;
                 case GameDefine.GM_SUB_LOOKCARD:
-                    ui.LookCard(DataParse.BytesToStruct<GameDefine.CMD_GM_LookCard>(dataMsg));
+                    if (IsMatchLength<GameDefine.CMD_GM_LookCard>(dataMsg))
+                    {
+                        ui.LookCard(DataParse.BytesToStruct<GameDefine.CMD_GM_LookCard>(dataMsg));
+                    }
                     break;
                 case GameDefine.GM_SUB_COMPARECARD:
-                    ui.ComPare(DataParse.BytesToStruct<GameDefine.CMD_GM_CompareCard>(dataMsg));
+                    if (IsMatchLength<GameDefine.CMD_GM_CompareCard>(dataMsg))
+                    {
+                        ui.ComPare(DataParse.BytesToStruct<GameDefine.CMD_GM_CompareCard>(dataMsg));
+                    }
                     break;
                 case GameDefine.CMD_GM_ACCOUNT:
-                    ui.ShowAccount(DataParse.BytesToStruct<GameDefine.CMD_GM_Account>(dataMsg));
+                    if (IsMatchLength<GameDefine.CMD_GM_Account>(dataMsg))
+                    {
+                        ui.ShowAccount(DataParse.BytesToStruct<GameDefine.CMD_GM_Account>(dataMsg));
+                    }
                     break;
                 case GameDefine.CMD_GM_ENABLE_LOOKCARD:
-                    GameDefine.CMD_GM_Enable_LookCard enable = DataParse.BytesToStruct<GameDefine.CMD_GM_Enable_LookCard>(dataMsg);
-                    ui.bEnableLookCard[enable.cbDeskStation] = enable.cbEnable == 1;
-                    if (enable.cbEnable == 1)
+                    if (IsMatchLength<GameDefine.CMD_GM_Enable_LookCard>(dataMsg))
                     {
-                        ui.IsShowCard(enable.cbDeskStation);
+                        GameDefine.CMD_GM_Enable_LookCard enable = DataParse.BytesToStruct<GameDefine.CMD_GM_Enable_LookCard>(dataMsg);
+                        ui.bEnableLookCard[enable.cbDeskStation] = enable.cbEnable == 1;
+                        if (enable.cbEnable == 1)
+                        {
+                            ui.IsShowCard(enable.cbDeskStation);
+                        }
                     }
                     break;
                 case GameDefine.GM_SUB_SHOWCARD:
-                    ui.ShowCard(DataParse.BytesToStruct<GameDefine.ShowCardData>(dataMsg));
+                    if (IsMatchLength<GameDefine.ShowCardData>(dataMsg))
+                    {
+                        ui.ShowCard(DataParse.BytesToStruct<GameDefine.ShowCardData>(dataMsg));
+                    }
                     break;
                 case GameDefine.SUB_GM_POOLDATA_FRESH:
-                    ui.PoolDataRefresh(DataParse.BytesToStruct<GameDefine.CMD_GR_PoolData_Fresh>(dataMsg).iPoolMoney);
+                    if (IsMatchLength<GameDefine.CMD_GR_PoolData_Fresh>(dataMsg))
+                    {
+                        ui.PoolDataRefresh(DataParse.BytesToStruct<GameDefine.CMD_GR_PoolData_Fresh>(dataMsg).iPoolMoney);
+                    }
                     break;
                 case GameDefine.SUB_GM_POOL_DISTRIBUTE:
                     ui.PoolDataDistrubute(dataMsg);
                     break;
                 case GameDefine.SUB_GM_POOL_CONFIG:
-                    GameDefine.CMD_GR_PoolConfig config = DataParse.BytesToStruct<GameDefine.CMD_GR_PoolConfig>(dataMsg);
-                    ui.PoolConfig(config.CardTypePro, config.Tax, config.iFetchPercent);
-                    ui.SetBtnJiangChiState(config.cbPoolSwitch == 1);
+                    if (IsMatchLength<GameDefine.CMD_GR_PoolConfig>(dataMsg))
+                    {
+                        GameDefine.CMD_GR_PoolConfig config = DataParse.BytesToStruct<GameDefine.CMD_GR_PoolConfig>(dataMsg);
+                        ui.PoolConfig(config.CardTypePro, config.Tax, config.iFetchPercent);
+                        ui.SetBtnJiangChiState(config.cbPoolSwitch == 1);
+                    }
                     break;
                 case GameDefine.SUB_GM_POOL_RECORD:
                     ui.PoolRecord(dataMsg);
                     break;
             }
+        }
+
+        /// <summary>
+        /// 消息体比结构体短时丢弃
+        /// </summary>
+        private bool IsMatchLength<T>(byte[] dataMsg)
+        {
+            int length = DataParse.GetStructLength<T>();
+            if (dataMsg.Length < length)
+            {
+                Debug.LogError("len not match! clent=" + length + " server=" + dataMsg.Length);
+                return false;
+            }
+            return true;
         }
 
         public override void Action_UserSit(SUserBaseInfo userInfo)

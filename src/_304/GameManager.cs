@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace _304
 {
     /// <summary>
@@ -47,6 +49,11 @@ namespace _304
                 case ASS_GAME_TYPE.GM_SUB_GUESSBIGSMALL_OVER:
                     ui.CloseBetRatePlane();
                     ui.ExitBetRatePlane();
+                    break;
+                case ASS_GAME_TYPE.GM_SUB_ERROR:
+                    // 服务器拒绝了这次下注：按钮恢复，可以再开始
+                    Debug.LogError("game error " + (ErrorInfo)DataParse.BytesToStruct<ErrorCode>(dataMsg).uErrorId);
+                    ui.GameUIResetGame();
                     break;
                 case ASS_GAME_TYPE.GM_SUB_POOL_UPDATE:
                     ui.PoolPlaneRefresh(DataParse.BytesToStruct<PoolUpdate>(dataMsg).PoolData);

@@ -96,6 +96,9 @@ namespace _306
                     CMD_GM_CancelCurrentNote cancel = DataParse.BytesToStruct<CMD_GM_CancelCurrentNote>(dataMsg);
                     ui.CancelNotes(cancel.nDeskStation, cancel.NoteMoney);
                     break;
+                case ASS_GAME_MSG_TYPE.GM_SUB_NT_INFO:
+                    ui.SetBanker(DataParse.BytesToStruct<CMD_GM_NtInfo>(dataMsg).bDeskStation);
+                    break;
                 case ASS_GAME_MSG_TYPE.GM_SUB_PLAYER_NOTEINFO:
                     byte[] records;
                     CMD_GM_PlayerNoteInfoList list = DataParse.BytesToStruct<CMD_GM_PlayerNoteInfoList>(DataParse.ReceiveData(dataMsg, out records, 4));

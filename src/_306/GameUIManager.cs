@@ -178,10 +178,18 @@ namespace _306
             }
             SetPoints(head.iNotePoint);
             SetState(head.bStation, head.iLeftTick);
-            mNtStation = head.iNtStation;
+            SetBanker(head.iNtStation);
+            UpdateMoney();
+        }
+
+        /// <summary>
+        /// 庄家换人（断线包或申请、下庄）
+        /// </summary>
+        public void SetBanker(int station)
+        {
+            mNtStation = station;
             SUserBaseInfo banker = GameManager.Instance.GetUserByStation(mNtStation);
             LbBanker.text = mNtStation < 0 ? "系统坐庄" : (banker != null ? banker.szNickName : string.Empty);
-            UpdateMoney();
         }
 
         void SetPoints(byte[] points)

@@ -48,7 +48,27 @@ namespace _308
                     ui.SetNtList(list.bStation, new List<byte>(dataMsg).GetRange(2, list.bNtCount));
                     break;
                 case ASS_GAME_MSG_TYPE.GM_SUB_NOTE:
-                    ui.OnNote(DataParse.BytesToStruct<CMD_GM_NoteData>(dataMsg));
+                    CMD_GM_NoteData noteData = DataParse.BytesToStruct<CMD_GM_NoteData>(dataMsg);
+                    ui.AddNote(noteData.nDeskStation, noteData.AreaIndex, noteData.NoteKind, noteData.NoteMoney);
+                    break;
+                case ASS_GAME_MSG_TYPE.GM_SUB_ADDNOTE:
+                    CMD_GM_AddNote addNote = DataParse.BytesToStruct<CMD_GM_AddNote>(dataMsg);
+                    ui.AddMoney(addNote.bDeskStation, addNote.iAddMoney);
+                    break;
+                case ASS_GAME_MSG_TYPE.GM_SUB_KEYNOTE:
+                case ASS_GAME_MSG_TYPE.GM_SUB_CONTINUEPRENOTE:
+                    CMD_GM_ContinuePreNote preNote = DataParse.BytesToStruct<CMD_GM_ContinuePreNote>(dataMsg);
+                    for (int i = 0; i < preNote.AreaNoteMoney.Length; i++)
+                    {
+                        if (preNote.AreaNoteMoney[i] != 0)
+                        {
+                            ui.AddNote(preNote.nDeskStation, i, 0, preNote.AreaNoteMoney[i]);
+                        }
+                    }
+                    break;
+                case ASS_GAME_MSG_TYPE.GM_SUB_CANCELCURNOTE:
+                    CMD_GM_CancelCurrentNote cancel = DataParse.BytesToStruct<CMD_GM_CancelCurrentNote>(dataMsg);
+                    ui.CancelNotes(cancel.nDeskStation, cancel.NoteMoney);
                     break;
                 case ASS_GAME_MSG_TYPE.GM_SUB_NT_INFO:
                     ui.SetZhuang(DataParse.BytesToStruct<CMD_GM_NtInfo>(dataMsg).bDeskStation);
@@ -61,6 +81,12 @@ namespace _308
                     break;
                 case ASS_GAME_MSG_TYPE.SUB_GM_POOL_CONFIG:
                     ui.SetPoolConfig(DataParse.BytesToStruct<CMD_GR_PoolConfig>(dataMsg));
+                    break;
+                case ASS_GAME_MSG_TYPE.SUB_GM_POOL_DISTRIBUTE:
+                    ui.PoolDistribute(DataParse.ByteListToStructList<CMD_GR_PoolData_Distrubute>(dataMsg, DataParse.GetStructLength<CMD_GR_PoolData_Distrubute>()));
+                    break;
+                case ASS_GAME_MSG_TYPE.SUB_GM_POOL_RECORD:
+                    ui.PoolRecord(DataParse.ByteListToStructList<SUB_GM_PoolRecord>(dataMsg, DataParse.GetStructLength<SUB_GM_PoolRecord>()));
                     break;
             }
         }

@@ -23,6 +23,7 @@ namespace _308
         private UIRecord Record;
         private UIHelp Help;
         private GameUIJiangChi JiangChi;
+        private GameUIWinPool WinPool;
         private UIPlayerList PlayerList;
         private UIGoldManager GoldManager;
         private UISprite IconBetNum;
@@ -46,6 +47,8 @@ namespace _308
         private long mNtLeastMoney;
         private long mPoolMoney;
         private int mTax;
+        private long mAddMoney;
+        private List<JiangChiInfo> mJiangChiList = new List<JiangChiInfo>();
         private List<byte> mNtList = new List<byte>();
         private List<UIEntity> listLight = new List<UIEntity>();
 
@@ -62,6 +65,8 @@ namespace _308
             JiangChi = UICommonHelp.FindChildByName<GameUIJiangChi>(gameObject, "GameUIJiangChi");
             JiangChi.InstanceUI();
             JiangChi.gameObject.SetActive(false);
+            WinPool = UICommonHelp.FindChildByName<GameUIWinPool>(gameObject, "GameUIWinPool");
+            WinPool.gameObject.SetActive(false);
             PlayerList = UICommonHelp.FindChildByName<UIPlayerList>(gameObject, "UIPlayerList");
             GoldManager = UICommonHelp.FindChildByName<UIGoldManager>(gameObject, "UIGoldManager");
             IconBetNum = UICommonHelp.FindChildByName<UISprite>(gameObject, "UIGoldManager/IconBetNum");
@@ -85,6 +90,7 @@ namespace _308
             {
                 JiangChi.gameObject.SetActive(true);
                 JiangChi.ShowUi(mPoolMoney);
+                JiangChi.UpdateUI(mJiangChiList);
             });
             EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "BtnPlayerList").onClick, OnBtnPlayerList);
 
@@ -147,6 +153,7 @@ namespace _308
                 // 新一局：清掉上局的注、灯和结算
                 System.Array.Clear(mAllBet, 0, AreaCount);
                 System.Array.Clear(mMyBet, 0, AreaCount);
+                mAddMoney = 0;
                 mSettled = false;
                 UpdateBets();
                 for (int i = 0; i < listLight.Count; i++)
@@ -168,17 +175,46 @@ namespace _308
         /// <summary>
         /// 玩家下注：区域总注、自己的注和筹码
         /// </summary>
-        public void OnNote(CMD_GM_NoteData note)
+        public void AddNote(int deskStation, int area, int kind, long money)
         {
-            mAllBet[note.AreaIndex] += note.NoteMoney;
-            bool isMe = note.nDeskStation == CommonBase.MyUserInfo.iDeskStation;
+            mAllBet[area] += money;
+            bool isMe = deskStation == CommonBase.MyUserInfo.iDeskStation;
             if (isMe)
             {
-                mMyBet[note.AreaIndex] += note.NoteMoney;
+                mMyBet[area] += money;
             }
             UpdateBets();
-            UIGoldAnima gold = GoldManager.CreatGold(note.nDeskStation, GoldManager.gameObject, note.NoteMoney.ToString(), note.NoteKind, IconBetNum, IconBetBg);
-            gold.GotoPosition(isMe ? LbMoney.transform.localPosition : PlayerList.transform.localPosition, GoArea[note.AreaIndex].transform.localPosition);
+            UIGoldAnima gold = GoldManager.CreatGold(deskStation, GoldManager.gameObject, money.ToString(), kind, IconBetNum, IconBetBg);
+            gold.GotoPosition(isMe ? LbMoney.transform.localPosition : PlayerList.transform.localPosition, GoArea[area].transform.localPosition);
+        }
+
+        /// <summary>
+        /// 取消本局下注：各区域退回，该座位的筹码收走
+        /// </summary>
+        public void CancelNotes(int deskStation, long[] notes)
+        {
+            for (int i = 0; i < AreaCount; i++)
+            {
+                mAllBet[i] -= notes[i];
+                if (deskStation == CommonBase.MyUserInfo.iDeskStation)
+                {
+                    mMyBet[i] -= notes[i];
+                }
+            }
+            GoldManager.RemoveGold(deskStation);
+            UpdateBets();
+        }
+
+        /// <summary>
+        /// 加注：自己加注的钱在结算前从身上扣掉
+        /// </summary>
+        public void AddMoney(int deskStation, int money)
+        {
+            if (deskStation == CommonBase.MyUserInfo.iDeskStation)
+            {
+                mAddMoney += money;
+                UpdateBets();
+            }
         }
 
         void UpdateBets()
@@ -191,7 +227,7 @@ namespace _308
                 myAll += mMyBet[i];
             }
             // 结算前身上的钱要扣掉本局自己的注，结算后输赢已算进去
-            LbMoney.text = GameBase.ParseValue(CommonBase.MyUserInfo.iMoney - (mSettled ? 0 : myAll));
+            LbMoney.text = GameBase.ParseValue(CommonBase.MyUserInfo.iMoney - (mSettled ? 0 : myAll + mAddMoney));
         }
 
         /// <summary>
@@ -275,6 +311,60 @@ namespace _308
         {
             mTax = config.Tax;
             JiangChi.SetPlane(config.CardTypePro, config.iFetchPercent);
+        }
+
+        /// <summary>
+        /// 奖池发奖：记入奖池记录，本桌的获奖者弹出获奖界面
+        /// </summary>
+        public void PoolDistribute(List<CMD_GR_PoolData_Distrubute> list)
+        {
+            List<PoolPrizeInfo> prizeList = new List<PoolPrizeInfo>();
+            foreach (CMD_GR_PoolData_Distrubute distrubute in list)
+            {
+                SUserBaseInfo user = GameManager.Instance.GetUserItemInfoById((int)distrubute.uUserId);
+                if (user == null)
+                {
+                    continue;
+                }
+                if (CommonBase.MyUserInfo.iDeskNO == distrubute.uDeskId)
+                {
+                    prizeList.Add(new PoolPrizeInfo { UserName = user.szNickName, UserImageNO = user.iImageNO, WinMoney = distrubute.uPoolMoney.ToString(), uCardType = (int)distrubute.uCardType });
+                }
+                if (mJiangChiList.Count >= 10)
+                {
+                    mJiangChiList.RemoveAt(0);
+                }
+                mJiangChiList.Add(new JiangChiInfo { DataTime = System.DateTime.Now.ToString("HH:mm:ss"), UserName = user.szNickName, UserImageNO = user.iImageNO, WinMoney = distrubute.uPoolMoney.ToString(), CardType = (int)distrubute.uCardType });
+            }
+            if (JiangChi.gameObject.activeSelf)
+            {
+                JiangChi.UpdateUI(mJiangChiList);
+            }
+            if (prizeList.Count > 0)
+            {
+                WinPool.gameObject.SetActive(true);
+                WinPool.ShowUi();
+                WinPool.UpdateUI(prizeList);
+            }
+        }
+
+        /// <summary>
+        /// 中奖记录：最多 10 条
+        /// </summary>
+        public void PoolRecord(List<SUB_GM_PoolRecord> records)
+        {
+            mJiangChiList.Clear();
+            for (int i = Mathf.Min(records.Count, 10) - 1; i >= 0; i--)
+            {
+                mJiangChiList.Add(new JiangChiInfo
+                {
+                    DataTime = System.Text.Encoding.ASCII.GetString(records[i].sTime).TrimEnd('\0'),
+                    UserName = CommonManager.ByteArrayToString(records[i].sName),
+                    UserImageNO = records[i].cbFace,
+                    WinMoney = records[i].iPoolMoney.ToString(),
+                    CardType = records[i].bCardType
+                });
+            }
         }
 
         void OnBtnPlayerList()

@@ -29,6 +29,7 @@ namespace _309
         private UIAnimation WinAnimation;
         private UIHelp Help;
         private GameUIJiangChi JiangChi;
+        private GameUIWinPool WinPool;
         private UIPlayerList PlayerList;
         private UIGoldManager GoldManager;
         private UISprite IconBetNum;
@@ -51,6 +52,7 @@ namespace _309
         private long mNtLeastMoney;
         private long mPoolMoney;
         private int mTax;
+        private List<JiangChiInfo> mJiangChiList = new List<JiangChiInfo>();
         private List<byte> mNtList = new List<byte>();
         private List<uint> mRecords = new List<uint>();
 
@@ -67,6 +69,8 @@ namespace _309
             JiangChi = UICommonHelp.FindChildByName<GameUIJiangChi>(gameObject, "GameUIJiangChi");
             JiangChi.InstanceUI();
             JiangChi.gameObject.SetActive(false);
+            WinPool = UICommonHelp.FindChildByName<GameUIWinPool>(gameObject, "GameUIWinPool");
+            WinPool.gameObject.SetActive(false);
             PlayerList = UICommonHelp.FindChildByName<UIPlayerList>(gameObject, "UIPlayerList");
             GoldManager = UICommonHelp.FindChildByName<UIGoldManager>(gameObject, "UIGoldManager");
             IconBetNum = UICommonHelp.FindChildByName<UISprite>(gameObject, "UIGoldManager/IconBetNum");
@@ -91,6 +95,7 @@ namespace _309
             {
                 JiangChi.gameObject.SetActive(true);
                 JiangChi.ShowUi(mPoolMoney);
+                JiangChi.UpdateUI(mJiangChiList);
             });
             EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "BtnPlayerList").onClick, OnBtnPlayerList);
 
@@ -180,15 +185,37 @@ namespace _309
             {
                 return;
             }
-            mAllBet[note.AreaIndex] += note.NoteMoney;
-            bool isMe = note.nDeskStation == CommonBase.MyUserInfo.iDeskStation;
+            AddNote(note.nDeskStation, note.AreaIndex, note.NoteKind, note.NoteMoney);
+        }
+
+        public void AddNote(int deskStation, int area, int kind, long money)
+        {
+            mAllBet[area] += money;
+            bool isMe = deskStation == CommonBase.MyUserInfo.iDeskStation;
             if (isMe)
             {
-                mMyBet[note.AreaIndex] += note.NoteMoney;
+                mMyBet[area] += money;
             }
             UpdateBets();
-            UIGoldAnima gold = GoldManager.CreatGold(note.nDeskStation, GoldManager.gameObject, note.NoteMoney.ToString(), note.NoteKind, IconBetNum, IconBetBg);
-            gold.GotoPosition(isMe ? LbMoney.transform.localPosition : PlayerList.transform.localPosition, GoArea[note.AreaIndex].transform.localPosition);
+            UIGoldAnima gold = GoldManager.CreatGold(deskStation, GoldManager.gameObject, money.ToString(), kind, IconBetNum, IconBetBg);
+            gold.GotoPosition(isMe ? LbMoney.transform.localPosition : PlayerList.transform.localPosition, GoArea[area].transform.localPosition);
+        }
+
+        /// <summary>
+        /// 取消下注：各区域退回，该座位的筹码收走
+        /// </summary>
+        public void CancelNotes(int deskStation, long[] notes)
+        {
+            for (int i = 0; i < AreaCount; i++)
+            {
+                mAllBet[i] -= notes[i];
+                if (deskStation == CommonBase.MyUserInfo.iDeskStation)
+                {
+                    mMyBet[i] -= notes[i];
+                }
+            }
+            GoldManager.RemoveGold(deskStation);
+            UpdateBets();
         }
 
         void UpdateBets()
@@ -286,6 +313,60 @@ namespace _309
         {
             mTax = tax;
             JiangChi.SetPlane(points, fetchPercent);
+        }
+
+        /// <summary>
+        /// 奖池发奖：记入奖池记录，本桌的获奖者弹出获奖界面
+        /// </summary>
+        public void PoolDistribute(List<CMD_GR_PoolData_Distrubute> list)
+        {
+            List<PoolPrizeInfo> prizeList = new List<PoolPrizeInfo>();
+            foreach (CMD_GR_PoolData_Distrubute distrubute in list)
+            {
+                SUserBaseInfo user = GameManager.Instance.GetUserItemInfoById((int)distrubute.uUserId);
+                if (user == null)
+                {
+                    continue;
+                }
+                if (CommonBase.MyUserInfo.iDeskNO == distrubute.uDeskId)
+                {
+                    prizeList.Add(new PoolPrizeInfo { UserName = user.szNickName, UserImageNO = user.iImageNO, WinMoney = distrubute.uPoolMoney.ToString(), uCardType = (int)distrubute.uCardType });
+                }
+                if (mJiangChiList.Count >= 10)
+                {
+                    mJiangChiList.RemoveAt(0);
+                }
+                mJiangChiList.Add(new JiangChiInfo { DataTime = System.DateTime.Now.ToString("HH:mm:ss"), UserName = user.szNickName, UserImageNO = user.iImageNO, WinMoney = distrubute.uPoolMoney.ToString(), CardType = (int)distrubute.uCardType });
+            }
+            if (JiangChi.gameObject.activeSelf)
+            {
+                JiangChi.UpdateUI(mJiangChiList);
+            }
+            if (prizeList.Count > 0)
+            {
+                WinPool.gameObject.SetActive(true);
+                WinPool.ShowUi();
+                WinPool.UpdateUI(prizeList);
+            }
+        }
+
+        /// <summary>
+        /// 中奖记录：最多 10 条
+        /// </summary>
+        public void PoolRecord(List<SUB_GM_PoolRecord> records)
+        {
+            mJiangChiList.Clear();
+            for (int i = Mathf.Min(records.Count, 10) - 1; i >= 0; i--)
+            {
+                mJiangChiList.Add(new JiangChiInfo
+                {
+                    DataTime = System.Text.Encoding.ASCII.GetString(records[i].sTime).TrimEnd('\0'),
+                    UserName = CommonManager.ByteArrayToString(records[i].sName),
+                    UserImageNO = records[i].cbFace,
+                    WinMoney = records[i].iPoolMoney.ToString(),
+                    CardType = records[i].bCardType
+                });
+            }
         }
 
         void OnBtnPlayerList()

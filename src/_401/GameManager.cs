@@ -92,7 +92,10 @@ namespace _401
                     ui.ShowRecharge(iLowNoteLimit);
                     break;
                 case GAME_MSG_TYPE.GM_SUB_NOTERESULT:
-                    ui.NoteResult(DataParse.BytesToStruct<MD_GM_NoteResult>(dataMsg));
+                    if (IsMatchLength<MD_GM_NoteResult>(dataMsg))
+                    {
+                        ui.NoteResult(DataParse.BytesToStruct<MD_GM_NoteResult>(dataMsg));
+                    }
                     break;
                 case GAME_MSG_TYPE.GM_SUB_SEND_CARD:
                     CurrentGameState = GAME_STATE.GS_FAPAI;
@@ -131,6 +134,20 @@ namespace _401
                     ui.PoolRecord(dataMsg);
                     break;
             }
+        }
+
+        /// <summary>
+        /// 消息体比结构体短时丢弃
+        /// </summary>
+        private bool IsMatchLength<T>(byte[] dataMsg)
+        {
+            int length = DataParse.GetStructLength<T>();
+            if (dataMsg.Length < length)
+            {
+                Debug.LogError("len not match! clent=" + length + " server=" + dataMsg.Length);
+                return false;
+            }
+            return true;
         }
 
         void SetStation(byte state, int ntStation, int[] chouMa, int chouMaNum, int xiaZhuTime, int time, byte[] isWin, int countPlayNum, int leftTime, byte luckDeskStation)

@@ -45,6 +45,21 @@ namespace landeria
                 case ASS_GAME_MSG_TYPE.GM_SUB_NOTE:
                     ui.OnNote(DataParse.BytesToStruct<CMD_GM_CurNoteData>(dataMsg));
                     break;
+                case ASS_GAME_MSG_TYPE.GM_SUB_CONTINUE_NOTE:
+                    CMD_GM_ContinueLastNote lastNote = DataParse.BytesToStruct<CMD_GM_ContinueLastNote>(dataMsg);
+                    for (int i = 0; i < lastNote.AreaNoteMoney.Length; i++)
+                    {
+                        if (lastNote.AreaNoteMoney[i] != 0)
+                        {
+                            ui.AddNote(lastNote.nDeskStation, i, 0, lastNote.AreaNoteMoney[i]);
+                        }
+                    }
+                    break;
+                case ASS_GAME_MSG_TYPE.GM_SUB_CANCEL_NOTE:
+                case ASS_GAME_MSG_TYPE.GM_SUB_CANCEL_ALLNOTE:
+                    CMD_GM_CancelCurAllNote cancel = DataParse.BytesToStruct<CMD_GM_CancelCurAllNote>(dataMsg);
+                    ui.CancelNotes(cancel.nDeskStation, cancel.NoteMoney);
+                    break;
                 case ASS_GAME_MSG_TYPE.GM_SUB_MONEY_PHONE:
                     CMD_GM_PlayerOwnMoney money = DataParse.BytesToStruct<CMD_GM_PlayerOwnMoney>(dataMsg);
                     ui.SetMoney(money.nDeskStation, money.mMoney);
@@ -63,6 +78,12 @@ namespace landeria
                 case ASS_GAME_MSG_TYPE.SUB_GM_POOL_CONFIG:
                     CMD_GR_PoolConfig config = DataParse.BytesToStruct<CMD_GR_PoolConfig>(dataMsg);
                     ui.SetPoolConfig(config.Tax, config.CardTypePro, config.iFetchPercent);
+                    break;
+                case ASS_GAME_MSG_TYPE.SUB_GM_POOL_DISTRIBUTE:
+                    ui.PoolDistribute(DataParse.ByteListToStructList<CMD_GR_PoolData_Distrubute>(dataMsg, DataParse.GetStructLength<CMD_GR_PoolData_Distrubute>()));
+                    break;
+                case ASS_GAME_MSG_TYPE.SUB_GM_POOL_RECORD:
+                    ui.PoolRecord(DataParse.ByteListToStructList<SUB_GM_PoolRecord>(dataMsg, DataParse.GetStructLength<SUB_GM_PoolRecord>()));
                     break;
             }
         }

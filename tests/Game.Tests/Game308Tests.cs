@@ -16,6 +16,7 @@ namespace Game.Tests
                 SUserBaseInfo user = new SUserBaseInfo();
                 user.szNickName = name;
                 user.iDeskStation = GameManager.Instance.UserBaseInfo.Count + 1;
+                user.uiUserID = 100 + user.iDeskStation;
                 GameManager.Instance.UserBaseInfo.Add(user);
             }
             return GameUIManager.Instance;
@@ -89,6 +90,35 @@ namespace Game.Tests
             Assert.Equal("other", Text(ui, "UIJiesuan/UIGroup/ScrollView_Player/Grid/iterm1/Label_Name"));
             Assert.Equal("13900", Text(ui, "LbMoney"));
             Assert.Equal("1000", Text(ui, "Areas/Area_2/LbBet"));
+        }
+
+        [Fact]
+        public void ACancelTakesBackTheSeatsBetsRepeatsAndARaiseAddAndAPoolPayoutOpensThePanel()
+        {
+            GameUIManager ui = Enter();
+            Station((uint)GameState.GAMESTATE_NOTE, 3);
+            Note(2, 5, 2, 5000);
+            CMD_GM_CancelCurrentNote cancel = Blank<CMD_GM_CancelCurrentNote>();
+            cancel.nDeskStation = 2;
+            cancel.NoteMoney[5] = 5000;
+            GameTable.Receive(GameManager.Instance, 1008, cancel);
+            Assert.Equal("0", Text(ui, "Areas/Area_5/LbAllBet"));
+            Assert.False(Shown(ui, "UIGoldManager/GoldItem0"));
+
+            CMD_GM_ContinuePreNote repeat = Blank<CMD_GM_ContinuePreNote>();
+            repeat.nDeskStation = 1;
+            repeat.AreaNoteMoney[2] = 1000;
+            GameTable.Receive(GameManager.Instance, 1006, repeat);
+            repeat.nDeskStation = 2;
+            GameTable.Receive(GameManager.Instance, 1007, repeat);
+            GameTable.Receive(GameManager.Instance, 1005, new CMD_GM_AddNote { bDeskStation = 1, iAddMoney = 500 });
+            Assert.Equal("2500", Text(ui, "Areas/Area_2/LbAllBet"));
+            Assert.Equal("1000", Text(ui, "Areas/Area_2/LbBet"));
+            Assert.Equal("8500", Text(ui, "LbMoney"));
+
+            GameTable.Receive(GameManager.Instance, 3, new CMD_GR_PoolData_Distrubute { uUserId = 102, uPoolMoney = 20000 });
+            Assert.True(Shown(ui, "GameUIWinPool"));
+            Assert.Equal("other", Text(ui, "GameUIWinPool/UI_Group/Grid/iterm0/Label_Name"));
         }
 
         [Fact]

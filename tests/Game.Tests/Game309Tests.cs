@@ -16,6 +16,7 @@ namespace Game.Tests
                 SUserBaseInfo user = new SUserBaseInfo();
                 user.szNickName = name;
                 user.iDeskStation = GameManager.Instance.UserBaseInfo.Count + 1;
+                user.uiUserID = 100 + user.iDeskStation;
                 GameManager.Instance.UserBaseInfo.Add(user);
             }
             return GameUIManager.Instance;
@@ -103,6 +104,33 @@ namespace Game.Tests
 
             Engine.Step(60);
             Assert.False(Shown(ui, "Areas/Area_0/Win"));
+        }
+
+        [Theory]
+        [InlineData(1005)]
+        [InlineData(1006)]
+        public void ACancelTakesBackTheSeatsBetsARepeatAddsAndAPoolPayoutOpensThePanel(uint cancelSub)
+        {
+            GameUIManager ui = Enter();
+            Station(GameState.ENUM_GAMESTATE_NOTE, 3);
+            Note(2, 5, 5000, 0);
+            CMD_GM_CancelCurAllNote cancel = Blank<CMD_GM_CancelCurAllNote>();
+            cancel.nDeskStation = 2;
+            cancel.NoteMoney[5] = 5000;
+            GameTable.Receive(GameManager.Instance, cancelSub, cancel);
+            Assert.Equal("0", Text(ui, "Areas/Area_5/LbAllBet"));
+            Assert.False(Shown(ui, "UIGoldManager/GoldItem0"));
+
+            CMD_GM_ContinueLastNote repeat = Blank<CMD_GM_ContinueLastNote>();
+            repeat.nDeskStation = 1;
+            repeat.AreaNoteMoney[0] = 1000;
+            GameTable.Receive(GameManager.Instance, 1004, repeat);
+            Assert.Equal("1500", Text(ui, "Areas/Area_0/LbAllBet"));
+            Assert.Equal("1000", Text(ui, "Areas/Area_0/LbBet"));
+
+            GameTable.Receive(GameManager.Instance, 3, new CMD_GR_PoolData_Distrubute { uUserId = 102, uPoolMoney = 20000 });
+            Assert.True(Shown(ui, "GameUIWinPool"));
+            Assert.Equal("other", Text(ui, "GameUIWinPool/UI_Group/Grid/iterm0/Label_Name"));
         }
 
         [Fact]
