@@ -44,7 +44,8 @@ namespace _106
             switch ((int)headStruct.dwAssistantID)
             {
                 case GameDefine.ASS_GM_GAME_STATION:
-                    if (IsMatchLength<GameDefine.CMD_GM_Station_Note>(dataMsg))
+                    // 下注、比牌时的断线包是完整的 CMD_GM_Station_Note，其余状态只有开头的 CMD_GM_Station_Base
+                    if (IsMatchLength<GameDefine.CMD_GM_Station_Base>(dataMsg))
                     {
                         GameDefine.CMD_GM_Station_Note station = DataParse.BytesToStruct<GameDefine.CMD_GM_Station_Note>(dataMsg);
                         GameDefine.CMD_GM_Station_Base gmStation = station.GmStation;
@@ -66,7 +67,7 @@ namespace _106
                             }
                         }
                         ui.SetNtDeskStation(gmStation.cbNtDeskStation);
-                        if (gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_NOTE || gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_COMPARE)
+                        if ((gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_NOTE || gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_COMPARE) && IsMatchLength<GameDefine.CMD_GM_Station_Note>(dataMsg))
                         {
                             ui.SetContorNowPlayer(station);
                         }

@@ -131,13 +131,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ADealTooShortForItsStructDealsNobody()
+        public void BodiesTooShortForTheirStructsAreDropped()
         {
             GameUIManager ui = Enter();
             GameTable.Receive(GameManager.Instance, 1002, new byte[] { 1 });
+            GameTable.Receive(GameManager.Instance, 1005, new byte[] { 1 });
             Engine.Step(60);
-            Assert.True(ui.plays[1].zhuangjiaobj.activeSelf);
-            Assert.False(ui.plays[0].IsActive);
+            Assert.False(ui.plays[1].zhuangjiaobj.activeSelf);
+            Assert.False(ui.plays[1].IsLook);
             Assert.False(ui.plays[0].HandCard[0].gameObject.activeSelf);
         }
     }

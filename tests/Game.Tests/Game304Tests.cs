@@ -110,6 +110,19 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void ARefusedSpinGivesTheStartButtonBack()
+        {
+            GameUIManager ui = Enter();
+            Station(100000);
+            Collider start = Find<Collider>(ui, Group + "Button_Team/Button_Start");
+            EventDelegate.Execute(start.GetComponent<UIButton>().onClick);
+            Engine.Step(5);
+            Assert.False(start.enabled);
+            GameTable.Receive(GameManager.Instance, 1005, new ErrorCode { uErrorId = (uint)ErrorInfo.GAME_ERROR_CHIP });
+            Assert.True(start.enabled);
+        }
+
         [Theory]
         [InlineData(0, new byte[] { 1, 1, 1, 0, 0, 0, 0, 0, 0, 0 }, new[] { 5, 6, 7 })]
         [InlineData(4, new byte[] { 1, 1, 1, 1, 1, 0, 0, 0, 0, 0 }, new[] { 10, 6, 2, 8, 14 })]

@@ -118,6 +118,17 @@ namespace Game.Tests
             Assert.True(Root.Find("Gold/GoldItem1").gameObject.activeSelf);
         }
 
+        [Fact]
+        public void TheBankerLabelFollowsAnApplyOrStepDown()
+        {
+            GameTable.Enter("306");
+            Sit(5, "five");
+            Station(2);
+            Assert.Equal("系统坐庄", Text("Banker/Label_Name"));
+            GameTable.Receive(GameManager.Instance, 1010, new CMD_GM_NtInfo { state = 1, bDeskStation = 5 });
+            Assert.Equal("five", Text("Banker/Label_Name"));
+        }
+
         [Theory]
         [InlineData(KindAnimal.Ge, new[] { 5, 0 })]
         [InlineData(KindAnimal.Rabit, new[] { 11, 3 })]

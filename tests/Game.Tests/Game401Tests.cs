@@ -127,13 +127,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStationTooShortForItsStructKeepsTheStateAndTheLastChips()
+        public void AShortStationKeepsTheStateAndTheLastChipsAndAShortBetIsDropped()
         {
             Transform root = Enter();
             GameTable.Receive(GameManager.Instance, 1001, new byte[] { (byte)GAME_STATE.GS_KAIPAI });
             Assert.Equal(GAME_STATE.GS_KAIPAI, GameManager.Instance.CurrentGameState);
             Assert.Equal(new[] { 100, 1000, 10000, 100000 }, GameManager.Instance.ChouMa);
             Assert.Equal("1000", Text(root, "ChouMa_Group/BtnChouMa1/Label"));
+            GameTable.Receive(GameManager.Instance, 1011, new byte[] { 2 });
         }
     }
 }
