@@ -60,6 +60,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheRobTheBetAndTheOpenGoOutFromTheirButtons()
+        {
+            using (ServerLog server = new ServerLog("102"))
+            {
+                GameManager game = GameManager.Instance;
+                GameTable.Receive(game, 1004, null);
+                UICamera.Click(game.transform.Find("Btn_Group/Qiang_Box/BtnQiang").gameObject);
+                GameTable.Receive(game, 1007, new CMD_GM_State_Note() { uNtStation = 3, iMaxXiaZhu = new long[] { 100, 200, 500, 1000 } });
+                UICamera.Click(game.transform.Find("Btn_Group/Note_Box/BtnNote2").gameObject);
+                GameTable.Receive(game, 1009, new CMD_GM_SendCard() { bCard = new byte[20], iCardCount = 5 });
+                UICamera.Click(game.transform.Find("Btn_Group/BtnKaiPai").gameObject);
+
+                Assert.Equal(Hex(new CMD_GM_RobNt_Result() { uDeskStation = CommonBase.MyUserInfo.iDeskStation, bIsQiang = 1 }), server.WaitFor(GameMain, 1005));
+                Assert.Equal(Hex(new CMD_GM_NoteResult() { uDeskStation = CommonBase.MyUserInfo.iDeskStation, iMoney = 500, iChouMaIndex = 2 }), server.WaitFor(GameMain, 1008));
+                Assert.Equal(Hex(new CMD_GM_Begin_OpenCard() { cbDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation }), server.WaitFor(GameMain, 1010));
+            }
+        }
+
+        [Fact]
         public void BodyShorterThanItsStructIsDropped()
         {
             GameTable.Enter("102");

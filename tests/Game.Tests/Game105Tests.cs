@@ -73,6 +73,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheRobThePointAndTheShowGoOutFromTheirButtonsAndALeaveNoticeJoinsTheQueue()
+        {
+            using (ServerLog server = new ServerLog("105"))
+            {
+                GameManager game = GameManager.Instance;
+                byte me = (byte)CommonBase.MyUserInfo.iDeskStation;
+                byte[] cards = { 0x01, 0x12, 0x2A, 0x3C };
+                GameTable.Receive(game, 1002, new CMD_GM_State_RobRanker() { bState = 0, bCardData = cards, bMaxPointIndex = 2 });
+                UICamera.Click(Find(game.transform, "Btn_Group/Qiang_Box/BtnQiang2").gameObject);
+                GameTable.Receive(game, 1004, new CMD_GM_RobRankerResult() { bDeskStation = 1, bStation = new byte[5], RobRankerCount = 1 });
+                GameTable.Receive(game, 1002, new CMD_GM_State_SelectPoint() { bState = 1, bCardData = new byte[4], iBasePoint = new[] { 1, 2, 3, 4, 5 } });
+                UICamera.Click(Find(game.transform, "Btn_Group/Point_Box/BtnPoint1").gameObject);
+                GameTable.Receive(game, 1002, new CMD_GM_State_ShowCard() { bState = 2, bCardValue = 0x0D, bCardType = 7 });
+                UICamera.Click(Find(game.transform, "Btn_Group/BtnTanPai").gameObject);
+                GameTable.Receive(game, 1007, null);
+
+                Assert.Equal(Hex(new CMD_GM_RobRanker() { bDeskStation = me, bValue = 2 }), server.WaitFor(GameMain, 1003));
+                Assert.Equal(Hex(new CMD_GM_SelectPoint() { bDeskStation = me, bPointIndex = 1 }), server.WaitFor(GameMain, 1005));
+                Assert.Equal(Hex(new CMD_GM_ShowCard() { bDeskStation = me, bCardData = new byte[] { 0x01, 0x12, 0x2A, 0x3C, 0x0D } }), server.WaitFor(GameMain, 1006));
+                Assert.Equal(string.Empty, server.WaitFor(GameMain, 1008));
+            }
+        }
+
+        [Fact]
         public void BodyShorterThanItsStructIsDropped()
         {
             GameTable.Enter("105");

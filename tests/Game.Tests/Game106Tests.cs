@@ -131,6 +131,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFollowTheRaiseTheLookAndTheCompareGoOutFromTheirButtons()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                GameUIManager ui = Enter();
+                Assert.True(server.WaitFor("received main 1 sub 1 "));
+                Deal();
+                GameTable.Receive(GameManager.Instance, 1003, new D.CMD_GM_NoteNotice { bDeskStation = 0, iCurNoteMoney = 10, uCurGameCircles = 1 });
+                foreach (string button in new[] { "Btn_Group/BtnGenZhu", "Btn_Group/BtnMenPaiJiaZhu", "Btn_Group/JiaZhu_Box/BtnCM1", "Playeritems/0/CardItems/BtnKanPai", "Btn_Group/BtnBiPai" })
+                {
+                    UICamera.Click(ui.transform.Find(button).gameObject);
+                }
+                UICamera.Click(ui.plays[1].CompareCardBtn);
+
+                string compare = GameTable.Hex(new D.CMD_GM_NoteResult { cbOperateKind = (byte)D.gametype.ENUM_OP_COMPARE, cbNoteIndex = 1 });
+                Assert.True(server.WaitFor("sub 1004 body " + compare));
+                string[] sent = { GameTable.Hex(new D.CMD_GM_NoteResult()), GameTable.Hex(new D.CMD_GM_NoteResult { cbNoteIndex = 2 }), GameTable.Hex(new D.CMD_GM_NoteResult { cbOperateKind = (byte)D.gametype.ENUM_OP_LOOKCARD }) };
+                Assert.All(sent, body => Assert.Contains("sub 1004 body " + body + "\n", server.Text));
+                Assert.Equal(4, server.Count("sub 1004 "));
+            }
+        }
+
+        [Fact]
         public void BodiesTooShortForTheirStructsAreDropped()
         {
             GameUIManager ui = Enter();

@@ -42,6 +42,14 @@ namespace Game.Tests
             return DataParse.BytesToStruct<T>(new byte[DataParse.GetStructLength<T>()]);
         }
 
+        /// <summary>
+        /// A body as the server stand-in logs it.
+        /// </summary>
+        public static string Hex(object body)
+        {
+            return System.Convert.ToHexString(DataParse.StructToBytes(body));
+        }
+
         public static SUserBaseInfo User(int id, int station, string name, long money)
         {
             return new SUserBaseInfo { uiUserID = id, iDeskStation = station, szNickName = name, iMoney = money };
