@@ -6,7 +6,7 @@ namespace Start
 {
     /// <summary>
     /// Prints the active objects of the scene as a screen would show them: each object with its
-    /// components, the texts of its labels and the sprites of its sprites.
+    /// components, the texts of its labels, the sprites of its sprites and its collider when off.
     /// </summary>
     public static class ScenePrinter
     {
@@ -39,6 +39,11 @@ namespace Start
                 else if (c is UISprite sprite)
                 {
                     parts.Add("sprite " + sprite.spriteName);
+                }
+                else if (c is Collider collider && !collider.enabled)
+                {
+                    // a button whose collider is off takes no touch
+                    parts.Add(c.GetType().Name + " off");
                 }
                 else if (!(c is Transform))
                 {
