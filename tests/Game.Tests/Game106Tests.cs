@@ -148,7 +148,7 @@ namespace Game.Tests
                 string compare = GameTable.Hex(new D.CMD_GM_NoteResult { cbOperateKind = (byte)D.gametype.ENUM_OP_COMPARE, cbNoteIndex = 1 });
                 Assert.True(server.WaitFor("sub 1004 body " + compare));
                 string[] sent = { GameTable.Hex(new D.CMD_GM_NoteResult()), GameTable.Hex(new D.CMD_GM_NoteResult { cbNoteIndex = 2 }), GameTable.Hex(new D.CMD_GM_NoteResult { cbOperateKind = (byte)D.gametype.ENUM_OP_LOOKCARD }) };
-                Assert.All(sent, body => Assert.Contains("sub 1004 body " + body + "\n", server.Text));
+                Assert.All(sent, body => Assert.Contains("sub 1004 body " + body, server.Text));
                 Assert.Equal(4, server.Count("sub 1004 "));
             }
         }

@@ -116,7 +116,7 @@ namespace Game.Tests
             Assert.Equal("1000", Text(ui, "Areas/Area_2/LbBet"));
             Assert.Equal("8500", Text(ui, "LbMoney"));
 
-            GameTable.Receive(GameManager.Instance, 3, new CMD_GR_PoolData_Distrubute { uUserId = 102, uPoolMoney = 20000 });
+            GameTable.Receive(GameManager.Instance, 3, new CMD_GR_PoolData_Distrubute { uDeskId = (uint)CommonBase.MyUserInfo.iDeskNO, uUserId = 102, uPoolMoney = 20000 });
             Assert.True(Shown(ui, "GameUIWinPool"));
             Assert.Equal("other", Text(ui, "GameUIWinPool/UI_Group/Grid/iterm0/Label_Name"));
         }

@@ -128,7 +128,7 @@ namespace Game.Tests
             Assert.Equal("1500", Text(ui, "Areas/Area_0/LbAllBet"));
             Assert.Equal("1000", Text(ui, "Areas/Area_0/LbBet"));
 
-            GameTable.Receive(GameManager.Instance, 3, new CMD_GR_PoolData_Distrubute { uUserId = 102, uPoolMoney = 20000 });
+            GameTable.Receive(GameManager.Instance, 3, new CMD_GR_PoolData_Distrubute { uDeskId = (uint)CommonBase.MyUserInfo.iDeskNO, uUserId = 102, uPoolMoney = 20000 });
             Assert.True(Shown(ui, "GameUIWinPool"));
             Assert.Equal("other", Text(ui, "GameUIWinPool/UI_Group/Grid/iterm0/Label_Name"));
         }
