@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LuaFramework;
+using _BuYu;
 
 namespace _205
 {
@@ -50,6 +51,69 @@ namespace _205
             return fish;
         }
 
+        /// <summary>
+        /// 场景切换后的鱼阵：轨迹文件里的鱼走各自的点，圆上的鱼由 RoundFishControl 转；文件从右向左时左右翻转
+        /// </summary>
+        public void CreateTraceFish(CMD_GM_S_SwitchScene switchScene)
+        {
+            FishXmlParse parse = FishXmlParse.Load(GameResourceManager.GameId, switchScene.szTraceFile, switchScene.szFileVersion);
+            if (parse == null)
+            {
+                return;
+            }
+            bool isLToR = switchScene.bLToR != 0;
+            foreach (TraceBase trace in parse.TraceList)
+            {
+                foreach (KeyValuePair<CMD_S_FishTrace, List<_BuYu.FishPoint>> fish in FishXmlParse.GetFishDic(trace))
+                {
+                    CreateFish(GetFishData(fish.Key), GetFishPoints(fish.Value, Vector3.zero, isLToR));
+                }
+                if (trace is TraceCircle)
+                {
+                    foreach (RoundCircle circle in ((TraceCircle)trace).CircleList)
+                    {
+                        Transform round = new GameObject("RoundFish").transform;
+                        round.SetParent(GameUIManager.Instance.Parent_Fish, false);
+                        round.localPosition = FishXmlParse.GetPoint(circle.centerPoint, Vector3.zero, isLToR);
+                        RoundFishControl control = round.gameObject.AddComponent<RoundFishControl>();
+                        control.InitData(circle.roundTimes * 360f / circle.roundSpeed, circle.roundSpeed, circle.leaveSpeed, Vector3.forward * (isLToR ? circle.direction : -circle.direction), 0, circle.fish_dic.Count, 0);
+                        foreach (KeyValuePair<CMD_S_FishTrace, List<_BuYu.FishPoint>> fish in circle.fish_dic)
+                        {
+                            Fish roundFish = CreateFish(GetFishData(fish.Key), GetFishPoints(fish.Value, circle.centerPoint, isLToR));
+                            roundFish.transform.SetParent(round, false);
+                            roundFish.IsCanMove = false;
+                            control.MyFishList.Add(roundFish);
+                        }
+                    }
+                }
+            }
+        }
+
+        CMD_GM_S_FishTrajectory GetFishData(CMD_S_FishTrace trace)
+        {
+            CMD_GM_S_FishTrajectory fishData = new CMD_GM_S_FishTrajectory();
+            fishData.btFishKind = trace.btFishKind;
+            fishData.FishKindGroup1 = trace.FishKindGroup1;
+            fishData.FishKindGroup2 = trace.FishKindGroup2;
+            fishData.dwFishID = trace.dwFishID;
+            fishData.nInitCount = trace.nInitCount;
+            return fishData;
+        }
+
+        List<FishPoint> GetFishPoints(List<_BuYu.FishPoint> points, Vector3 origin, bool isLToR)
+        {
+            List<FishPoint> list = new List<FishPoint>();
+            foreach (_BuYu.FishPoint point in points)
+            {
+                FishPoint fishPoint = new FishPoint();
+                fishPoint.MovePoint = FishXmlParse.GetPoint(point.MovePoint, origin, isLToR);
+                fishPoint.MoveSpeed = point.MoveSpeed;
+                fishPoint.StopTime = point.StopTime;
+                list.Add(fishPoint);
+            }
+            return list;
+        }
+
         public void DestroyFish(Fish fish, int delay)
         {
             FishList.Remove(fish.FishData.dwFishID);
@@ -77,6 +141,50 @@ namespace _205
             }
             group.ShowMoneyRewardEffect(fishScore);
             group.ChangeMoney(fishScore);
+        }
+
+        /// <summary>
+        /// 子弹打死鱼：炸弹鱼（28）留下自己的炸弹，鱼 31 的闪电连到波及的鱼；炮台变成钻头炮（2）或电磁炮（3，
+        /// 自己的炮台倒数后自动开炮），没有换炮时 btPropMark 是炸弹蟹跳的次数
+        /// </summary>
+        public void ShootSpecialFish(CMD_GM_S_ShootFish shootFish, List<CMD_GM_S_ShootFishItem> floatFishList)
+        {
+            UIPlayerGroup group = GameUIManager.Instance.GetPlayerGroup(shootFish.wChairID);
+            Transform parent = GameUIManager.Instance.Parent_FirstUI;
+            Fish fish;
+            FishList.TryGetValue(shootFish.dwFishID, out fish);
+            if (fish && shootFish.btFishKind == 28)
+            {
+                Instantiate(GamePoolManager.Instance.Fish28DeadBombPrefab, parent).GetComponent<Fish28DeadBombControl>().InitData(group, fish);
+            }
+            Fish floatFish;
+            foreach (CMD_GM_S_ShootFishItem item in floatFishList)
+            {
+                if (fish && shootFish.btFishKind == 31 && FishList.TryGetValue(item.dwFishID, out floatFish))
+                {
+                    Transform beam = Instantiate(GamePoolManager.Instance.Fish31DeadEffectPrefab, parent);
+                    beam.localPosition = fish.GetFishLocalPosition();
+                    beam.GetComponent<Fish31DeadEffect>().InitData(floatFish.GetFishLocalPosition());
+                }
+            }
+            if (shootFish.btCurCannonType != 0)
+            {
+                group.GunStatus = shootFish.btCurCannonType;
+                if (shootFish.btCurCannonType == 3 && group.IsMyGroup)
+                {
+                    GameUIManager.Instance.DisableShotGun();
+                    Fish30DeadRailgunGunTip tip = Instantiate(GamePoolManager.Instance.Fish30RailgunGunTipPrefab, group.transform).GetComponent<Fish30DeadRailgunGunTip>();
+                    tip.ChangeCountDownPos(group.IsUpPlayer);
+                    tip.StartCoroutine(tip.StartCountDownDelay(1f, true));
+                }
+            }
+            else if (shootFish.btPropMark > 0)
+            {
+                Transform bomb = Instantiate(GamePoolManager.Instance.Fish30ZDXEffectPrefab, parent);
+                bomb.localPosition = fish ? fish.GetFishLocalPosition() : Vector3.zero;
+                bomb.GetComponent<Fish30DeadZDXEffect>().InitData(shootFish.btPropMark, group, shootFish.iFishScore);
+            }
+            ShootFish(shootFish.wChairID, shootFish.dwFishID, shootFish.iFishScore, shootFish.byCannonLevelIndex, floatFishList);
         }
 
         void CatchFish(Fish fish, UIPlayerGroup group, long fishScore, int gunRate)

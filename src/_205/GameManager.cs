@@ -64,7 +64,7 @@ namespace _205
                     break;
                 case ASS_GAME_TYPE.GM_SUB_S_SHOOT_FISH:
                     CMD_GM_S_ShootFish shootFish = DataParse.BytesToStruct<CMD_GM_S_ShootFish>(DataParse.ReceiveData(dataMsg, out listMsg, DataParse.GetStructLength<CMD_GM_S_ShootFish>()));
-                    fishManager.ShootFish(shootFish.wChairID, shootFish.dwFishID, shootFish.iFishScore, shootFish.byCannonLevelIndex, DataParse.ByteListToStructList<CMD_GM_S_ShootFishItem>(listMsg));
+                    fishManager.ShootSpecialFish(shootFish, DataParse.ByteListToStructList<CMD_GM_S_ShootFishItem>(listMsg));
                     break;
                 case ASS_GAME_TYPE.GM_SUB_S_KILLED_FISHLIST:
                     CMD_GM_S_KilledFishList killedFish = DataParse.BytesToStruct<CMD_GM_S_KilledFishList>(DataParse.ReceiveData(dataMsg, out listMsg, DataParse.GetStructLength<CMD_GM_S_KilledFishList>()));

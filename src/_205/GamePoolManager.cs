@@ -29,6 +29,10 @@ namespace _205
         public Transform Fish27GunEffectPrefab;
         public Transform Fish27SmallPrefab;
         public Transform Fish29GunEffectPrefab;
+        public Transform Fish28DeadBombPrefab;
+        public Transform Fish30RailgunGunTipPrefab;
+        public Transform Fish30ZDXEffectPrefab;
+        public Transform Fish31DeadEffectPrefab;
         public Transform LuckChairIconPrefab;
 
         void Awake()

@@ -65,6 +65,8 @@ namespace _205
                 PlayerGroups[i].index = i;
             }
             Trans_WaterWave.gameObject.SetActive(false);
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "Button_LockFish").onClick, SwitchLockFish);
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "Button_AutoShot").onClick, SwitchAutoShot);
             // 同 1440×900 的屏幕比例：x 为宽高比，y 为 1.1
             Speed = new Vector3((float)Screen.width / 1440, (float)Screen.height / 900, 0).normalized;
             Speed = new Vector3(Speed.x / Speed.y, 1.1f, 0);
@@ -199,6 +201,26 @@ namespace _205
             MyPlayerGroup.FollowTargetFish = isLock ? fish : null;
         }
 
+        /// <summary>
+        /// 锁定开关：关掉时解锁锁定的鱼
+        /// </summary>
+        public void SwitchLockFish()
+        {
+            IsCanLockFish = !IsCanLockFish;
+            if (!IsCanLockFish && MyPlayerGroup.FollowTargetFish != null)
+            {
+                Send_LockFish(false, MyPlayerGroup.FollowTargetFish.FishData.dwFishID);
+            }
+        }
+
+        /// <summary>
+        /// 自动射击开关
+        /// </summary>
+        public void SwitchAutoShot()
+        {
+            IsAutoShot = !IsAutoShot;
+        }
+
         public void LockFishResult(CMD_GM_S_SelectLockFish_Result result)
         {
             Fish fish = null;
@@ -290,15 +312,15 @@ namespace _205
         }
 
         /// <summary>
-        /// 场景切换：结算水波从右向左扫过，扫过的鱼淡出后销毁
+        /// 场景切换：结算水波从右向左扫过，扫过的鱼淡出后销毁，再出轨迹文件的鱼阵
         /// </summary>
         public void SwitchScene(CMD_GM_S_SwitchScene switchScene)
         {
             ChangeSceneOverState = GameState.GameState_FishZhen;
-            StartCoroutine(PlayWaterWave());
+            StartCoroutine(PlayWaterWave(switchScene));
         }
 
-        IEnumerator PlayWaterWave()
+        IEnumerator PlayWaterWave(CMD_GM_S_SwitchScene switchScene)
         {
             GameManager.Instance.CurrentGameState = GameState.GameState_Jiesuan;
             float halfWidth = GameManager.Instance.ResolutionWidthHalf;
@@ -311,6 +333,7 @@ namespace _205
             }
             Trans_WaterWave.gameObject.SetActive(false);
             GameManager.Instance.CurrentGameState = ChangeSceneOverState;
+            FishManager.Instance.CreateTraceFish(switchScene);
         }
 
         /// <summary>

@@ -58,15 +58,34 @@ namespace _206
                     break;
                 case ASS_GAME_TYPE.GM_SUB_S_TRAJECTORY_POINT:
                     CMD_GM_S_FishTrajectory trajectory = DataParse.BytesToStruct<CMD_GM_S_FishTrajectory>(DataParse.ReceiveData(dataMsg, out listMsg, DataParse.GetStructLength<CMD_GM_S_FishTrajectory>()));
-                    List<FishPoint> pointList = new List<FishPoint>();
-                    foreach (CMD_GM_FishTrajectoryPoint point in DataParse.ByteListToStructList<CMD_GM_FishTrajectoryPoint>(listMsg))
-                    {
-                        FishPoint fishPoint = new FishPoint();
-                        fishPoint.MovePoint = ScreenPointToRealPoint(point.nInitX, point.nInitY);
-                        fishPoint.MoveSpeed = point.nSpead * 0.01f;
-                        pointList.Add(fishPoint);
-                    }
-                    ui.CreateFish(trajectory, pointList);
+                    ui.CreateFish(trajectory, GetFishPoints(listMsg), ui.Parent_Fish);
+                    break;
+                case ASS_GAME_TYPE.GM_SUB_S_SPECIAL_TRAJECTORY_O:
+                    CMD_GM_S_SpecialFishTrajectory_O line = DataParse.BytesToStruct<CMD_GM_S_SpecialFishTrajectory_O>(DataParse.ReceiveData(dataMsg, out listMsg, DataParse.GetStructLength<CMD_GM_S_SpecialFishTrajectory_O>()));
+                    ui.CreateFishLine(line, GetFishPoints(listMsg));
+                    break;
+                case ASS_GAME_TYPE.GM_SUB_S_SPECIAL_TRAJECTORY_T:
+                    ui.CreateFishCircle(DataParse.BytesToStruct<CMD_GM_S_SpecialFishTrajectory_T>(dataMsg));
+                    break;
+                case ASS_GAME_TYPE.GM_SUB_S_ENERGY_GRAVITY_CANNON:
+                    CMD_GM_S_EnergyGravityCannon energy = DataParse.BytesToStruct<CMD_GM_S_EnergyGravityCannon>(dataMsg);
+                    ui.GetPlayerGroup(energy.wChairID).PowerFlag = energy.btFlag;
+                    break;
+                case ASS_GAME_TYPE.GM_SUB_S_KILLED_FISHLIST:
+                    CMD_GM_S_KilledFishList killed = DataParse.BytesToStruct<CMD_GM_S_KilledFishList>(DataParse.ReceiveData(dataMsg, out listMsg, DataParse.GetStructLength<CMD_GM_S_KilledFishList>()));
+                    ui.ShootFish(killed.btChairID, killed.dwBulletID, killed.dwBombFishID, killed.iFishScore, killed.byCannonLevelIndex, DataParse.ByteListToStructList<CMD_GM_S_ShootFishItem>(listMsg));
+                    break;
+                case ASS_GAME_TYPE.GM_SUB_S_DHND_CATCHFISH:
+                    CMD_GM_S_DHND_DO_Catch_Fish dhnd = DataParse.BytesToStruct<CMD_GM_S_DHND_DO_Catch_Fish>(DataParse.ReceiveData(dataMsg, out listMsg, DataParse.GetStructLength<CMD_GM_S_DHND_DO_Catch_Fish>()));
+                    ui.DHNDCatchFish(dhnd, DataParse.ByteListToStructList<CMD_GM_DHND_CatchFishInfoItem>(listMsg));
+                    break;
+                case ASS_GAME_TYPE.GM_SUB_S_CHESTBALL_BLAST:
+                    CMD_GM_S_ChestBall_Blast blast = DataParse.BytesToStruct<CMD_GM_S_ChestBall_Blast>(DataParse.ReceiveData(dataMsg, out listMsg, DataParse.GetStructLength<CMD_GM_S_ChestBall_Blast>()));
+                    ui.ShootFish(blast.wChairID, 0, blast.dwFishID, blast.iFishScore, blast.byCannonLevelIndex, DataParse.ByteListToStructList<CMD_GM_S_ShootFishItem>(listMsg));
+                    break;
+                case ASS_GAME_TYPE.GM_SUB_S_SWAN_SHOOTED:
+                    CMD_GM_S_Swan_Shooted swan = DataParse.BytesToStruct<CMD_GM_S_Swan_Shooted>(dataMsg);
+                    ui.ShootFish(swan.wChairID, swan.dwBulletID, swan.dwFishID, swan.iFishScore, swan.byCannonLevelIndex, new List<CMD_GM_S_ShootFishItem>());
                     break;
                 case ASS_GAME_TYPE.GM_SUB_S_SHOOTCANNON:
                     ui.ShootCannon(DataParse.BytesToStruct<CMD_GM_S_ShootCannon>(dataMsg));
@@ -76,7 +95,7 @@ namespace _206
                     break;
                 case ASS_GAME_TYPE.GM_SUB_S_SHOOT_FISH:
                     CMD_GM_S_ShootFish shootFish = DataParse.BytesToStruct<CMD_GM_S_ShootFish>(DataParse.ReceiveData(dataMsg, out listMsg, DataParse.GetStructLength<CMD_GM_S_ShootFish>()));
-                    ui.ShootFish(shootFish, DataParse.ByteListToStructList<CMD_GM_S_ShootFishItem>(listMsg));
+                    ui.ShootFish(shootFish.wChairID, shootFish.dwBulletID, shootFish.dwFishID, shootFish.iFishScore, shootFish.byCannonLevelIndex, DataParse.ByteListToStructList<CMD_GM_S_ShootFishItem>(listMsg));
                     break;
                 case ASS_GAME_TYPE.GM_SUB_S_UPDATEMONEY:
                     ui.UpdateMoney(DataParse.BytesToStruct<CMD_GM_S_MoneyUpdate>(dataMsg));
@@ -88,6 +107,22 @@ namespace _206
                     ui.LockFishResult(DataParse.BytesToStruct<CMD_GM_S_SelectLockFish_Result>(dataMsg));
                     break;
             }
+        }
+
+        /// <summary>
+        /// 消息后面的轨迹点（服务器坐标，速度以 0.01 为单位）
+        /// </summary>
+        List<FishPoint> GetFishPoints(byte[] listMsg)
+        {
+            List<FishPoint> pointList = new List<FishPoint>();
+            foreach (CMD_GM_FishTrajectoryPoint point in DataParse.ByteListToStructList<CMD_GM_FishTrajectoryPoint>(listMsg))
+            {
+                FishPoint fishPoint = new FishPoint();
+                fishPoint.MovePoint = ScreenPointToRealPoint(point.nInitX, point.nInitY);
+                fishPoint.MoveSpeed = point.nSpead * 0.01f;
+                pointList.Add(fishPoint);
+            }
+            return pointList;
         }
 
         /// <summary>

@@ -17,6 +17,7 @@ namespace _206
         public SpawnPool ThunderSpawnPool;
 
         public Transform Trans_Bullet;
+        public Transform Trans_LongXiaoJiuTian;
         public Transform Trans_Gold;
         public Transform Trans_Thunder;
         public Transform Trans_MoneyEffect;

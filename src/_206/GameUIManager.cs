@@ -2,6 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Common;
+using LuaFramework;
+using _BuYu;
 
 namespace _206
 {
@@ -43,6 +45,10 @@ namespace _206
 
         private const float ShotInterval = 0.2f;
         private const float WaterWaveTime = 3f;
+        /// <summary>
+        /// 同心圆鱼阵相邻两圈的距离
+        /// </summary>
+        private const float RingDistance = 100f;
         private float ShotTime;
         private ushort MyBulletID;
 
@@ -56,6 +62,8 @@ namespace _206
                 PlayerGroups[i].Direction = i;
             }
             Trans_WaterWave.gameObject.SetActive(false);
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "Button_LockFish").onClick, SwitchLockFish);
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "Button_AutoShot").onClick, SwitchAutoShot);
             Parent_FishAssets.gameObject.SetActive(false);
         }
 
@@ -106,16 +114,16 @@ namespace _206
         /// <summary>
         /// 按轨迹生成鱼
         /// </summary>
-        public void CreateFish(CMD_GM_S_FishTrajectory fishData, List<FishPoint> pointList)
+        public Fish CreateFish(CMD_GM_S_FishTrajectory fishData, List<FishPoint> pointList, Transform parent)
         {
             GameObject asset;
             if (!FishAssets.TryGetValue(fishData.btFishKind, out asset))
             {
                 Debug.LogError("没有鱼的资源：" + fishData.btFishKind);
-                return;
+                return null;
             }
             GameObject go = (GameObject)Instantiate(asset);
-            go.transform.SetParent(Parent_Fish, false);
+            go.transform.SetParent(parent, false);
             go.transform.localPosition = pointList[0].MovePoint;
             Fish fish = go.GetComponent<Fish>();
             fish.FishData = fishData;
@@ -124,6 +132,131 @@ namespace _206
             fish.InitMoveData();
             fish.SetFish_sanyuan(fishData.btFishKind, 10);
             FishList[fishData.dwFishID] = fish;
+            return fish;
+        }
+
+        /// <summary>
+        /// 鱼阵：一条线上的鱼，依次相隔 nFishDistance 走同一条轨迹
+        /// </summary>
+        public void CreateFishLine(CMD_GM_S_SpecialFishTrajectory_O line, List<FishPoint> points)
+        {
+            Vector3 back = (points[0].MovePoint - points[1].MovePoint).normalized * line.nFishDistance * GameManager.Instance.ResolutionWidth / 1440;
+            for (int i = 0; i < line.nFishCount; i++)
+            {
+                List<FishPoint> list = new List<FishPoint>(points);
+                list[0] = new FishPoint();
+                list[0].MovePoint = points[0].MovePoint + back * i;
+                list[0].MoveSpeed = points[0].MoveSpeed;
+                CreateFish(GetFishData(line.btFishKind, line.dwStartFishID + (uint)i), list, Parent_Fish);
+            }
+        }
+
+        /// <summary>
+        /// 鱼阵：btTotalCircleCount 个同心圆，每圈 nFishCountEveryCircle 条鱼朝外，一起绕中心转一圈后游走；
+        /// dwRedFishID 是红鱼
+        /// </summary>
+        public void CreateFishCircle(CMD_GM_S_SpecialFishTrajectory_T circle)
+        {
+            RoundFishControl round = CreateRound(GameManager.Instance.ScreenPointToRealPoint(circle.nCenterPX, circle.nCenterPY));
+            uint fishID = circle.dwStartFishID;
+            for (int ring = 1; ring <= circle.btTotalCircleCount; ring++)
+            {
+                for (int i = 0; i < circle.nFishCountEveryCircle; i++, fishID++)
+                {
+                    List<FishPoint> points = new List<FishPoint> { new FishPoint(), new FishPoint() };
+                    points[0].MovePoint = Quaternion.Euler(0, 0, 360f * i / circle.nFishCountEveryCircle) * Vector3.right * RingDistance * ring;
+                    points[1].MovePoint = points[0].MovePoint * 2;
+                    AddRoundFish(round, CreateFish(GetFishData(circle.btFishKind, fishID), points, round.transform));
+                    if (fishID == circle.dwRedFishID)
+                    {
+                        round.MyFishList[round.MyFishList.Count - 1].SetRedFish();
+                    }
+                }
+            }
+            round.InitData(360f / circle.nSpead, circle.nSpead, circle.nSpead * 0.01f, Vector3.forward);
+        }
+
+        RoundFishControl CreateRound(Vector3 center)
+        {
+            Transform round = new GameObject("RoundFish").transform;
+            round.SetParent(Parent_Fish, false);
+            round.localPosition = center;
+            return round.gameObject.AddComponent<RoundFishControl>();
+        }
+
+        /// <summary>
+        /// 圈上的鱼先停在圈上，等 RoundFishControl 放它们游走
+        /// </summary>
+        void AddRoundFish(RoundFishControl round, Fish fish)
+        {
+            if (fish)
+            {
+                fish.IsCanMove = false;
+                round.MyFishList.Add(fish);
+            }
+        }
+
+        CMD_GM_S_FishTrajectory GetFishData(byte fishKind, uint fishID)
+        {
+            CMD_GM_S_FishTrajectory fishData = new CMD_GM_S_FishTrajectory();
+            fishData.btFishKind = fishKind;
+            fishData.dwFishID = fishID;
+            return fishData;
+        }
+
+        /// <summary>
+        /// 场景切换后的鱼阵：轨迹文件里的鱼走各自的点，圆上的鱼由 RoundFishControl 转；文件从右向左时左右翻转
+        /// </summary>
+        void CreateTraceFish(CMD_GM_S_SwitchScene switchScene)
+        {
+            FishXmlParse parse = FishXmlParse.Load(GameResourceManager.GameId, switchScene.szTraceFile, switchScene.szFileVersion);
+            if (parse == null)
+            {
+                return;
+            }
+            bool isLToR = switchScene.bLToR != 0;
+            foreach (TraceBase trace in parse.TraceList)
+            {
+                foreach (KeyValuePair<CMD_S_FishTrace, List<_BuYu.FishPoint>> fish in FishXmlParse.GetFishDic(trace))
+                {
+                    CreateFish(GetFishData(fish.Key), GetFishPoints(fish.Value, Vector3.zero, isLToR), Parent_Fish);
+                }
+                if (trace is TraceCircle)
+                {
+                    foreach (RoundCircle circle in ((TraceCircle)trace).CircleList)
+                    {
+                        RoundFishControl round = CreateRound(FishXmlParse.GetPoint(circle.centerPoint, Vector3.zero, isLToR));
+                        foreach (KeyValuePair<CMD_S_FishTrace, List<_BuYu.FishPoint>> fish in circle.fish_dic)
+                        {
+                            AddRoundFish(round, CreateFish(GetFishData(fish.Key), GetFishPoints(fish.Value, circle.centerPoint, isLToR), round.transform));
+                        }
+                        round.InitData(circle.roundTimes * 360f / circle.roundSpeed, circle.roundSpeed, circle.leaveSpeed, Vector3.forward * (isLToR ? circle.direction : -circle.direction));
+                    }
+                }
+            }
+        }
+
+        CMD_GM_S_FishTrajectory GetFishData(CMD_S_FishTrace trace)
+        {
+            CMD_GM_S_FishTrajectory fishData = GetFishData(trace.btFishKind, trace.dwFishID);
+            fishData.FishKindGroup1 = trace.FishKindGroup1;
+            fishData.FishKindGroup2 = trace.FishKindGroup2;
+            fishData.nInitCount = trace.nInitCount;
+            return fishData;
+        }
+
+        List<FishPoint> GetFishPoints(List<_BuYu.FishPoint> points, Vector3 origin, bool isLToR)
+        {
+            List<FishPoint> list = new List<FishPoint>();
+            foreach (_BuYu.FishPoint point in points)
+            {
+                FishPoint fishPoint = new FishPoint();
+                fishPoint.MovePoint = FishXmlParse.GetPoint(point.MovePoint, origin, isLToR);
+                fishPoint.MoveSpeed = point.MoveSpeed;
+                fishPoint.StopTime = point.StopTime;
+                list.Add(fishPoint);
+            }
+            return list;
         }
 
         public void DestroyFish(Fish fish, float delay)
@@ -161,6 +294,26 @@ namespace _206
             lockFish.btLock = (byte)(isLock ? 1 : 0);
             GameManager.Instance.SendGameData(lockFish, (int)GameRoomConfig.NetMsgMain.ASS_GR_GAME_BASE, (int)ASS_GAME_TYPE.GM_SUB_C_SELECT_LOCK_FISH);
             MyPlayerGroup.FollowTargetFish = isLock ? fish : null;
+        }
+
+        /// <summary>
+        /// 锁定开关：关掉时解锁锁定的鱼
+        /// </summary>
+        public void SwitchLockFish()
+        {
+            IsCanLockFish = !IsCanLockFish;
+            if (!IsCanLockFish && MyPlayerGroup.FollowTargetFish != null)
+            {
+                Send_LockFish(false, MyPlayerGroup.FollowTargetFish.FishData.dwFishID);
+            }
+        }
+
+        /// <summary>
+        /// 自动射击开关
+        /// </summary>
+        public void SwitchAutoShot()
+        {
+            IsAutoShot = !IsAutoShot;
         }
 
         public void LockFishResult(CMD_GM_S_SelectLockFish_Result result)
@@ -244,47 +397,79 @@ namespace _206
             bullet.localScale = Vector3.one;
             bullet.localEulerAngles = new Vector3(-angle, 90, 0);
             Bullet script = bullet.GetComponent<Bullet>();
-            script.InitData(group.FollowTargetFish, group, bullet.position, isMyBullet, bulletID, 0, false, isJiQiRen, chairID);
+            script.InitData(group.FollowTargetFish, group, bullet.position, isMyBullet, bulletID, group.PowerFlag, false, isJiQiRen, chairID);
             group.DicBullets[bulletID] = script;
         }
 
         /// <summary>
         /// 打死鱼：子弹变网，鱼（和炸弹波及的鱼）死亡，金币飞向座位，加钱
         /// </summary>
-        public void ShootFish(CMD_GM_S_ShootFish shootFish, List<CMD_GM_S_ShootFishItem> floatFishList)
+        public void ShootFish(byte chairID, ushort bulletID, uint fishID, long fishScore, byte cannonLevelIndex, List<CMD_GM_S_ShootFishItem> floatFishList)
         {
-            UIPlayerGroup group = GetPlayerGroup(shootFish.wChairID);
+            UIPlayerGroup group = GetPlayerGroup(chairID);
             Bullet bullet;
-            if (group.DicBullets.TryGetValue(shootFish.dwBulletID, out bullet))
+            if (group.DicBullets.TryGetValue(bulletID, out bullet))
             {
                 bullet.DestroyBullet();
             }
             Fish fish;
-            if (FishList.TryGetValue(shootFish.dwFishID, out fish))
+            bool isFish = FishList.TryGetValue(fishID, out fish);
+            foreach (CMD_GM_S_ShootFishItem item in floatFishList)
             {
-                int gunRate = GameManager.Instance.FishConfig.nCannonLevelValList[shootFish.byCannonLevelIndex];
+                Fish floatFish;
+                if (FishList.TryGetValue(item.dwFishID, out floatFish))
+                {
+                    if (isFish)
+                    {
+                        PlayThunder(fish.transform.position, floatFish.transform.position);
+                    }
+                    CatchFish(floatFish);
+                }
+            }
+            if (isFish)
+            {
+                int gunRate = GameManager.Instance.FishConfig.nCannonLevelValList[cannonLevelIndex];
                 MoneyPoint moneyPoint = new MoneyPoint();
                 moneyPoint.FishPos = fish.transform.position;
                 moneyPoint.TargetPos = group.Trans_BulletPosition.position;
-                moneyPoint.FishBeilv = gunRate > 0 ? (int)(shootFish.iFishScore / gunRate) : 0;
-                foreach (CMD_GM_S_ShootFishItem item in floatFishList)
-                {
-                    Fish floatFish;
-                    if (FishList.TryGetValue(item.dwFishID, out floatFish))
-                    {
-                        PlayThunder(fish.transform.position, floatFish.transform.position);
-                        CatchFish(floatFish);
-                    }
-                }
+                moneyPoint.FishBeilv = gunRate > 0 ? (int)(fishScore / gunRate) : 0;
                 CatchFish(fish);
                 CreateMoneyGold(moneyPoint);
-                Transform moneyEffect = Instantiate(GamePoolManager.Instance.Trans_MoneyEffect);
-                moneyEffect.SetParent(group.transform, false);
-                moneyEffect.GetComponent<UIMoneyEffect>().InitData(shootFish.iFishScore, moneyPoint.FishBeilv, group.IsMyGroup, group.Direction < 2);
-                Destroy(moneyEffect.gameObject, 5f);
+                ShowMoneyEffect(group, fishScore, moneyPoint.FishBeilv);
             }
-            group.Money += shootFish.iFishScore;
+            group.Money += fishScore;
             group.ShowMoney();
+        }
+
+        void ShowMoneyEffect(UIPlayerGroup group, long money, int beilv)
+        {
+            Transform moneyEffect = Instantiate(GamePoolManager.Instance.Trans_MoneyEffect);
+            moneyEffect.SetParent(group.transform, false);
+            moneyEffect.GetComponent<UIMoneyEffect>().InitData(money, beilv, group.IsMyGroup, group.Direction < 2);
+            Destroy(moneyEffect.gameObject, 5f);
+        }
+
+        /// <summary>
+        /// 龙啸九天（钻头炮）：从炮口抓住每条捕获的鱼拉回来，最后一条时显示总分
+        /// </summary>
+        public void DHNDCatchFish(CMD_GM_S_DHND_DO_Catch_Fish catchFish, List<CMD_GM_DHND_CatchFishInfoItem> fishItems)
+        {
+            UIPlayerGroup group = GetPlayerGroup(catchFish.btChairID);
+            foreach (CMD_GM_DHND_CatchFishInfoItem item in fishItems)
+            {
+                Fish fish;
+                if (FishList.TryGetValue(item.dwFishIDList, out fish))
+                {
+                    Transform bullet = Instantiate(GamePoolManager.Instance.Trans_LongXiaoJiuTian, Parent_FirstUI);
+                    bullet.position = group.Trans_BulletPosition.position;
+                    bullet.GetComponent<Bullets_LongXiaoJiuTian>().ChatTheFish(fish);
+                    Destroy(bullet.gameObject, 3f);
+                }
+            }
+            if (catchFish.btIsEnd != 0)
+            {
+                ShowMoneyEffect(group, catchFish.iCurTotalCaptureMoney, catchFish.nCurTotalCaptureRate);
+            }
         }
 
         void CatchFish(Fish fish)
@@ -328,14 +513,14 @@ namespace _206
         }
 
         /// <summary>
-        /// 场景切换：结算水波从右向左扫过，扫过的鱼淡出，扫完后清掉所有鱼
+        /// 场景切换：结算水波从右向左扫过，扫过的鱼淡出，扫完后清掉所有鱼，再出轨迹文件的鱼阵
         /// </summary>
         public void SwitchScene(CMD_GM_S_SwitchScene switchScene)
         {
-            StartCoroutine(PlayWaterWave());
+            StartCoroutine(PlayWaterWave(switchScene));
         }
 
-        IEnumerator PlayWaterWave()
+        IEnumerator PlayWaterWave(CMD_GM_S_SwitchScene switchScene)
         {
             GameManager.Instance.CurrentGameState = GameState.GameState_Jiesuan;
             float halfWidth = GameManager.Instance.ResolutionWidth / 2;
@@ -352,9 +537,10 @@ namespace _206
                 DestroyFish(fish, 0);
             }
             GameManager.Instance.CurrentGameState = GameState.GameState_FishZhen;
+            CreateTraceFish(switchScene);
         }
 
-        UIPlayerGroup GetPlayerGroup(int chairID)
+        public UIPlayerGroup GetPlayerGroup(int chairID)
         {
             return PlayerGroups[GameManager.Instance.GetFishPlayerDirection(chairID)];
         }

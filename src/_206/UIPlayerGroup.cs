@@ -26,6 +26,10 @@ namespace _206
         /// </summary>
         public int HelJiQiRen_ID;
         public byte CannonLevelIndex;
+        /// <summary>
+        /// 能量炮蓄力（1 蓝、2 红，子弹的网换颜色）
+        /// </summary>
+        public byte PowerFlag;
         public long Money;
 
         public Dictionary<ushort, Bullet> DicBullets = new Dictionary<ushort, Bullet>();

@@ -26,6 +26,60 @@ namespace _BuYu
             get { return _trace_list; }
         }
 
+        /// <summary>
+        /// 读游戏目录（数据目录下的游戏号）里的轨迹文件，文件名以 0 结尾；没有这个文件时返回 null
+        /// </summary>
+        public static FishXmlParse Load(uint gameId, byte[] traceFile, int fileVersion)
+        {
+            string path = LuaFramework.Util.DataPath + gameId + "/" + System.Text.Encoding.ASCII.GetString(traceFile).Split('\0')[0];
+            if (!System.IO.File.Exists(path))
+            {
+                UnityEngine.Debug.LogWarning("no trace file " + path);
+                return null;
+            }
+            // .NET 的 SecurityElement.FromString 返回 null，元素由 XElement 建
+            return new FishXmlParse(fileVersion, ToElement(System.Xml.Linq.XElement.Load(path)));
+        }
+
+        public static SecurityElement ToElement(System.Xml.Linq.XElement xml)
+        {
+            SecurityElement element = new SecurityElement(xml.Name.LocalName);
+            foreach (System.Xml.Linq.XAttribute attribute in xml.Attributes())
+            {
+                element.AddAttribute(attribute.Name.LocalName, attribute.Value);
+            }
+            foreach (System.Xml.Linq.XElement child in xml.Elements())
+            {
+                element.AddChild(ToElement(child));
+            }
+            return element;
+        }
+
+        /// <summary>
+        /// 文件的点相对 origin 的位置（在屏幕平面上），文件从右向左时左右翻转
+        /// </summary>
+        public static UnityEngine.Vector3 GetPoint(UnityEngine.Vector3 point, UnityEngine.Vector3 origin, bool isLToR)
+        {
+            UnityEngine.Vector3 offset = point - origin;
+            return new UnityEngine.Vector3(isLToR ? offset.x : -offset.x, offset.y, 0);
+        }
+
+        /// <summary>
+        /// 文件里的每条鱼和它的点（圆上的鱼除外）
+        /// </summary>
+        public static Dictionary<CMD_S_FishTrace, List<FishPoint>> GetFishDic(TraceBase trace)
+        {
+            if (trace is TracePoint)
+            {
+                return ((TracePoint)trace).FishDic;
+            }
+            if (trace is TraceLine)
+            {
+                return ((TraceLine)trace).FishDic;
+            }
+            return trace is TracePointPath ? ((TracePointPath)trace).FishDic : new Dictionary<CMD_S_FishTrace, List<FishPoint>>();
+        }
+
 
         private int version;
 

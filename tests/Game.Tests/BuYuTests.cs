@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Security;
 using System.Xml.Linq;
 using _BuYu;
 using UnityEngine;
@@ -31,21 +30,6 @@ namespace Game.Tests
             "<Trace typeid=\"9\"/>" +
             "</FishTrace>";
 
-        // the file as the game reads it (SecurityElement.FromString gives null on .NET)
-        static SecurityElement Read(XElement xml)
-        {
-            SecurityElement element = new SecurityElement(xml.Name.LocalName);
-            foreach (XAttribute attribute in xml.Attributes())
-            {
-                element.AddAttribute(attribute.Name.LocalName, attribute.Value);
-            }
-            foreach (XElement child in xml.Elements())
-            {
-                element.AddChild(Read(child));
-            }
-            return element;
-        }
-
         static List<FishPoint> Route(Dictionary<CMD_S_FishTrace, List<FishPoint>> fish, uint id)
         {
             return fish.First(pair => pair.Key.dwFishID == id).Value;
@@ -61,7 +45,7 @@ namespace Game.Tests
         [Fact]
         public void ATraceFileParsesIntoThePointsOfEachTraceKind()
         {
-            List<TraceBase> traces = new FishXmlParse(3, Read(XElement.Parse(TraceXml))).TraceList;
+            List<TraceBase> traces = new FishXmlParse(3, FishXmlParse.ToElement(XElement.Parse(TraceXml))).TraceList;
             Assert.Equal(new[] { 1, 2, 3, 4, 0 }, traces.Select(t => t.Type));
 
             // the group starts 100 before its path; the second fish is moved by (+30, -20)
@@ -96,7 +80,7 @@ namespace Game.Tests
             Assert.Equal(3f, route[2].StopTime);
             Assert.Single(path);
 
-            Assert.Empty(new FishXmlParse(4, Read(XElement.Parse(TraceXml))).TraceList);
+            Assert.Empty(new FishXmlParse(4, FishXmlParse.ToElement(XElement.Parse(TraceXml))).TraceList);
         }
     }
 }
