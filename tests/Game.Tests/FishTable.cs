@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
 
 namespace Game.Tests
 {
@@ -22,6 +24,27 @@ namespace Game.Tests
             config.AddRange(Enumerable.Range(1, kinds).SelectMany(k => DataParse.StructToBytes(new CMD_GM_FishConfigItem { btFishKind = (byte)k, nBaseMultiple = (short)(k * 20), nFishWidth = 80, nFishHeight = 60 })));
             config.AddRange(new byte[13]);
             return config.ToArray();
+        }
+
+        /// <summary>
+        /// One fish on a route from (360, 450) to the right of the 1440×900 design space, and a ring of
+        /// two fish around its centre, in a trace file of version 2.
+        /// </summary>
+        public const string TraceXml = "<FishTrace version=\"2\"><Trace typeid=\"4\"><Fish kind=\"5\" id=\"41\" kindGroup1=\"0\" kindGroup2=\"0\" StartPtPyDis=\"0\">" +
+            "<Point x=\"360\" y=\"450\" v=\"100\" stopTime=\"0\"/><Point x=\"1440\" y=\"450\" v=\"100\" stopTime=\"0\"/></Fish></Trace>" +
+            "<Trace typeid=\"3\"><Circle radius=\"100\" centerPTx=\"720\" centerPTy=\"450\" direction=\"0\" RoundSpeed=\"90\" RoundTimes=\"1\" LeaveSpeed=\"100\">" +
+            "<Fish kind=\"4\" id=\"51\" kindGroup1=\"0\" kindGroup2=\"0\"/><Fish kind=\"4\" id=\"52\" kindGroup1=\"0\" kindGroup2=\"0\"/></Circle></Trace></FishTrace>";
+
+        /// <summary>
+        /// TraceXml in the game's folder of the data folder, and its name as a scene switch carries it.
+        /// </summary>
+        public static byte[] TraceFile(string game)
+        {
+            Directory.CreateDirectory(LuaFramework.Util.DataPath + game);
+            File.WriteAllText(LuaFramework.Util.DataPath + game + "/t.xml", TraceXml);
+            byte[] name = new byte[30];
+            Encoding.ASCII.GetBytes("t.xml").CopyTo(name, 0);
+            return name;
         }
 
         /// <summary>

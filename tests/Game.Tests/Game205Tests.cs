@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using _205;
 using UnityEngine;
 using Xunit;
@@ -165,7 +166,7 @@ namespace Game.Tests
             GameManager game = Enter(0);
             GameUIManager ui = GameUIManager.Instance;
             Fish fish = Trace(game, 1, 5, 1000, 800, 100, 1500, 800, 100);
-            ui.IsCanLockFish = true;
+            ui.transform.Find("Button_LockFish").SendMessage("OnClick");
             ui.DisableCanUseLockFish();
             Engine.Step(1);
             fish.SendMessage("OnPress", true);
@@ -177,8 +178,41 @@ namespace Game.Tests
             Assert.Same(fish, ui.MyPlayerGroup.FollowTargetFish);
             Engine.Step(12);
             Assert.Equal(1, ui.MyPlayerGroup.BulletShotNotDestroyCount);
-            Engine.Step(100);
+            ui.transform.Find("Button_LockFish").SendMessage("OnClick");
             Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
+        }
+
+        [Fact]
+        public void TheAutoFireButtonShootsWithoutAPress()
+        {
+            Enter(0);
+            GameUIManager ui = GameUIManager.Instance;
+            ui.transform.Find("Button_AutoShot").SendMessage("OnClick");
+            Engine.Step(25);
+            Assert.Equal(3, ui.MyPlayerGroup.BulletShotNotDestroyCount);
+            ui.transform.Find("Button_AutoShot").SendMessage("OnClick");
+            Engine.Step(25);
+            Assert.Equal(3, ui.MyPlayerGroup.BulletShotNotDestroyCount);
+        }
+
+        [Fact]
+        public void TheSpecialCatchesShowTheirEffects()
+        {
+            GameManager game = Enter(0);
+            GameUIManager ui = GameUIManager.Instance;
+            Trace(game, 1, 28, 0, 450, 60, 1440, 450, 60);
+            Trace(game, 2, 31, 0, 300, 60, 1440, 300, 60);
+            Trace(game, 3, 5, 0, 200, 60, 1440, 200, 60);
+            GameTable.Receive(game, 1004, new CMD_GM_S_ShootFish { wChairID = 0, dwFishID = 1, btFishKind = 28, btCurCannonType = 3 });
+            GameTable.Receive(game, 1004, FishTable.Body(new CMD_GM_S_ShootFish { wChairID = 1, dwFishID = 2, btFishKind = 31, btPropMark = 2, nFloatFishCount = 1 }, new CMD_GM_S_ShootFishItem { dwFishID = 3 }));
+            Transform effects = ui.Parent_FirstUI;
+            Assert.Equal(new[] { "Fish28DeadBombPrefab(Clone)", "Fish31DeadEffectPrefab(Clone)", "Fish30ZDXEffectPrefab(Clone)" }, Enumerable.Range(0, effects.childCount).Select(i => effects.GetChild(i).name));
+            Assert.Equal("十", effects.GetChild(0).GetComponent<Fish28DeadBombControl>().countDownTimeTxt.text);
+            Assert.Equal(3, ui.MyPlayerGroup.GunStatus);
+            Fish30DeadRailgunGunTip tip = ui.MyPlayerGroup.GetComponentInChildren<Fish30DeadRailgunGunTip>();
+            Engine.Step(560);
+            Assert.False(tip);
+            Assert.True(ui.IsAutoShot);
         }
 
         [Fact]
@@ -196,6 +230,21 @@ namespace Game.Tests
             Assert.True(free.transform.localPosition.x > -568f);
             Engine.Step(20);
             Assert.True(frozen.transform.localPosition.x > -568f);
+        }
+
+        [Fact]
+        public void ASceneSwitchPutsTheFishOfItsTraceFileOnTheirTraces()
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 1011, new CMD_GM_S_SwitchScene { szTraceFile = FishTable.TraceFile("205"), szFileVersion = 2 });
+            Engine.Step(155);
+            // right to left: the route is turned round and swims from (284, 0) to the left
+            Transform fish = FishManager.Instance.FishList[41].transform;
+            Assert.InRange(fish.localPosition.x, 200f, 283f);
+            Assert.Equal(0f, fish.localPosition.y, 2);
+            Transform ring = FishManager.Instance.FishList[51].transform.parent;
+            Assert.Equal(2, ring.GetComponent<RoundFishControl>().MyFishList.Count);
+            Assert.True(ring.localPosition == Vector3.zero);
         }
 
         [Fact]

@@ -148,12 +148,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PressingAFishLocksItAndTheGunShootsAtItUntilItLeavesTheScreen()
+        public void PressingAFishLocksItAndTheGunShootsAtItUntilTheLockIsOffOrItLeaves()
         {
             GameManager game = Enter(0);
             GameUIManager ui = GameUIManager.Instance;
             Fish fish = Trace(game, 1, 5, 1000, 800, 300, 1500, 800, 300);
-            ui.IsCanLockFish = true;
+            ui.transform.Find("Button_LockFish").SendMessage("OnClick");
             Engine.Step(1);
             fish.SendMessage("OnPress", true);
             Assert.Same(fish, ui.MyPlayerGroup.FollowTargetFish);
@@ -164,9 +164,101 @@ namespace Game.Tests
             Vector3 toFish = fish.GetFishLocalPosition() - bullet.transform.localPosition;
             Assert.True(toFish.x > 0 && toFish.y > 0);
 
+            ui.transform.Find("Button_LockFish").SendMessage("OnClick");
+            Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
+            ui.transform.Find("Button_LockFish").SendMessage("OnClick");
+            fish.SendMessage("OnPress", true);
             Engine.Step(50);
             Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
             Assert.False(fish.IsCanHit);
+        }
+
+        [Fact]
+        public void TheAutoFireButtonShootsWithoutAPress()
+        {
+            Enter(0);
+            GameUIManager ui = GameUIManager.Instance;
+            ui.transform.Find("Button_AutoShot").SendMessage("OnClick");
+            Engine.Step(25);
+            Assert.Equal(3, ui.MyPlayerGroup.DicBullets.Count);
+            ui.transform.Find("Button_AutoShot").SendMessage("OnClick");
+            Engine.Step(25);
+            Assert.Equal(3, ui.MyPlayerGroup.DicBullets.Count);
+        }
+
+        [Fact]
+        public void TheFormationsSwimInALineAndRoundTheirCircles()
+        {
+            GameManager game = Enter(0);
+            GameUIManager ui = GameUIManager.Instance;
+            GameTable.Receive(game, 1015, FishTable.Body(new CMD_GM_S_SpecialFishTrajectory_O { btFishKind = 3, dwStartFishID = 10, nFishCount = 3, nFishDistance = 100 },
+                new CMD_GM_FishTrajectoryPoint { nInitX = 0, nInitY = 450, nSpead = 100 }, new CMD_GM_FishTrajectoryPoint { nInitX = 1440, nInitY = 450, nSpead = 100 }));
+            GameTable.Receive(game, 1016, new CMD_GM_S_SpecialFishTrajectory_T { btFishKind = 4, dwStartFishID = 20, nFishCountEveryCircle = 4, btTotalCircleCount = 2, nCenterPX = 720, nCenterPY = 450, nSpead = 90 });
+            // the line queues 100 design units apart behind its first point
+            Assert.Equal(-568f - 2 * 78.89f, ui.FishList[12].transform.localPosition.x, 1);
+            // two rings of four, the outer one 200 from the centre
+            Transform ring = ui.FishList[20].transform.parent;
+            Assert.Equal(8, ring.GetComponent<RoundFishControl>().MyFishList.Count);
+            Assert.Equal(200f, ui.FishList[24].transform.localPosition.magnitude, 2);
+            Engine.Step(100);
+            Assert.True(ui.FishList[12].transform.localPosition.x > -568f);
+            Assert.Same(ring, ui.FishList[20].transform.parent);
+            Assert.NotEqual(0f, ring.localEulerAngles.z);
+            Engine.Step(150);
+            Assert.Same(ui.Parent_Fish, ui.FishList[20].transform.parent);
+        }
+
+        [Fact]
+        public void AChestBallBlastTakesTheFishOfItsList()
+        {
+            GameManager game = Enter(0);
+            Fish ball = Trace(game, 1, 5, 0, 450, 60, 1440, 450, 60);
+            Fish reached = Trace(game, 2, 6, 0, 300, 60, 1440, 300, 60);
+            GameTable.Receive(game, 1026, FishTable.Body(new CMD_GM_S_ChestBall_Blast { wChairID = 0, dwFishID = 1, iFishScore = 300, nFishCount = 1 }, new CMD_GM_S_ShootFishItem { dwFishID = 2 }));
+            Assert.True(ball.IsDead && reached.IsDead);
+            Assert.Equal("300", GameUIManager.Instance.MyPlayerGroup.UILbl_Money.text);
+        }
+
+        [Fact]
+        public void AnEnergyChargeColoursTheNetsOfTheSeat()
+        {
+            GameManager game = Enter(0);
+            GameUIManager ui = GameUIManager.Instance;
+            GameTable.Receive(game, 1017, new CMD_GM_S_EnergyGravityCannon { wChairID = 0, btFlag = 2 });
+            ui.IsPressMouse = true;
+            Engine.Step(1);
+            Assert.Single(ui.MyPlayerGroup.DicBullets).Value.DestroyBullet();
+            Assert.Equal("Trans_NetRed_3(Clone)", GamePoolManager.Instance.NetSpawnPool.transform.GetChild(0).name);
+        }
+
+        [Fact]
+        public void ASceneSwitchPutsTheFishOfItsTraceFileOnTheirTraces()
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 1011, new CMD_GM_S_SwitchScene { szTraceFile = FishTable.TraceFile("206"), szFileVersion = 2, bLToR = 1 });
+            Engine.Step(152);
+            // left to right: the route swims from (-284, 0) to the right
+            Transform fish = GameUIManager.Instance.FishList[41].transform;
+            Assert.InRange(fish.localPosition.x, -283f, -150f);
+            Assert.Equal(0f, fish.localPosition.y, 2);
+            Transform ring = GameUIManager.Instance.FishList[51].transform.parent;
+            Assert.Equal(2, ring.GetComponent<RoundFishControl>().MyFishList.Count);
+            Assert.True(ring.localPosition == Vector3.zero);
+        }
+
+        [Fact]
+        public void ADrillCatchPullsEachFishBackToTheGun()
+        {
+            GameManager game = Enter(0);
+            GameUIManager ui = GameUIManager.Instance;
+            Fish fish = Trace(game, 1, 5, 720, 450, 0, 1440, 450, 0);
+            GameTable.Receive(game, 1024, FishTable.Body(new CMD_GM_S_DHND_DO_Catch_Fish { btChairID = 0, iCurTotalCaptureMoney = 900, btIsEnd = 1, btFishCount = 1 }, new CMD_GM_DHND_CatchFishInfoItem { dwFishIDList = 1, btFishKind = 5 }));
+            Assert.Empty(ui.FishList);
+            Engine.Step(80);
+            Assert.True(fish.IsDead);
+            Assert.Equal("Trans_LongXiaoJiuTian(Clone)", fish.transform.parent.name);
+            Engine.Step(100);
+            Assert.False(fish);
         }
 
         [Fact]
