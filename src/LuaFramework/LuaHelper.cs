@@ -7,6 +7,11 @@ namespace LuaFramework
             return AppFacade.Instance.GetManager<ResourceManager>(ManagerName.Resource);
         }
 
+        public static GameManager GetGameManager()
+        {
+            return AppFacade.Instance.GetManager<GameManager>(ManagerName.Game);
+        }
+
         public static GameResourceManager GetGameResManager()
         {
             return AppFacade.Instance.GetManager<GameResourceManager>(ManagerName.GameResource);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using LuaInterface;
 using UnityEngine;
@@ -11,6 +12,17 @@ namespace LuaFramework
     {
         LuaState lua;
         LuaLoader loader;
+
+        /// <summary>
+        /// The classes that Lua calls and that have no wrap: registered under their namespace as the
+        /// binder would, their members reached through reflection (statics and New on the class).
+        /// </summary>
+        static readonly Type[] reflected =
+        {
+            typeof(GameObject), typeof(BoxCollider), typeof(WWWForm),
+            typeof(LuaHelper), typeof(GameManager), typeof(LusWWWManager), typeof(GameResouceInfo), typeof(ZipFileManager),
+            typeof(LuaInter), typeof(PcManager), typeof(TemLuaBehaviour), typeof(TemLuaClollision), typeof(LuaGameBase),
+        };
 
         public LuaState GetLua
         {
@@ -29,6 +41,13 @@ namespace LuaFramework
             MyLuaInter.Register(lua);
             HallSouresData.Register(lua);
             GameSouresData.Register(lua);
+            foreach (Type t in reflected)
+            {
+                lua.BeginModule(t.Namespace);
+                lua.BeginClass(t, t.BaseType);
+                lua.EndClass();
+                lua.EndModule();
+            }
             lua.EndModule();
             LogUtility.Log(false, "LuaManager: Lua state started");
             StartMain();

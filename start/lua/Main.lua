@@ -37,4 +37,7 @@ function Main()
     -- the resource lookups raise a Lua error while no component holds the resources
     print("HallSouresData", pcall(HallSouresData.GetGameObjectById, 0))
     print("GameSouresData", pcall(GameSouresData.GetAudioClipByName, "click"))
+
+    -- the classes registered through reflection (Hall.lua)
+    require("Hall")
 end

@@ -1,5 +1,6 @@
 // Part of the ToLua stand-in (LuaInterface): reflection access to C# objects whose type has no
-// registered wrap (fields, properties, methods, list elements, delegate calls), where ToLua would use
+// registered wrap (fields, properties, methods, list elements, delegate calls), and to the static
+// members and constructors (New) of a class registered without wrap functions, where ToLua would use
 // a generated wrap.
 using System;
 using System.Collections;
@@ -11,14 +12,29 @@ namespace LuaInterface
     static class LuaReflection
     {
         const BindingFlags Flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+        const BindingFlags StaticFlags = BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy;
 
         // (obj, key) -> (false, value) for a field, property or list element; (true) for a method.
         internal static int Member(IntPtr L)
         {
+            return Member(L, false);
+        }
+
+        // (type, key) -> the same for the type's static members, New standing for its constructors;
+        // (false, nil) when it has none of that name.
+        internal static int StaticMember(IntPtr L)
+        {
+            return Member(L, true);
+        }
+
+        static int Member(IntPtr L, bool statics)
+        {
             Lua l = LuaState.Api(L);
             LuaState state = LuaState.Get(L);
             object obj = Self(state, l);
-            if (l.Type(2) == LuaType.Number)
+            Type t = statics ? (Type)obj : obj.GetType();
+            BindingFlags flags = statics ? StaticFlags : Flags;
+            if (!statics && l.Type(2) == LuaType.Number)
             {
                 IList list = obj as IList;
                 if (list == null)
@@ -30,22 +46,21 @@ namespace LuaInterface
                 return 2;
             }
             string name = l.ToString(2, false);
-            Type t = obj.GetType();
-            PropertyInfo p = FindProperty(t, name);
+            PropertyInfo p = FindProperty(t, name, flags);
             if (p != null && p.CanRead)
             {
                 l.PushBoolean(false);
-                state.PushAny(l, p.GetValue(obj, null));
+                state.PushAny(l, p.GetValue(statics ? null : obj, null));
                 return 2;
             }
-            FieldInfo f = t.GetField(name, Flags);
+            FieldInfo f = t.GetField(name, flags);
             if (f != null)
             {
                 l.PushBoolean(false);
-                state.PushAny(l, f.GetValue(obj));
+                state.PushAny(l, f.GetValue(statics ? null : obj));
                 return 2;
             }
-            foreach (MethodInfo m in t.GetMethods(Flags))
+            foreach (MethodInfo m in t.GetMethods(flags))
             {
                 if (m.Name == name)
                 {
@@ -53,17 +68,36 @@ namespace LuaInterface
                     return 1;
                 }
             }
+            if (statics)
+            {
+                l.PushBoolean(name == "New");
+                l.PushNil();
+                return 2;
+            }
             throw new Exception(string.Format("field or property {0} does not exist", name));
         }
 
         // (obj, key, value): sets a field, property or list element.
         internal static int SetMember(IntPtr L)
         {
+            return SetMember(L, false);
+        }
+
+        // (type, key, value) -> true when it set a static field or property of the type, else false.
+        internal static int SetStatic(IntPtr L)
+        {
+            return SetMember(L, true);
+        }
+
+        static int SetMember(IntPtr L, bool statics)
+        {
             Lua l = LuaState.Api(L);
             LuaState state = LuaState.Get(L);
             object obj = Self(state, l);
+            Type t = statics ? (Type)obj : obj.GetType();
+            BindingFlags flags = statics ? StaticFlags : Flags;
             object value;
-            if (l.Type(2) == LuaType.Number)
+            if (!statics && l.Type(2) == LuaType.Number)
             {
                 IList list = obj as IList;
                 if (list == null)
@@ -76,20 +110,23 @@ namespace LuaInterface
                 return 0;
             }
             string name = l.ToString(2, false);
-            Type t = obj.GetType();
-            PropertyInfo p = FindProperty(t, name);
+            PropertyInfo p = FindProperty(t, name, flags);
             if (p != null && p.CanWrite)
             {
                 value = Convert(state, l, 3, p.PropertyType);
-                p.SetValue(obj, value, null);
-                return 0;
+                p.SetValue(statics ? null : obj, value, null);
+                return Set(l, statics, true);
             }
-            FieldInfo f = t.GetField(name, Flags);
+            FieldInfo f = t.GetField(name, flags);
             if (f != null && !f.IsInitOnly && !f.IsLiteral)
             {
                 value = Convert(state, l, 3, f.FieldType);
-                f.SetValue(obj, value);
-                return 0;
+                f.SetValue(statics ? null : obj, value);
+                return Set(l, statics, true);
+            }
+            if (statics)
+            {
+                return Set(l, statics, false);
             }
             throw new Exception(string.Format("field or property {0} does not exist", name));
         }
@@ -97,14 +134,26 @@ namespace LuaInterface
         // (obj, name, args...): calls the first public method of that name whose parameters take the args.
         internal static int Invoke(IntPtr L)
         {
+            return Invoke(L, false);
+        }
+
+        // (type, name, args...): the same for the type's static methods; New calls a constructor.
+        internal static int StaticInvoke(IntPtr L)
+        {
+            return Invoke(L, true);
+        }
+
+        static int Invoke(IntPtr L, bool statics)
+        {
             Lua l = LuaState.Api(L);
             LuaState state = LuaState.Get(L);
             object obj = Self(state, l);
+            Type t = statics ? (Type)obj : obj.GetType();
             string name = l.ToString(2, false);
             int n = l.GetTop() - 2;
-            foreach (MethodInfo m in obj.GetType().GetMethods(Flags))
+            object[] args;
+            foreach (MethodInfo m in t.GetMethods(statics ? StaticFlags : Flags))
             {
-                object[] args;
                 if (m.Name != name || m.ContainsGenericParameters || !TryArgs(state, l, 3, m.GetParameters(), n, out args))
                 {
                     continue;
@@ -117,7 +166,23 @@ namespace LuaInterface
                 state.PushAny(l, result);
                 return 1;
             }
-            throw new Exception(string.Format("no overload of {0}.{1} takes these {2} arguments", obj.GetType().Name, name, n));
+            if (statics && name == "New")
+            {
+                foreach (ConstructorInfo c in t.GetConstructors())
+                {
+                    if (TryArgs(state, l, 3, c.GetParameters(), n, out args))
+                    {
+                        state.PushAny(l, Run(c, null, args));
+                        return 1;
+                    }
+                }
+                if (t.IsValueType && n == 0)
+                {
+                    state.PushAny(l, Activator.CreateInstance(t));
+                    return 1;
+                }
+            }
+            throw new Exception(string.Format("no overload of {0}.{1} takes these {2} arguments", t.Name, name, n));
         }
 
         // (delegate, args...): calls a C# delegate from Lua.
@@ -232,9 +297,9 @@ namespace LuaInterface
             return obj;
         }
 
-        static PropertyInfo FindProperty(Type t, string name)
+        static PropertyInfo FindProperty(Type t, string name, BindingFlags flags)
         {
-            foreach (PropertyInfo p in t.GetProperties(Flags))
+            foreach (PropertyInfo p in t.GetProperties(flags))
             {
                 if (p.Name == name && p.GetIndexParameters().Length == 0)
                 {
@@ -261,11 +326,23 @@ namespace LuaInterface
             return true;
         }
 
-        static object Run(MethodInfo m, object target, object[] args)
+        // A static setter's answer: whether it set the member.
+        static int Set(Lua l, bool statics, bool done)
+        {
+            if (!statics)
+            {
+                return 0;
+            }
+            l.PushBoolean(done);
+            return 1;
+        }
+
+        static object Run(MethodBase m, object target, object[] args)
         {
             try
             {
-                return m.Invoke(target, args);
+                ConstructorInfo c = m as ConstructorInfo;
+                return c != null ? c.Invoke(args) : m.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {

@@ -19,9 +19,10 @@ namespace LuaInterface
 
         // Run once per state with the raw C# callbacks: makes the wrapper that turns a (false, message)
         // return into a Lua error, the class tables' __index/__newindex (registered getters and setters
-        // up the base chain, then reflection), the dotted-path helpers and require's searcher.
+        // up the base chain, then reflection: on a class table its type's static members), ToLua's
+        // typeof, the dotted-path helpers and require's searcher.
         const string BootChunk = @"
-local gc, member, setmember, invoke, call, tostr, readfile = ...
+local gc, member, setmember, invoke, call, tostr, readfile, smember, ssetmember, sinvoke = ...
 local rawget, rawset, type, getmetatable, setmetatable, error = rawget, rawset, type, getmetatable, setmetatable, error
 
 local function check(ok, ...)
@@ -38,6 +39,7 @@ local function wrap(cf)
 end
 
 member, setmember, invoke, call, tostr, readfile = wrap(member), wrap(setmember), wrap(invoke), wrap(call), wrap(tostr), wrap(readfile)
+smember, ssetmember, sinvoke = wrap(smember), wrap(ssetmember), wrap(sinvoke)
 
 local methods = {}
 
@@ -57,7 +59,17 @@ local function index(self, key)
         c = rawget(c, '.base')
     end
     if istable then
-        return nil
+        local t = rawget(self, '.type')
+        if t == nil or type(key) ~= 'string' then
+            return nil
+        end
+        local ismethod, v = smember(t, key)
+        if ismethod then
+            return function(...)
+                return sinvoke(t, key, ...)
+            end
+        end
+        return v
     end
     local ismethod, v = member(self, key)
     if ismethod then
@@ -86,7 +98,10 @@ local function newindex(self, key, value)
         c = rawget(c, '.base')
     end
     if istable then
-        rawset(self, key, value)
+        local t = rawget(self, '.type')
+        if t == nil or type(key) ~= 'string' or not ssetmember(t, key, value) then
+            rawset(self, key, value)
+        end
     else
         setmember(self, key, value)
     end
@@ -97,6 +112,10 @@ local classmeta = { __index = index, __newindex = newindex }
 local function newclass(name)
     local c = { ['.tolua'] = true, ['.get'] = {}, ['.set'] = {}, __index = index, __newindex = newindex, __gc = gc, __name = name }
     return setmetatable(c, classmeta)
+end
+
+function typeof(class)
+    return rawget(class, '.type')
 end
 
 local generic = newclass('System.Object')
@@ -202,7 +221,10 @@ return {
             PushNative(LuaReflection.Call);
             PushNative(ToLua.op_ToString);
             PushNative(ReadFile);
-            if (lua.PCall(7, 1, 0) != LuaStatus.OK)
+            PushNative(LuaReflection.StaticMember);
+            PushNative(LuaReflection.SetStatic);
+            PushNative(LuaReflection.StaticInvoke);
+            if (lua.PCall(10, 1, 0) != LuaStatus.OK)
             {
                 throw new Exception(lua.ToString(-1, false));
             }
@@ -340,6 +362,9 @@ return {
                 PushRef(lua, newclassRef);
                 lua.PushString(name);
                 ProtectedCall(1, 1);
+                lua.PushString(".type");
+                PushObject(lua, t);
+                lua.RawSet(-3);
                 lua.PushCopy(-1);
                 reference = lua.Ref(LuaRegistry.Index);
                 classRefs[t] = reference;
