@@ -124,18 +124,16 @@ namespace Game.Tests
 
     public class DownloadTests
     {
+        // The hall's Lua state with "games", the GameManager as Lua reaches it, and "record", a callback
+        // that appends each value it gets to the global "seen".
         static LuaState Boot(string data)
         {
             Start.Program.Boot(data, null);
             Engine.Step(1);
-            return AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua).GetLua;
-        }
-
-        // A Lua callback that appends each value it gets to the global "seen".
-        static LuaFunction Recorder(LuaState lua)
-        {
-            lua.DoString("seen = '' function record(...) seen = seen .. table.concat({...}, ',') .. ' ' end");
-            return lua.GetFunction("record");
+            LuaState lua = AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua).GetLua;
+            lua.DoString("seen = '' function record(...) seen = seen .. table.concat({...}, ',') .. ' ' end\n" +
+                "games = LuaFramework.LuaHelper.GetGameManager()");
+            return lua;
         }
 
         static string StepUntil(LuaState lua, Func<string, bool> done)
@@ -149,11 +147,6 @@ namespace Game.Tests
             return (string)lua["seen"];
         }
 
-        static LuaFramework.GameManager Games
-        {
-            get { return AppFacade.Instance.GetManager<LuaFramework.GameManager>(ManagerName.Game); }
-        }
-
         [Fact]
         public void DownLoadFileReportsProgressUpTo100AndLeavesTheZip()
         {
@@ -161,7 +154,7 @@ namespace Game.Tests
             using (PackageHost host = new PackageHost())
             {
                 LuaState lua = Boot(data);
-                Games.DownLoadFile(host.Url + "12.zip", 12, 3, Recorder(lua));
+                lua.DoString("games:DownLoadFile('" + host.Url + "12.zip', 12, 3, record)");
 
                 string seen = StepUntil(lua, s => s.EndsWith("100 "));
 
@@ -178,12 +171,11 @@ namespace Game.Tests
             using (PackageHost host = new PackageHost { Stall = true })
             {
                 LuaState lua = Boot(data);
-                LuaFunction record = Recorder(lua);
-                Games.DownLoadFile(host.Url + "12.zip", 12, 3, record);
+                string download = "games:DownLoadFile('" + host.Url + "12.zip', 12, 3, record)";
+                lua.DoString(download);
                 string stopped = StepUntil(lua, s => s.EndsWith("50 "));
 
-                Games.StopDownLoad(12);
-                Games.DownLoadFile(host.Url + "12.zip", 12, 3, record);
+                lua.DoString("games:StopDownLoad(12) " + download);
                 string seen = StepUntil(lua, s => s.EndsWith("100 "));
 
                 Assert.Equal(new[] { "bytes=" + host.Zip.Length / 2 + "-" }, host.Ranges);
@@ -198,7 +190,7 @@ namespace Game.Tests
             using (PackageHost host = new PackageHost())
             {
                 LuaState lua = Boot(Directory.CreateTempSubdirectory("game").FullName);
-                Games.DownLoadFile(host.Url + "missing.zip", 12, 3, Recorder(lua));
+                lua.DoString("games:DownLoadFile('" + host.Url + "missing.zip', 12, 3, record)");
 
                 Assert.Equal("-1 ", StepUntil(lua, s => s != ""));
             }
@@ -213,7 +205,7 @@ namespace Game.Tests
                 LuaState lua = Boot(data);
                 Directory.CreateDirectory(Path.Combine(data, "download"));
                 File.WriteAllBytes(Path.Combine(data, "download", "12.zip"), host.Zip);
-                Games.UnZipFile(12, Recorder(lua));
+                lua.DoString("games:UnZipFile(12, record)");
 
                 string seen = StepUntil(lua, s => s.EndsWith("100 "));
 
@@ -230,10 +222,10 @@ namespace Game.Tests
             using (PackageHost host = new PackageHost())
             {
                 LuaState lua = Boot(data);
-                Games.DownLoadFile(host.Url + "12.zip", 12, 3, Recorder(lua));
+                lua.DoString("games:DownLoadFile('" + host.Url + "12.zip', 12, 3, record)");
                 StepUntil(lua, s => s.EndsWith("100 "));
 
-                Games.ReleaseZipFileById(12);
+                lua.DoString("games:ReleaseZipFileById(12)");
 
                 Assert.Empty(Directory.GetFiles(Path.Combine(data, "download")));
             }
@@ -264,9 +256,8 @@ namespace Game.Tests
             using (PackageHost host = new PackageHost())
             {
                 LuaState lua = Boot(Directory.CreateTempSubdirectory("game").FullName);
-                LuaFunction record = Recorder(lua);
-                LusWWWManager.Instance.RequestUrl(host.Url + "echo?a=1", record, record);
-                LusWWWManager.Instance.RequestUrl(host.Url + "missing", null, record);
+                lua.DoString("LusWWWManager.Instance:RequestUrl('" + host.Url + "echo?a=1', record, record)\n" +
+                    "LusWWWManager.Instance:RequestUrl('" + host.Url + "missing', nil, record)");
 
                 string seen = StepUntil(lua, s => s.Contains("missing ") && s.Contains("a=1 "));
 
@@ -281,10 +272,8 @@ namespace Game.Tests
             using (PackageHost host = new PackageHost())
             {
                 LuaState lua = Boot(Directory.CreateTempSubdirectory("game").FullName);
-                WWWForm form = new WWWForm();
-                form.AddField("user", "a b");
-                form.AddField("id", 5);
-                LusWWWManager.Instance.RequestUrlPost(host.Url + "echo", form, Recorder(lua));
+                lua.DoString("local form = UnityEngine.WWWForm.New() form:AddField('user', 'a b') form:AddField('id', 5)\n" +
+                    "LusWWWManager.Instance:RequestUrlPost('" + host.Url + "echo', form, record, nil)");
 
                 Assert.Equal("POST user=a%20b&id=5," + host.Url + "echo ", StepUntil(lua, s => s != ""));
             }

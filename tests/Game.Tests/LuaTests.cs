@@ -66,13 +66,12 @@ namespace Game.Tests
         [Fact]
         public void LuaGameBaseHandsMessagesToLuaOnceItsFunctionIsThere()
         {
-            LuaState lua = Boot("Main.lua", "function Main() end\n");
-            LuaGameBase game = new GameObject("game").AddComponent<LuaGameBase>();
+            LuaState lua = Boot("Main.lua", "function Main() game = UnityEngine.GameObject.New('game'):AddComponent(typeof(LuaGameBase)) end\n");
+            LuaGameBase game = (LuaGameBase)lua["game"];
             // no LuaGameBase.HandleData yet: the message is skipped
             GameTable.Receive(game, GameTable.GameMain, 7, BitConverter.GetBytes(42));
 
             lua.DoString(
-                "LuaGameBase = {}\n" +
                 "function LuaGameBase.HandleData(data)\n" +
                 "  got = data.headStruct.dwAssistantID .. ' ' .. DataParseLua.BytesToStruct(data.mainMsg, { { names = 'v', types = 'Int32' } }).v\n" +
                 "end\n");
@@ -83,19 +82,20 @@ namespace Game.Tests
         [Fact]
         public void TemLuaBehaviourRunsTheLuaClassLifeWithItsTransform()
         {
-            LuaState lua = Boot("Main.lua", "function Main() end\n",
+            LuaState lua = Boot("Main.lua",
+                "function Main()\n" +
+                "  panel = UnityEngine.GameObject.New('panel')\n" +
+                "  panel:SetActive(false)\n" +
+                "  panel:AddComponent(typeof(TemLuaBehaviour)).classpath = 'ui.Panel'\n" +
+                "  panel:SetActive(true)\n" +
+                "end\n",
                 "ui/Panel.lua",
                 "Panel = { calls = '' }\n" +
                 "for _, name in ipairs({ 'Awake', 'Start', 'OnEnable', 'OnDisable', 'OnDestroy' }) do\n" +
                 "  Panel[name] = function() Panel.calls = Panel.calls .. name .. ':' .. Panel.transform.name .. ' ' end\n" +
                 "end\n");
-            GameObject go = new GameObject("panel");
-            go.SetActive(false);
-            go.AddComponent<TemLuaBehaviour>().classpath = "ui.Panel";
-            go.SetActive(true);
             Engine.Step(1);
-            go.SetActive(false);
-            UnityEngine.Object.Destroy(go);
+            lua.DoString("panel:SetActive(false) UnityEngine.GameObject.Destroy(panel)");
             Engine.Step(1);
 
             Assert.Equal("Awake:panel OnEnable:panel Start:panel OnDisable:panel OnDestroy:panel ", lua["Panel.calls"]);
