@@ -1,9 +1,11 @@
 // Part of the ToLua stand-in (LuaInterface): reflection access to C# objects whose type has no
-// registered wrap (fields, properties, methods, list elements, delegate calls), and to the static
-// members and constructors (New) of a class registered without wrap functions, where ToLua would use
-// a generated wrap.
+// registered wrap (fields, properties, methods, list elements, delegate calls, Lua functions given as
+// delegates), and to the static members and constructors (New) of a class registered without wrap
+// functions, where ToLua would use a generated wrap.
 using System;
 using System.Collections;
+using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 using KeraLua;
 
@@ -152,7 +154,10 @@ namespace LuaInterface
             string name = l.ToString(2, false);
             int n = l.GetTop() - 2;
             object[] args;
-            foreach (MethodInfo m in t.GetMethods(statics ? StaticFlags : Flags))
+            // overloads that take a Lua function as it is (LuaFunction) before those that make it a delegate
+            MethodInfo[] methods = t.GetMethods(statics ? StaticFlags : Flags)
+                .OrderBy(x => x.GetParameters().Count(p => typeof(Delegate).IsAssignableFrom(p.ParameterType))).ToArray();
+            foreach (MethodInfo m in methods)
             {
                 if (m.Name != name || m.ContainsGenericParameters || !TryArgs(state, l, 3, m.GetParameters(), n, out args))
                 {
@@ -266,6 +271,10 @@ namespace LuaInterface
                 case LuaType.Table:
                 case LuaType.Function:
                     value = state.ToAny(l, index);
+                    if (value is LuaFunction && typeof(Delegate).IsAssignableFrom(t) && t.GetMethod("Invoke").ReturnType == typeof(void))
+                    {
+                        value = ToDelegate((LuaFunction)value, t);
+                    }
                     return t.IsInstanceOfType(value);
                 case LuaType.UserData:
                     value = state.ToObject(l, index);
@@ -275,6 +284,23 @@ namespace LuaInterface
                     return t == typeof(IntPtr) || t == typeof(object);
             }
             return false;
+        }
+
+        // A delegate of type t (returning nothing) that calls the Lua function with its arguments, as
+        // ToLua's DelegateFactory makes.
+        static Delegate ToDelegate(LuaFunction func, Type t)
+        {
+            ParameterInfo[] ps = t.GetMethod("Invoke").GetParameters();
+            ParameterExpression[] args = new ParameterExpression[ps.Length];
+            Expression[] boxed = new Expression[ps.Length];
+            for (int i = 0; i < ps.Length; i++)
+            {
+                args[i] = Expression.Parameter(ps[i].ParameterType);
+                boxed[i] = Expression.Convert(args[i], typeof(object));
+            }
+            MethodInfo call = typeof(LuaFunction).GetMethod("Call", new Type[] { typeof(object[]) });
+            Expression body = Expression.Call(Expression.Constant(func), call, Expression.NewArrayInit(typeof(object), boxed));
+            return Expression.Lambda(t, body, args).Compile();
         }
 
         static object Convert(LuaState state, Lua l, int index, Type t)
