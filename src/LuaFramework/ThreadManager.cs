@@ -60,8 +60,8 @@ namespace LuaFramework {
         /// 在任意线程中执行
         /// </summary>
         void OnUpdate() {
-            // Runs until Abort in OnDestroy.
-            while (true) {
+            // Runs until OnDestroy.
+            while (thread != null) {
 
                 // Hands off at most one task per 50 ms pass, about 20 per second. Exceptions
                 // thrown by the task occur on a pool thread, outside this catch.
@@ -104,7 +104,7 @@ namespace LuaFramework {
 
         //线程销毁
         void OnDestroy() {
-            thread.Abort();
+            thread = null;
         }
     }
 
