@@ -545,18 +545,36 @@ namespace UnityEngine
                 }
                 if (t.IsArray && value == null && IsObjectType(t.GetElementType()))
                 {
-                    f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                    // An array of parts gets one blank part, as a prefab's array holds at least the one the code reads.
+                    bool part = depth < MaxPlaceholderDepth && IsPartType(t.GetElementType());
+                    Array array = Array.CreateInstance(t.GetElementType(), part ? 1 : 0);
+                    if (part)
+                    {
+                        array.SetValue(BlankPart(c, t.GetElementType(), f.Name + "0", depth), 0);
+                    }
+                    f.SetValue(c, array);
                 }
                 else if (value == null && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && IsObjectType(t.GetGenericArguments()[0]))
                 {
                     f.SetValue(c, Activator.CreateInstance(t));
                 }
-                else if (value == null && depth < MaxPlaceholderDepth && (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)))
+                else if (value == null && depth < MaxPlaceholderDepth && IsPartType(t))
                 {
-                    Transform child = MakePlaceholderChild(c.transform, f.Name, depth + 1);
-                    f.SetValue(c, t == typeof(GameObject) ? (object)child.gameObject : child.gameObject.GetComponent(t));
+                    f.SetValue(c, BlankPart(c, t, f.Name, depth));
                 }
             }
+        }
+
+        static bool IsPartType(Type t)
+        {
+            return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+        }
+
+        // A blank placeholder child of the component's object, or the component of type t on it.
+        static object BlankPart(Component c, Type t, string name, int depth)
+        {
+            Transform child = MakePlaceholderChild(c.transform, name, depth + 1);
+            return t == typeof(GameObject) ? (object)child.gameObject : child.gameObject.GetComponent(t);
         }
 
         static bool IsObjectType(Type t)

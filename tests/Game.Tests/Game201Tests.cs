@@ -151,5 +151,26 @@ namespace Game.Tests
             Engine.Step(50);
             Assert.True(fish.transform.localPosition.x < -100);
         }
+
+        [Fact]
+        public void ACircleWithARedFishTurnsRoundItsCentreAndThenItsFishSwimOff()
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 1016, new CMD_GM_S_SpecialFishTrajectory2 { dwFishID = 200, btFishKind = 2, dwStartFishID = 200, nFishCountEveryCircle = 6, btTotalCircleCount = 1, dwRedFishID = 202, nCenterPX = 720, nCenterPY = 450, nSpead = 180 });
+            Transform round = GameUIManager.Instance.Parent_Fish.Find("RoundFish");
+            Fish red = round.GetChild(2).GetComponent<Fish>();
+            Assert.Equal(new Color(255, 0, 0), red.UISprite_Fishs[0].color);
+            Engine.Step(50);
+            Assert.Equal(180f, round.localEulerAngles.z, 0);
+
+            Engine.Step(80);
+            Assert.False(round);
+            Assert.Same(GameUIManager.Instance.Parent_Fish, red.transform.parent);
+            float off = red.transform.localPosition.magnitude;
+            Engine.Step(1);
+            Assert.True(red.transform.localPosition.magnitude > off);
+            Engine.Step(50);
+            Assert.False(red);
+        }
     }
 }
