@@ -86,6 +86,7 @@ namespace Start
                 Application.DataFolder = dataFolder;
             }
             LuaInterface.LuaFileUtils.LuaRoot = luaFolder;
+            Ship(Path.Combine(AppContext.BaseDirectory, "data"));
             GameObject root = new GameObject("GameManager");
             root.AddComponent<LuaFramework.Main>();
             return root;
@@ -128,6 +129,23 @@ namespace Start
                 go.AddComponent(manager);
                 go.SetActive(true);
             });
+        }
+
+        /// <summary>
+        /// Puts the blank placeholder bundles that ship with the start (a folder laid out as the data
+        /// folder) into the data folder where a file is missing, as the games' downloaded packages.
+        /// </summary>
+        static void Ship(string shipped)
+        {
+            foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(Application.DataFolder, Path.GetRelativePath(shipped, file));
+                if (!File.Exists(to))
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(to));
+                    File.Copy(file, to);
+                }
+            }
         }
 
         static Dictionary<string, string> Settings(string[] args)

@@ -20,10 +20,38 @@ namespace UnityEngine
         // A blank asset of the asked type, named by its path.
         internal static Object Make(string path, Type type)
         {
+            return Make(path, type, new string[0]);
+        }
+
+        // A blank prefab takes what the placeholder's text lines say it holds: "PATH x y z" places the child
+        // PATH, "PATH BoxCollider w h d" gives it a box collider of that size, "PATH Layer NAME" puts it on a layer.
+        internal static Object Make(string path, Type type, string[] lines)
+        {
             string name = Path.GetFileNameWithoutExtension(path);
             if (type == null || type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 GameObject go = Engine.MakePlaceholder(name);
+                foreach (string line in lines)
+                {
+                    string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (w.Length < 3)
+                    {
+                        continue;
+                    }
+                    Transform child = go.transform.Find(w[0]);
+                    if (w[1] == "Layer")
+                    {
+                        child.gameObject.layer = LayerMask.NameToLayer(w[2]);
+                    }
+                    else if (w[1] == "BoxCollider" && w.Length == 5)
+                    {
+                        child.gameObject.GetComponent<BoxCollider>().size = new Vector3(Number(w[2]), Number(w[3]), Number(w[4]));
+                    }
+                    else if (w.Length == 4)
+                    {
+                        child.localPosition = new Vector3(Number(w[1]), Number(w[2]), Number(w[3]));
+                    }
+                }
                 return typeof(Component).IsAssignableFrom(type) ? (Object)go.GetComponent(type) : go;
             }
             if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type))
@@ -34,11 +62,29 @@ namespace UnityEngine
             asset.name = name;
             return asset;
         }
+
+        static float Number(string text)
+        {
+            return float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 
+    // A placeholder bundle's file is text: a first line naming the type of its assets (e.g. "AudioClip"; none:
+    // prefabs), then the lines of what its prefab holds (see Placeholders.Make).
     public class AssetBundle : Object
     {
-        internal string path;
+        string[] lines = new string[0];
+
+        internal static AssetBundle Make(string name, byte[] bytes)
+        {
+            AssetBundle bundle = new AssetBundle();
+            bundle.name = name;
+            if (bytes != null && bytes.Length <= 65536)
+            {
+                bundle.lines = Encoding.UTF8.GetString(bytes).Split('\n', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries);
+            }
+            return bundle;
+        }
 
         public static AssetBundle LoadFromFile(string path)
         {
@@ -47,29 +93,19 @@ namespace UnityEngine
                 Debug.LogError("Unable to open archive file: " + path);
                 return null;
             }
-            AssetBundle bundle = new AssetBundle();
-            bundle.path = path;
-            bundle.name = Path.GetFileName(path);
-            return bundle;
+            return Make(Path.GetFileName(path), new FileInfo(path).Length > 65536 ? null : File.ReadAllBytes(path));
         }
 
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
         {
-            AssetBundle bundle = null;
-            if (binary != null)
-            {
-                bundle = new AssetBundle();
-                bundle.name = "memory";
-            }
-            return new AssetBundleCreateRequest(bundle);
+            return new AssetBundleCreateRequest(binary == null ? null : Make("memory", binary));
         }
 
-        // Gives an asset of the type that a placeholder bundle file names as its text (e.g. "AudioClip"); a blank
-        // file holds prefabs.
+        // Gives an asset of the type that the bundle's first line names; prefabs when it names none.
         public Object LoadAsset(string name)
         {
-            string kind = path == null || new FileInfo(path).Length > 64 ? string.Empty : File.ReadAllText(path).Trim();
-            return LoadAsset(name, typeof(Object).Assembly.GetType("UnityEngine." + kind) ?? typeof(Object));
+            Type kind = lines.Length == 0 || lines[0].Contains(' ') ? null : typeof(Object).Assembly.GetType("UnityEngine." + lines[0]);
+            return LoadAsset(name, kind ?? typeof(Object));
         }
 
         public T LoadAsset<T>(string name) where T : Object
@@ -79,7 +115,7 @@ namespace UnityEngine
 
         public Object LoadAsset(string name, Type type)
         {
-            return Placeholders.Make(name, type);
+            return Placeholders.Make(name, type, lines);
         }
 
         public string[] GetAllAssetNames()
@@ -334,8 +370,7 @@ namespace UnityEngine
             {
                 if (m_bundle == null && isDone && m_error == null)
                 {
-                    m_bundle = new AssetBundle();
-                    m_bundle.name = Path.GetFileName(url);
+                    m_bundle = AssetBundle.Make(Path.GetFileName(url), m_bytes);
                 }
                 return m_bundle;
             }

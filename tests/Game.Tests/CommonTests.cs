@@ -99,9 +99,6 @@ namespace Game.Tests
         {
             Start.Program.Boot(Directory.CreateTempSubdirectory("game").FullName, null);
             Engine.Step(1);
-            string bundle = LuaFramework.Util.DataPath + "Common/Audio/foolrun.u3d";
-            Directory.CreateDirectory(Path.GetDirectoryName(bundle));
-            File.WriteAllText(bundle, "AudioClip");
             AudioGameManager audio = new GameObject("AudioManager").AddComponent<AudioGameManager>();
             audio.InitUi();
 
