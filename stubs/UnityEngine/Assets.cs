@@ -33,23 +33,20 @@ namespace UnityEngine
                 GameObject go = Engine.MakePlaceholder(name);
                 foreach (string line in lines)
                 {
-                    string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                    if (w.Length < 3)
+                    // PATH may hold spaces: the words after it are read from the line's end.
+                    string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    int n = w.Length;
+                    if (n >= 3 && w[n - 2] == "Layer")
                     {
-                        continue;
+                        go.transform.Find(string.Join(" ", w, 0, n - 2)).gameObject.layer = LayerMask.NameToLayer(w[n - 1]);
                     }
-                    Transform child = go.transform.Find(w[0]);
-                    if (w[1] == "Layer")
+                    else if (n >= 5 && w[n - 4] == "BoxCollider")
                     {
-                        child.gameObject.layer = LayerMask.NameToLayer(w[2]);
+                        go.transform.Find(string.Join(" ", w, 0, n - 4)).gameObject.GetComponent<BoxCollider>().size = new Vector3(Number(w[n - 3]), Number(w[n - 2]), Number(w[n - 1]));
                     }
-                    else if (w[1] == "BoxCollider" && w.Length == 5)
+                    else if (n >= 4)
                     {
-                        child.gameObject.GetComponent<BoxCollider>().size = new Vector3(Number(w[2]), Number(w[3]), Number(w[4]));
-                    }
-                    else if (w.Length == 4)
-                    {
-                        child.localPosition = new Vector3(Number(w[1]), Number(w[2]), Number(w[3]));
+                        go.transform.Find(string.Join(" ", w, 0, n - 3)).localPosition = new Vector3(Number(w[n - 3]), Number(w[n - 2]), Number(w[n - 1]));
                     }
                 }
                 return typeof(Component).IsAssignableFrom(type) ? (Object)go.GetComponent(type) : go;

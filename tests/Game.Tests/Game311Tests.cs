@@ -12,11 +12,6 @@ namespace Game.Tests
         static readonly int[] Chips = { 10, 20, 50, 100, 200, 500, 1000, 2000, 5000, 10000 };
         static readonly byte[] Grid = { 1, 3, 4, 5, 6, 2, 2, 2, 7, 9, 0, 8, 10, 3, 4 };
 
-        static void Enter()
-        {
-            PrefabTable.Enter("_311", PrefabTable.Reels(Reels));
-        }
-
         static CMD_GM_Station_Play Station(long money, int freeCount = 0, int freeTotal = 0)
         {
             return new CMD_GM_Station_Play
@@ -61,7 +56,7 @@ namespace Game.Tests
         [Fact]
         public void StationAndWinningSpinLeaveReelsWinAndMoneyOnScreen()
         {
-            Enter();
+            GameTable.Enter("311");
             GameTable.Receive(GameManager.Instance, 1001, Station(100000));
             GameTable.Receive(GameManager.Instance, 1002, Result(Grid));
             Engine.Step(1);
@@ -93,7 +88,7 @@ namespace Game.Tests
         [Fact]
         public void GoldenLionInTheTopRowFillsItsReel()
         {
-            Enter();
+            GameTable.Enter("311");
             GameTable.Receive(GameManager.Instance, 1001, Station(100000));
             GameTable.Receive(GameManager.Instance, 1002, Result(new byte[] { 1, 3, 10, 5, 6, 2, 2, 2, 7, 10, 0, 8, 4, 3, 4 }, 1));
             Engine.Step(700);
@@ -107,7 +102,7 @@ namespace Game.Tests
         [InlineData(3, 10, 7, "15")]
         public void FreeSpinsWonAddToTheTotal(int left, int total, int serverLeft, string shownTotal)
         {
-            Enter();
+            GameTable.Enter("311");
             GameTable.Receive(GameManager.Instance, 1001, Station(100000, left, total));
             GameTable.Receive(GameManager.Instance, 1002, Result(Grid, 0, 1, serverLeft));
             Engine.Step(400);
@@ -120,7 +115,7 @@ namespace Game.Tests
         [InlineData(0, false)]
         public void GambleWinIsTheNextStakeAndALossClosesIt(long win, bool open)
         {
-            Enter();
+            GameTable.Enter("311");
             GameTable.Receive(GameManager.Instance, 1001, new CMD_GM_Station_GuessBigSmall
             {
                 byHistory = new byte[30], byGameResult = Grid, nBetLineCount = 9, NoteChip = Chips, NoteChipCount = 10, nPlayerBet = 10,
