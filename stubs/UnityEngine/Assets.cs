@@ -24,7 +24,8 @@ namespace UnityEngine
         }
 
         // A blank prefab takes what the placeholder's text lines say it holds: "PATH x y z" places the child
-        // PATH, "PATH BoxCollider w h d" gives it a box collider of that size, "PATH Layer NAME" puts it on a layer.
+        // PATH, "PATH BoxCollider w h d" gives it a box collider of that size ("... isTrigger": a trigger),
+        // "PATH Layer NAME" puts it on a layer.
         internal static Object Make(string path, Type type, string[] lines)
         {
             string name = Path.GetFileNameWithoutExtension(path);
@@ -36,13 +37,17 @@ namespace UnityEngine
                     // PATH may hold spaces: the words after it are read from the line's end.
                     string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                     int n = w.Length;
+                    bool trigger = n >= 6 && w[n - 1] == "isTrigger";
+                    n -= trigger ? 1 : 0;
                     if (n >= 3 && w[n - 2] == "Layer")
                     {
                         go.transform.Find(string.Join(" ", w, 0, n - 2)).gameObject.layer = LayerMask.NameToLayer(w[n - 1]);
                     }
                     else if (n >= 5 && w[n - 4] == "BoxCollider")
                     {
-                        go.transform.Find(string.Join(" ", w, 0, n - 4)).gameObject.GetComponent<BoxCollider>().size = new Vector3(Number(w[n - 3]), Number(w[n - 2]), Number(w[n - 1]));
+                        BoxCollider box = go.transform.Find(string.Join(" ", w, 0, n - 4)).gameObject.GetComponent<BoxCollider>();
+                        box.size = new Vector3(Number(w[n - 3]), Number(w[n - 2]), Number(w[n - 1]));
+                        box.isTrigger = trigger;
                     }
                     else if (n >= 4)
                     {
@@ -110,9 +115,11 @@ namespace UnityEngine
             return (T)LoadAsset(name, typeof(T));
         }
 
+        // The lines tell of the bundle's own prefab, the one named as its file (any one for a bundle from memory).
         public Object LoadAsset(string name, Type type)
         {
-            return Placeholders.Make(name, type, lines);
+            string main = this.name == "memory" ? null : Path.GetFileNameWithoutExtension(this.name);
+            return Placeholders.Make(name, type, main == null || string.Equals(main, Path.GetFileNameWithoutExtension(name), StringComparison.OrdinalIgnoreCase) ? lines : new string[0]);
         }
 
         public string[] GetAllAssetNames()

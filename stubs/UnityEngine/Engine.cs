@@ -550,7 +550,7 @@ namespace UnityEngine
                     Array array = Array.CreateInstance(t.GetElementType(), part ? 1 : 0);
                     if (part)
                     {
-                        array.SetValue(BlankPart(c, t.GetElementType(), f.Name + "0", depth), 0);
+                        array.SetValue(BlankPart(c, t.GetElementType(), f.Name + "0"), 0);
                     }
                     f.SetValue(c, array);
                 }
@@ -560,7 +560,7 @@ namespace UnityEngine
                 }
                 else if (value == null && depth < MaxPlaceholderDepth && IsPartType(t))
                 {
-                    f.SetValue(c, BlankPart(c, t, f.Name, depth));
+                    f.SetValue(c, BlankPart(c, t, f.Name));
                 }
             }
         }
@@ -570,10 +570,11 @@ namespace UnityEngine
             return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
         }
 
-        // A blank placeholder child of the component's object, or the component of type t on it.
-        static object BlankPart(Component c, Type t, string name, int depth)
+        // The placeholder child of that name of the component's object (made blank when missing), or the
+        // component of type t on it.
+        static object BlankPart(Component c, Type t, string name)
         {
-            Transform child = MakePlaceholderChild(c.transform, name, depth + 1);
+            Transform child = c.transform.Find(name);
             return t == typeof(GameObject) ? (object)child.gameObject : child.gameObject.GetComponent(t);
         }
 
@@ -595,7 +596,7 @@ namespace UnityEngine
             }
             GameObject source = go ?? comp.gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            GameObject clone = CopyTree(source, map);
+            GameObject clone = CopyTree(source, map, source.placeholderDepth);
             clone.name = source.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
             {
@@ -615,14 +616,15 @@ namespace UnityEngine
             return go != null ? clone : map[comp];
         }
 
-        static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
+        // A copy is a prefab instance of its own: its placeholder depth counts from its root.
+        static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, int rootDepth)
         {
             GameObject go = new GameObject(source.name);
             go.tag = source.tag;
             go.layer = source.layer;
             go.m_activeSelf = source.m_activeSelf;
             go.placeholder = source.placeholder;
-            go.placeholderDepth = source.placeholderDepth;
+            go.placeholderDepth = source.placeholderDepth - rootDepth;
             go.hideFlags = source.hideFlags;
             Transform t = go.transform;
             t.localPosition = source.transform.localPosition;
@@ -653,7 +655,7 @@ namespace UnityEngine
             {
                 if (!child.destroyed)
                 {
-                    GameObject cc = CopyTree(child.gameObject, map);
+                    GameObject cc = CopyTree(child.gameObject, map, rootDepth);
                     cc.transform.AttachQuietly(t);
                 }
             }

@@ -216,7 +216,8 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        // The built-in layers, then the project's own from 8 as its layer settings name them (8 the code sets by number).
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "Fish", "FishCollider" };
 
         public static int NameToLayer(string layerName)
         {

@@ -172,5 +172,22 @@ namespace Game.Tests
             Engine.Step(50);
             Assert.False(red);
         }
+
+        [Fact]
+        public void AnOwnBulletThatMeetsAFishSendsTheHit()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                GameManager game = Enter(0);
+                Assert.NotNull(server.WaitFor(1, 1));
+                GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
+                Fish fish = Trace(3, 40, 720, 450, 0, 720, 450, 0);
+                GameUIManager.Instance.IsCanLockFish = true;
+                Engine.Step(1);
+                fish.SendMessage("OnPress", true);
+
+                Assert.Equal("010028000000D002C201", server.WaitFor(2000180, 1004));
+            }
+        }
     }
 }
