@@ -110,19 +110,28 @@ namespace Game.Tests
             Assert.Equal("320", Seat(2).UILbl_Money.text);
         }
 
+        /// <summary>
+        /// Seat 0 with 100 to shoot, locking on, presses fish 40 (kind 3) of the trace given.
+        /// </summary>
+        static Fish Pressed(ServerLog server, params short[] trace)
+        {
+            GameManager game = Enter(0);
+            Assert.NotNull(server.WaitFor(1, 1));
+            GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
+            Fish fish = Trace(3, 40, trace);
+            GameUIManager.Instance.IsCanLockFish = true;
+            Engine.Step(1);
+            fish.SendMessage("OnPress", true);
+            return fish;
+        }
+
         [Fact]
         public void APressOnAFishLocksItAndFiresAtItUntilItSwimsOff()
         {
             using (ServerLog server = new ServerLog())
             {
-                GameManager game = Enter(0);
-                Assert.NotNull(server.WaitFor(1, 1));
-                GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
-                Fish fish = Trace(3, 40, 720, 700, 80, 1440, 700, 80);
+                Fish fish = Pressed(server, 720, 700, 80, 1440, 700, 80);
                 GameUIManager ui = GameUIManager.Instance;
-                ui.IsCanLockFish = true;
-                Engine.Step(1);
-                fish.SendMessage("OnPress", true);
 
                 Assert.Same(fish, ui.MyPlayerGroup.FollowTargetFish);
                 Assert.Equal("2800000001", server.WaitFor(2000180, 1013));
@@ -137,6 +146,16 @@ namespace Game.Tests
                 Engine.Step(300);
                 Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
                 Assert.False(fish);
+            }
+        }
+
+        [Fact]
+        public void AnOwnBulletThatMeetsAFishSendsTheHit()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                Pressed(server, 720, 450, 0, 720, 450, 0);
+                Assert.Equal("010028000000D002C201", server.WaitFor(2000180, 1004));
             }
         }
 
@@ -171,23 +190,6 @@ namespace Game.Tests
             Assert.True(red.transform.localPosition.magnitude > off);
             Engine.Step(50);
             Assert.False(red);
-        }
-
-        [Fact]
-        public void AnOwnBulletThatMeetsAFishSendsTheHit()
-        {
-            using (ServerLog server = new ServerLog())
-            {
-                GameManager game = Enter(0);
-                Assert.NotNull(server.WaitFor(1, 1));
-                GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
-                Fish fish = Trace(3, 40, 720, 450, 0, 720, 450, 0);
-                GameUIManager.Instance.IsCanLockFish = true;
-                Engine.Step(1);
-                fish.SendMessage("OnPress", true);
-
-                Assert.Equal("010028000000D002C201", server.WaitFor(2000180, 1004));
-            }
         }
     }
 }
