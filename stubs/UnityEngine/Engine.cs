@@ -297,9 +297,10 @@ namespace UnityEngine
             }
         }
 
-        // Trigger contacts: two enabled box colliders of active objects, one of them a trigger, whose boxes
-        // (in world space) begin to overlap send OnTriggerEnter to both objects.
-        static HashSet<long> touching = new HashSet<long>();
+        // Contacts: two enabled box colliders of active objects whose boxes (in world space) overlap send both
+        // objects OnTriggerEnter, then OnTriggerStay each frame, and OnTriggerExit when they part, when one of
+        // them is a trigger (no Exit for a box that is gone or off); OnCollisionEnter/Stay/Exit when neither is.
+        static Dictionary<long, BoxCollider[]> touching = new Dictionary<long, BoxCollider[]>();
 
         static void RunTriggers()
         {
@@ -328,28 +329,45 @@ namespace UnityEngine
                     max[i] = new Vector3(Mathf.Max(max[i].x, p.x), Mathf.Max(max[i].y, p.y), Mathf.Max(max[i].z, p.z));
                 }
             }
-            HashSet<long> now = new HashSet<long>();
+            Dictionary<long, BoxCollider[]> now = new Dictionary<long, BoxCollider[]>();
             for (int i = 0; i < boxes.Count; i++)
             {
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
                     BoxCollider a = boxes[i];
                     BoxCollider b = boxes[j];
-                    if ((!a.isTrigger && !b.isTrigger) || a.gameObject == b.gameObject
+                    if (a.gameObject == b.gameObject
                         || min[i].x > max[j].x || min[j].x > max[i].x || min[i].y > max[j].y || min[j].y > max[i].y || min[i].z > max[j].z || min[j].z > max[i].z)
                     {
                         continue;
                     }
                     long key = ((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID();
-                    now.Add(key);
-                    if (!touching.Contains(key))
-                    {
-                        a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
-                        b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
-                    }
+                    now[key] = new BoxCollider[] { a, b };
+                    Contact(a, b, touching.Remove(key) ? "Stay" : "Enter");
+                }
+            }
+            foreach (BoxCollider[] pair in touching.Values)
+            {
+                if (boxes.Contains(pair[0]) && boxes.Contains(pair[1]))
+                {
+                    Contact(pair[0], pair[1], "Exit");
                 }
             }
             touching = now;
+        }
+
+        static void Contact(BoxCollider a, BoxCollider b, string phase)
+        {
+            if (a.isTrigger || b.isTrigger)
+            {
+                a.gameObject.SendMessage("OnTrigger" + phase, b, SendMessageOptions.DontRequireReceiver);
+                b.gameObject.SendMessage("OnTrigger" + phase, a, SendMessageOptions.DontRequireReceiver);
+            }
+            else
+            {
+                a.gameObject.SendMessage("OnCollision" + phase, new Collision { collider = b }, SendMessageOptions.DontRequireReceiver);
+                b.gameObject.SendMessage("OnCollision" + phase, new Collision { collider = a }, SendMessageOptions.DontRequireReceiver);
+            }
         }
 
         static void RunCoroutines(bool endOfFrame)

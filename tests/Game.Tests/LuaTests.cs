@@ -101,5 +101,31 @@ namespace Game.Tests
             Assert.Equal("Awake:panel OnEnable:panel Start:panel OnDisable:panel OnDestroy:panel ", lua["Panel.calls"]);
             Assert.Null(lua["Panel.transform"]);
         }
+
+        [Fact]
+        public void TemLuaClollisionHandsLuaTheContactsOfTwoBoxesThatMeetAndPart()
+        {
+            string[] phases = { "TriggerEnter", "TriggerStay", "TriggerExit", "CollisionEnter", "CollisionStay", "CollisionExit" };
+            LuaState lua = Boot("Main.lua", "seen = ''\nfunction Main() end\n" +
+                "for _, phase in ipairs({ '" + string.Join("', '", phases) + "' }) do\n" +
+                "  _G[phase] = function(other) seen = seen .. phase .. ':' .. other.gameObject.name .. ' ' end\n" +
+                "end\n");
+            TemLuaClollision forward = new GameObject("box").AddComponent<TemLuaClollision>();
+            forward.gameObject.AddComponent<BoxCollider>();
+            foreach (string phase in phases)
+            {
+                typeof(TemLuaClollision).GetField(phase + "Fun").SetValue(forward, lua.GetFunction(phase));
+            }
+            foreach (bool trigger in new[] { true, false })
+            {
+                BoxCollider other = new GameObject(trigger ? "trigger" : "wall").AddComponent<BoxCollider>();
+                other.isTrigger = trigger;
+                Engine.Step(2);
+                other.transform.position = new Vector3(5, 0, 0);
+                Engine.Step(2);
+            }
+
+            Assert.Equal("TriggerEnter:trigger TriggerStay:trigger TriggerExit:trigger CollisionEnter:wall CollisionStay:wall CollisionExit:wall ", lua["seen"]);
+        }
     }
 }
