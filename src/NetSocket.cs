@@ -179,6 +179,8 @@ public class NetSocket
                 if (dwEncryptMsgLen < EncryptHeadLength + 28 || dwEncryptMsgLen > DataBuff.Length)
                 {
                     LogUtility.LogError(false, "数据异常!!!");
+                    LuaFramework.NetworkManager.DissConnect();
+                    CloseSocket();
                     return;
                 }
                 //加密头会包含后面数据总大小，接收数据长度不够数据总大小等待下一次接收完整的数据
@@ -202,6 +204,8 @@ public class NetSocket
                 if (myHead.dwMessageSize < 28 || (long)EncryptHeadLength + myHead.dwMessageSize > dwEncryptMsgLen)
                 {
                     LogUtility.LogError(false, "数据异常!!!");
+                    LuaFramework.NetworkManager.DissConnect();
+                    CloseSocket();
                     return;
                 }
                 //剩余数据大小
@@ -237,6 +241,8 @@ public class NetSocket
                 if (dwHead < 28 || dwHead > DataBuff.Length)
                 {
                     LogUtility.LogError(false, "数据异常!!!");
+                    LuaFramework.NetworkManager.DissConnect();
+                    CloseSocket();
                     return;
                 }
                 byte[] ReceiveData = new byte[dwHead];

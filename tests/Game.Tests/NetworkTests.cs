@@ -43,7 +43,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FrameWithABadLengthIsRefused()
+        public void AFrameWithABadLengthIsRefusedAndEndsTheConnection()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -63,6 +63,11 @@ namespace Game.Tests
                         BitConverter.GetBytes(10u).CopyTo(frame, 0);
                         client.GetStream().Write(frame, 0, frame.Length);
                         Assert.True(log.WaitFor("数据异常!!!"));
+                        Assert.True(log.WaitFor("NetworkManager: disconnected"));
+                        client.ReceiveTimeout = 2000;
+                        while (client.GetStream().Read(frame, 0, frame.Length) > 0)
+                        {
+                        }
                         log.Until(() => false, 5);
                     }
                     Assert.Empty(table.got);
