@@ -297,9 +297,10 @@ namespace UnityEngine
             }
         }
 
-        // Trigger contacts: two enabled box colliders of active objects, one of them a trigger, whose boxes
-        // (in world space) begin to overlap send OnTriggerEnter to both objects.
-        static HashSet<long> touching = new HashSet<long>();
+        // Contacts: two enabled box colliders of active objects whose boxes (in world space) overlap send both
+        // objects OnTriggerEnter, then OnTriggerStay each frame, and OnTriggerExit when they part, when one of
+        // them is a trigger (no Exit for a box that is gone or off); OnCollisionEnter/Stay/Exit when neither is.
+        static Dictionary<long, BoxCollider[]> touching = new Dictionary<long, BoxCollider[]>();
 
         static void RunTriggers()
         {
@@ -328,28 +329,45 @@ namespace UnityEngine
                     max[i] = new Vector3(Mathf.Max(max[i].x, p.x), Mathf.Max(max[i].y, p.y), Mathf.Max(max[i].z, p.z));
                 }
             }
-            HashSet<long> now = new HashSet<long>();
+            Dictionary<long, BoxCollider[]> now = new Dictionary<long, BoxCollider[]>();
             for (int i = 0; i < boxes.Count; i++)
             {
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
                     BoxCollider a = boxes[i];
                     BoxCollider b = boxes[j];
-                    if ((!a.isTrigger && !b.isTrigger) || a.gameObject == b.gameObject
+                    if (a.gameObject == b.gameObject
                         || min[i].x > max[j].x || min[j].x > max[i].x || min[i].y > max[j].y || min[j].y > max[i].y || min[i].z > max[j].z || min[j].z > max[i].z)
                     {
                         continue;
                     }
                     long key = ((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID();
-                    now.Add(key);
-                    if (!touching.Contains(key))
-                    {
-                        a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
-                        b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
-                    }
+                    now[key] = new BoxCollider[] { a, b };
+                    Contact(a, b, touching.Remove(key) ? "Stay" : "Enter");
+                }
+            }
+            foreach (BoxCollider[] pair in touching.Values)
+            {
+                if (boxes.Contains(pair[0]) && boxes.Contains(pair[1]))
+                {
+                    Contact(pair[0], pair[1], "Exit");
                 }
             }
             touching = now;
+        }
+
+        static void Contact(BoxCollider a, BoxCollider b, string phase)
+        {
+            if (a.isTrigger || b.isTrigger)
+            {
+                a.gameObject.SendMessage("OnTrigger" + phase, b, SendMessageOptions.DontRequireReceiver);
+                b.gameObject.SendMessage("OnTrigger" + phase, a, SendMessageOptions.DontRequireReceiver);
+            }
+            else
+            {
+                a.gameObject.SendMessage("OnCollision" + phase, new Collision { collider = b }, SendMessageOptions.DontRequireReceiver);
+                b.gameObject.SendMessage("OnCollision" + phase, new Collision { collider = a }, SendMessageOptions.DontRequireReceiver);
+            }
         }
 
         static void RunCoroutines(bool endOfFrame)
@@ -545,18 +563,37 @@ namespace UnityEngine
                 }
                 if (t.IsArray && value == null && IsObjectType(t.GetElementType()))
                 {
-                    f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                    // An array of parts gets one blank part, as a prefab's array holds at least the one the code reads.
+                    bool part = depth < MaxPlaceholderDepth && IsPartType(t.GetElementType());
+                    Array array = Array.CreateInstance(t.GetElementType(), part ? 1 : 0);
+                    if (part)
+                    {
+                        array.SetValue(BlankPart(c, t.GetElementType(), f.Name + "0"), 0);
+                    }
+                    f.SetValue(c, array);
                 }
                 else if (value == null && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && IsObjectType(t.GetGenericArguments()[0]))
                 {
                     f.SetValue(c, Activator.CreateInstance(t));
                 }
-                else if (value == null && depth < MaxPlaceholderDepth && (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)))
+                else if (value == null && depth < MaxPlaceholderDepth && IsPartType(t))
                 {
-                    Transform child = MakePlaceholderChild(c.transform, f.Name, depth + 1);
-                    f.SetValue(c, t == typeof(GameObject) ? (object)child.gameObject : child.gameObject.GetComponent(t));
+                    f.SetValue(c, BlankPart(c, t, f.Name));
                 }
             }
+        }
+
+        static bool IsPartType(Type t)
+        {
+            return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+        }
+
+        // The placeholder child of that name of the component's object (made blank when missing), or the
+        // component of type t on it.
+        static object BlankPart(Component c, Type t, string name)
+        {
+            Transform child = c.transform.Find(name);
+            return t == typeof(GameObject) ? (object)child.gameObject : child.gameObject.GetComponent(t);
         }
 
         static bool IsObjectType(Type t)
@@ -577,7 +614,7 @@ namespace UnityEngine
             }
             GameObject source = go ?? comp.gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            GameObject clone = CopyTree(source, map);
+            GameObject clone = CopyTree(source, map, source.placeholderDepth);
             clone.name = source.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
             {
@@ -597,14 +634,15 @@ namespace UnityEngine
             return go != null ? clone : map[comp];
         }
 
-        static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
+        // A copy is a prefab instance of its own: its placeholder depth counts from its root.
+        static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, int rootDepth)
         {
             GameObject go = new GameObject(source.name);
             go.tag = source.tag;
             go.layer = source.layer;
             go.m_activeSelf = source.m_activeSelf;
             go.placeholder = source.placeholder;
-            go.placeholderDepth = source.placeholderDepth;
+            go.placeholderDepth = source.placeholderDepth - rootDepth;
             go.hideFlags = source.hideFlags;
             Transform t = go.transform;
             t.localPosition = source.transform.localPosition;
@@ -635,7 +673,7 @@ namespace UnityEngine
             {
                 if (!child.destroyed)
                 {
-                    GameObject cc = CopyTree(child.gameObject, map);
+                    GameObject cc = CopyTree(child.gameObject, map, rootDepth);
                     cc.transform.AttachQuietly(t);
                 }
             }

@@ -110,19 +110,28 @@ namespace Game.Tests
             Assert.Equal("320", Seat(2).UILbl_Money.text);
         }
 
+        /// <summary>
+        /// Seat 0 with 100 to shoot, locking on, presses fish 40 (kind 3) of the trace given.
+        /// </summary>
+        static Fish Pressed(ServerLog server, params short[] trace)
+        {
+            GameManager game = Enter(0);
+            Assert.NotNull(server.WaitFor(1, 1));
+            GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
+            Fish fish = Trace(3, 40, trace);
+            GameUIManager.Instance.IsCanLockFish = true;
+            Engine.Step(1);
+            fish.SendMessage("OnPress", true);
+            return fish;
+        }
+
         [Fact]
         public void APressOnAFishLocksItAndFiresAtItUntilItSwimsOff()
         {
             using (ServerLog server = new ServerLog())
             {
-                GameManager game = Enter(0);
-                Assert.NotNull(server.WaitFor(1, 1));
-                GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
-                Fish fish = Trace(3, 40, 720, 700, 80, 1440, 700, 80);
+                Fish fish = Pressed(server, 720, 700, 80, 1440, 700, 80);
                 GameUIManager ui = GameUIManager.Instance;
-                ui.IsCanLockFish = true;
-                Engine.Step(1);
-                fish.SendMessage("OnPress", true);
 
                 Assert.Same(fish, ui.MyPlayerGroup.FollowTargetFish);
                 Assert.Equal("2800000001", server.WaitFor(2000180, 1013));
@@ -141,6 +150,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnOwnBulletThatMeetsAFishSendsTheHit()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                Pressed(server, 720, 450, 0, 720, 450, 0);
+                Assert.Equal("010028000000D002C201", server.WaitFor(2000180, 1004));
+            }
+        }
+
+        [Fact]
         public void FrozenFishStayWhileTheStopTimeRunsAndSwimOnAfter()
         {
             Enter(0);
@@ -150,6 +169,27 @@ namespace Game.Tests
             Assert.Equal(0f, fish.transform.localPosition.x);
             Engine.Step(50);
             Assert.True(fish.transform.localPosition.x < -100);
+        }
+
+        [Fact]
+        public void ACircleWithARedFishTurnsRoundItsCentreAndThenItsFishSwimOff()
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 1016, new CMD_GM_S_SpecialFishTrajectory2 { dwFishID = 200, btFishKind = 2, dwStartFishID = 200, nFishCountEveryCircle = 6, btTotalCircleCount = 1, dwRedFishID = 202, nCenterPX = 720, nCenterPY = 450, nSpead = 180 });
+            Transform round = GameUIManager.Instance.Parent_Fish.Find("RoundFish");
+            Fish red = round.GetChild(2).GetComponent<Fish>();
+            Assert.Equal(new Color(255, 0, 0), red.UISprite_Fishs[0].color);
+            Engine.Step(50);
+            Assert.Equal(180f, round.localEulerAngles.z, 0);
+
+            Engine.Step(80);
+            Assert.False(round);
+            Assert.Same(GameUIManager.Instance.Parent_Fish, red.transform.parent);
+            float off = red.transform.localPosition.magnitude;
+            Engine.Step(1);
+            Assert.True(red.transform.localPosition.magnitude > off);
+            Engine.Step(50);
+            Assert.False(red);
         }
     }
 }
