@@ -98,6 +98,26 @@ namespace Game_208
             }
             MyPlayerGroup = PlayerGroups[GameManager.Instance.GetFishPlayerDirection(CommonBase.MyUserInfo.iDeskStation)];
             Parent_GameUI.GetComponent<UIPressMouse>();
+            // 锁定、自动发炮的开关
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "UIBtn_LockFish").onClick, OnBtnLockFish);
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "UIBtn_AutoShot").onClick, OnBtnAutoShot);
+        }
+
+        /// <summary>
+        /// 关掉锁定时放开锁定的鱼（同鱼游出屏幕时的解锁）
+        /// </summary>
+        void OnBtnLockFish()
+        {
+            IsCanLockFish = !IsCanLockFish;
+            if (!IsCanLockFish && MyPlayerGroup.FollowTargetFish != null)
+            {
+                Send_LockFish(false, MyPlayerGroup.FollowTargetFish.FishData.dwFishID);
+            }
+        }
+
+        void OnBtnAutoShot()
+        {
+            IsAutoShot = !IsAutoShot;
         }
 
         void Update()

@@ -64,6 +64,9 @@ namespace _202
                 PlayerGroups[i].Direction = i;
                 PlayerGroups[i].transform.localPosition = new Vector3(i == 0 || i == 3 ? -284 : 284, i < 2 ? -320 : 320, 0);
             }
+            // 锁定、自动发炮的开关
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "UIBtn_LockFish").onClick, OnBtnLockFish);
+            EventDelegate.Set(UICommonHelp.FindChildByName<UIButton>(gameObject, "UIBtn_AutoShot").onClick, OnBtnAutoShot);
         }
 
         void Start()
@@ -81,6 +84,23 @@ namespace _202
             {
                 Shoot();
             }
+        }
+
+        /// <summary>
+        /// 关掉锁定时放开锁定的鱼（同鱼游出屏幕时的解锁）
+        /// </summary>
+        void OnBtnLockFish()
+        {
+            IsCanLockFish = !IsCanLockFish;
+            if (!IsCanLockFish && MyPlayerGroup.FollowTargetFish != null)
+            {
+                Send_LockFish(false, MyPlayerGroup.FollowTargetFish.FishData.dwFishID, null);
+            }
+        }
+
+        void OnBtnAutoShot()
+        {
+            IsAutoShot = !IsAutoShot;
         }
 
         public UIPlayerGroup GetPlayerGroup(int chairID)

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
+using Xunit;
 
 namespace Game.Tests
 {
@@ -35,6 +37,21 @@ namespace Game.Tests
                 body.AddRange(part is uint id ? BitConverter.GetBytes(id) : DataParse.StructToBytes(part));
             }
             return body.ToArray();
+        }
+
+        /// <summary>
+        /// Clicks the game's lock and auto-fire switches, then the fish; the own shots (sub) go out
+        /// without a press. Gives the lock switch.
+        /// </summary>
+        public static GameObject LockAndAutoFire(ServerLog server, Component ui, Component fish, int shotSub)
+        {
+            GameObject lockSwitch = ui.transform.Find("UIBtn_LockFish").gameObject;
+            UICamera.Click(lockSwitch);
+            UICamera.Click(ui.transform.Find("UIBtn_AutoShot").gameObject);
+            Engine.Step(2);
+            UICamera.Click(fish.gameObject);
+            Assert.True(server.Until(() => server.Count(" sub " + shotSub + " ") >= 3));
+            return lockSwitch;
         }
     }
 }

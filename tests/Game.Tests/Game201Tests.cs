@@ -120,7 +120,7 @@ namespace Game.Tests
                 GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
                 Fish fish = Trace(3, 40, 720, 700, 80, 1440, 700, 80);
                 GameUIManager ui = GameUIManager.Instance;
-                ui.IsCanLockFish = true;
+                UICamera.Click(ui.transform.Find("UIBtn_LockFish").gameObject);
                 Engine.Step(1);
                 fish.SendMessage("OnPress", true);
 
@@ -137,6 +137,25 @@ namespace Game.Tests
                 Engine.Step(300);
                 Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
                 Assert.False(fish);
+            }
+        }
+
+        [Fact]
+        public void AutoFireShootsWithoutAPressAndSwitchingTheLockOffUnlocksTheFish()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                GameManager game = Enter(0);
+                Assert.NotNull(server.WaitFor(1, 1));
+                GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 1000 });
+                Fish fish = Trace(3, 40, 720, 600, 0, 1440, 600, 0);
+                GameUIManager ui = GameUIManager.Instance;
+                GameObject lockSwitch = FishTable.LockAndAutoFire(server, ui, fish, 1002);
+
+                Assert.Same(fish, ui.MyPlayerGroup.FollowTargetFish);
+                UICamera.Click(lockSwitch);
+                Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
+                Assert.True(server.WaitFor("sub 1013 body 2800000000"));
             }
         }
 

@@ -221,7 +221,7 @@ namespace Game.Tests
                 server.Until(() => FishManager.Instance.FishList.ContainsKey(103), 300);
                 Fish fish = FishManager.Instance.FishList[103];
                 Engine.Step(5);
-                GameUIManager.Instance.IsCanLockFish = true;
+                UICamera.Click(GameUIManager.Instance.transform.Find("UIBtn_LockFish").gameObject);
                 fish.SendMessage("OnPress", true);
                 server.Until(() => Regex.IsMatch(server.Text, "sub 1002 body [0-9A-F]{20}"), 100);
                 text = server.Text;
@@ -233,6 +233,27 @@ namespace Game.Tests
             // where the fish was hit, on the server's 1440x900 screen: it swam right from (500, 400)
             Assert.InRange(hit.nCaptureNetX, 500, 600);
             Assert.Equal(400, hit.nCaptureNetY);
+        }
+
+        [Fact]
+        public void AutoFireShootsWithoutAPressAndSwitchingTheLockOffUnlocksTheFish()
+        {
+            using (ServerLog server = new ServerLog(null, "2000180 2006 " + Convert.ToHexString(Config()),
+                "2000180 2005 " + Convert.ToHexString(DataParse.StructToBytes(new CMD_S_MONEY_NOTIFY { wChairID = 0, iMoney = 1000 })),
+                "2000180 2008 " + Convert.ToHexString(Trace(103, 720, 600, 1600, 600, 0))))
+            {
+                Engine.Reset();
+                CommonBase.MyUserInfo.iDeskStation = 0;
+                GameTable.Enter("208");
+                server.Until(() => FishManager.Instance.FishList.ContainsKey(103), 300);
+                GameUIManager ui = GameUIManager.Instance;
+                GameObject lockSwitch = FishTable.LockAndAutoFire(server, ui, FishManager.Instance.FishList[103], 1001);
+
+                Assert.NotNull(ui.MyPlayerGroup.FollowTargetFish);
+                UICamera.Click(lockSwitch);
+                Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
+                Assert.True(server.WaitFor("sub 1009 body 6700000001"));
+            }
         }
     }
 }
