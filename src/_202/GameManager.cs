@@ -67,6 +67,29 @@ namespace _202
             yPoint *= 900 / ResolutionHeigth;
         }
 
+        /// <summary>
+        /// 房间里的玩家：坐下的进列表并显示在座位上，离开的从列表和座位上去掉
+        /// </summary>
+        public override void Action_UserSit(SUserBaseInfo userInfo)
+        {
+            if (userInfo.iDeskStation >= 4)
+            {
+                return;
+            }
+            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            UserBaseInfo.Add(userInfo);
+            GameUIManager.Instance.ShowUser(userInfo);
+        }
+
+        public override void Action_UserLeft(SUserBaseInfo userInfo)
+        {
+            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            if (userInfo.iDeskStation < 4)
+            {
+                GameUIManager.Instance.HideUser(userInfo.iDeskStation);
+            }
+        }
+
         public override void HandleData(_Define.NetMessageHead headStruct, byte[] dataMsg)
         {
             if (headStruct.dwMainID != (uint)SOCKETCMD.WSocketMain)

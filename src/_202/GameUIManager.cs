@@ -125,11 +125,23 @@ namespace _202
             }
             foreach (SUserBaseInfo user in GameManager.Instance.UserBaseInfo)
             {
-                UIPlayerGroup group = GetPlayerGroup(user.iDeskStation);
-                group.UILbl_Name.text = user.szNickName;
-                group.Money = user.iMoney;
-                group.ShowMoney();
+                ShowUser(user);
             }
+        }
+
+        public void ShowUser(SUserBaseInfo user)
+        {
+            UIPlayerGroup group = GetPlayerGroup(user.iDeskStation);
+            group.UILbl_Name.text = user.szNickName;
+            group.Money = user.iMoney;
+            group.ShowMoney();
+        }
+
+        public void HideUser(int chairID)
+        {
+            UIPlayerGroup group = GetPlayerGroup(chairID);
+            group.UILbl_Name.text = "";
+            group.UILbl_Money.text = "";
         }
 
         public void ShowGuns()

@@ -167,6 +167,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PlayersWhoSitShowOnTheirSeatsAndLeaveThem()
+        {
+            GameManager game = Enter(0);
+            game.Action_UserSit(GameTable.User(7, 1, "Ann", 300));
+            game.Action_UserSit(GameTable.User(8, 3, "Bo", 500));
+            game.Action_UserLeft(GameTable.User(8, 3, "Bo", 500));
+
+            Assert.Equal(new[] { 7 }, game.UserBaseInfo.Select(u => u.uiUserID));
+            Assert.Equal("Ann 300", Seat(1).UILbl_Name.text + " " + Seat(1).UILbl_Money.text);
+            Assert.Equal("", Seat(3).UILbl_Name.text + Seat(3).UILbl_Money.text);
+        }
+
+        [Fact]
         public void FrozenFishStayWhileTheStopTimeRunsAndSwimOnAfter()
         {
             Enter(0);
