@@ -43,7 +43,12 @@ namespace Game_208
                     break;
                 case ASS_GAME_TYPE.SUB_S_MONEY_NOTIFY:
                     CMD_S_MONEY_NOTIFY money = DataParse.BytesToStruct<CMD_S_MONEY_NOTIFY>(dataMsg);
-                    ui.GetPlayerGroup(money.wChairID).SetMoney(money.iMoney);
+                    UIPlayerGroup moneyGroup = ui.GetPlayerGroup(money.wChairID);
+                    moneyGroup.SetMoney(money.iMoney);
+                    if (moneyGroup.IsMyGroup && UISettlement.ReSetMyMoney != null)
+                    {
+                        UISettlement.ReSetMyMoney(money.iMoney);
+                    }
                     break;
                 case ASS_GAME_TYPE.SUB_S_TRACE_POINT:
                     CMD_S_FishTrace trace = DataParse.BytesToStruct<CMD_S_FishTrace>(dataMsg);

@@ -61,6 +61,14 @@ namespace Game_208
             TipEffect.PlayerGroupGun = this;
             // 增倍鱼的提示等炸弹炸完才淡出
             TipEffect.ZDXDeadEffectTipPrefab.GetComponent<ZDXDeadEffectTip>().thisTA.enabled = false;
+            // 钻头炮、海妖炮的提示出现时倒计时是隐藏的，过 tipShowTime 秒才开始；预制体不在场景里走（放在隐藏的父物体下）
+            Transform prefabs = new GameObject("TipPrefabs").transform;
+            prefabs.gameObject.SetActive(false);
+            prefabs.parent = transform;
+            TipEffect.ZTPDeadEffectTipPrefab.parent = prefabs;
+            TipEffect.RailgunDeadEffectTipPrefab.parent = prefabs;
+            TipEffect.ZTPDeadEffectTipPrefab.GetComponent<ZTPEffectTip>().countDownTS.gameObject.SetActive(false);
+            TipEffect.RailgunDeadEffectTipPrefab.GetComponent<RailgunEffectTip>().countDownTS.gameObject.SetActive(false);
             StatsScore.SetActive(false);
             ztpStatsIcon.SetActive(false);
             BossAttackEffect.SetActive(false);

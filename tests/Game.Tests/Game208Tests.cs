@@ -255,5 +255,37 @@ namespace Game.Tests
                 Assert.True(server.WaitFor("sub 1009 body 6700000001"));
             }
         }
+
+        [Fact]
+        public void TheServersMoneyOfTheOwnSeatShowsOnTheOpenSettlement()
+        {
+            GameManager game = Enter(0);
+            string file = LuaFramework.Util.DataPath + "208/Phone/Prefab/Game/UISettlement.u3d";
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllBytes(file, new byte[0]);
+            GameTable.Receive(game, 2003, new CMD_S_CptrFishInfo { iWinMoney = 500 });
+            Engine.Step(2);
+            UISettlement panel = GameUIManager.Instance.Parent_GameUI.GetComponentInChildren<UISettlement>();
+            Assert.Equal("1000", panel.UILbl_MyMoney.text);
+
+            GameTable.Receive(game, 2005, new CMD_S_MONEY_NOTIFY { wChairID = 0, iMoney = 4200 });
+            GameTable.Receive(game, 2005, new CMD_S_MONEY_NOTIFY { wChairID = 1, iMoney = 99 });
+            Assert.Equal("4200", panel.UILbl_MyMoney.text);
+        }
+
+        [Fact]
+        public void AnUnfiredDrillCountsDownAndThenFiresByItself()
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 2002, new CMD_S_HitFish { wChairID = 0, dwFishID = 9, btFishKind = 29, byCannonLevelIndex = 1, btCurCannonType = 3 });
+            Engine.Step(50 + 260);
+            ZTPEffectTip tip = GameUIManager.Instance.MyPlayerGroup.GetComponentInChildren<ZTPEffectTip>();
+            Assert.True(tip.countDownTS.gameObject.activeSelf);
+            Assert.Equal("9", tip.countDownTxt.text);
+            Assert.Null(GameUIManager.Instance.MyPlayerGroup.ZTPBullet);
+            Engine.Step(520);
+            Assert.True(tip.isShot);
+            Assert.NotNull(GameUIManager.Instance.MyPlayerGroup.ZTPBullet);
+        }
     }
 }
