@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Security;
+using System.Text;
+using System.Xml;
 using UnityEngine;
 
 namespace Game_208
@@ -135,7 +139,9 @@ namespace Game_208
                     ui.GetPlayerGroup(cannon.btChairID).GunStatus = cannon.btCurCannonType;
                     break;
                 case ASS_GAME_TYPE.SUB_S_CHANGE_SCENE:
-                    ui.StartCoroutine(ui.ChangeSceneRun(DataParse.BytesToStruct<CMD_S_ChangeScene>(dataMsg).CureSeaSceneKind, GameState.GameState_FishZhen));
+                    CMD_S_ChangeScene changeScene = DataParse.BytesToStruct<CMD_S_ChangeScene>(dataMsg);
+                    ui.StartCoroutine(ui.ChangeSceneRun(changeScene.CureSeaSceneKind, GameState.GameState_FishZhen));
+                    CreateTraceFish(changeScene);
                     break;
                 case ASS_GAME_TYPE.SUB_S_CHANGE_BOSS:
                     ui.ChangeScene.ChangeSceneBoss(DataParse.BytesToStruct<CMD_S_ChangeBoss>(dataMsg).btCureSeaSceneKind);
@@ -150,6 +156,74 @@ namespace Game_208
                     CurrentGameState = (GameState)DataParse.BytesToStruct<CMD_S_GameState>(dataMsg).CurGameState;
                     break;
             }
+        }
+
+        /// <summary>
+        /// 换场景后的鱼阵：游戏目录下的轨迹文件里的鱼，换场结束后沿各自的点游；bLToR 为 0 时从右往左（左右翻过来）
+        /// </summary>
+        void CreateTraceFish(CMD_S_ChangeScene changeScene)
+        {
+            string file = LuaFramework.Util.DataPath + "208/" + Encoding.ASCII.GetString(changeScene.szTraceFile).Split('\0')[0];
+            if (!File.Exists(file))
+            {
+                Debug.LogError("no trace file " + file);
+                return;
+            }
+            XmlDocument xml = new XmlDocument();
+            xml.Load(file);
+            _BuYu.FishXmlParse parse = new _BuYu.FishXmlParse(changeScene.szFileVersion, ToSecurityElement(xml.DocumentElement));
+            float mirrorY = IsUpSide ? -1 : 1;
+            float mirrorX = changeScene.bLToR == 0 ? -mirrorY : mirrorY;
+            foreach (_BuYu.TraceBase trace in parse.TraceList)
+            {
+                Dictionary<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> fishes = trace is _BuYu.TracePoint ? ((_BuYu.TracePoint)trace).FishDic
+                    : trace is _BuYu.TraceLine ? ((_BuYu.TraceLine)trace).FishDic
+                    : trace is _BuYu.TracePointPath ? ((_BuYu.TracePointPath)trace).FishDic : null;
+                if (fishes == null)
+                {
+                    continue;
+                }
+                foreach (KeyValuePair<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> pair in fishes)
+                {
+                    CMD_S_FishTrace fishData = new CMD_S_FishTrace();
+                    fishData.btFishKind = pair.Key.btFishKind;
+                    fishData.FishKindGroup1 = pair.Key.FishKindGroup1;
+                    fishData.FishKindGroup2 = pair.Key.FishKindGroup2;
+                    fishData.dwFishID = pair.Key.dwFishID;
+                    fishData.nInitCount = (short)pair.Value.Count;
+                    List<FishPoint> points = new List<FishPoint>();
+                    foreach (_BuYu.FishPoint tracePoint in pair.Value)
+                    {
+                        FishPoint point = new FishPoint();
+                        point.MovePoint = new Vector3(tracePoint.MovePoint.x * mirrorX, tracePoint.MovePoint.y * mirrorY, tracePoint.MovePoint.z);
+                        point.MoveSpeed = tracePoint.MoveSpeed;
+                        point.StopTime = tracePoint.StopTime;
+                        points.Add(point);
+                    }
+                    Fish fish = FishManager.Instance.CreateFish(fishData, points, 0, true, true, false, true);
+                    fish.StartCoroutine(fish.YuZhenStartWait(3f));
+                }
+            }
+        }
+
+        /// <summary>
+        /// 轨迹文件的 XML 元素（.NET 的 SecurityElement.FromString 解不出来）
+        /// </summary>
+        static SecurityElement ToSecurityElement(XmlElement xml)
+        {
+            SecurityElement element = new SecurityElement(xml.Name);
+            foreach (XmlAttribute attribute in xml.Attributes)
+            {
+                element.AddAttribute(attribute.Name, SecurityElement.Escape(attribute.Value));
+            }
+            foreach (XmlNode child in xml.ChildNodes)
+            {
+                if (child is XmlElement)
+                {
+                    element.AddChild(ToSecurityElement((XmlElement)child));
+                }
+            }
+            return element;
         }
 
         /// <summary>

@@ -287,5 +287,34 @@ namespace Game.Tests
             Assert.True(tip.isShot);
             Assert.NotNull(GameUIManager.Instance.MyPlayerGroup.ZTPBullet);
         }
+
+        [Theory]
+        [InlineData(1, -568f)]
+        [InlineData(0, 568f)]
+        public void ASceneSwitchPutsItsTraceFilesFishOnTheirPointsAfterTheWave(byte leftToRight, float startX)
+        {
+            GameManager game = Enter(0);
+            string root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Game.slnx")))
+            {
+                root = Path.GetDirectoryName(root);
+            }
+            Directory.CreateDirectory(LuaFramework.Util.DataPath + "208");
+            File.Copy(Path.Combine(root, "start/data/208/Trace1.xml"), LuaFramework.Util.DataPath + "208/Trace1.xml");
+            CMD_S_ChangeScene change = GameTable.Blank<CMD_S_ChangeScene>();
+            change.CureSeaSceneKind = 1;
+            change.bLToR = leftToRight;
+            System.Text.Encoding.ASCII.GetBytes("Trace1.xml").CopyTo(change.szTraceFile, 0);
+            change.szFileVersion = 1;
+            GameTable.Receive(game, 2007, change);
+
+            Assert.Equal(new uint[] { 601, 611, 612, 621, 622 }, FishManager.Instance.FishList.Keys);
+            Fish fish = FishManager.Instance.FishList[601];
+            Assert.Equal(startX, fish.FishPointList[0].MovePoint.x, 3);
+            Assert.False(fish.isReadyInYuZhen);
+            Engine.Step(200);
+            Assert.True(fish.isReadyInYuZhen);
+            Assert.InRange(fish.transform.localPosition.x * Mathf.Sign(startX), 0f, 500f);
+        }
     }
 }
