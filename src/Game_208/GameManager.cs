@@ -179,31 +179,59 @@ namespace Game_208
                 Dictionary<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> fishes = trace is _BuYu.TracePoint ? ((_BuYu.TracePoint)trace).FishDic
                     : trace is _BuYu.TraceLine ? ((_BuYu.TraceLine)trace).FishDic
                     : trace is _BuYu.TracePointPath ? ((_BuYu.TracePointPath)trace).FishDic : null;
-                if (fishes == null)
+                if (fishes != null)
                 {
-                    continue;
-                }
-                foreach (KeyValuePair<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> pair in fishes)
-                {
-                    CMD_S_FishTrace fishData = new CMD_S_FishTrace();
-                    fishData.btFishKind = pair.Key.btFishKind;
-                    fishData.FishKindGroup1 = pair.Key.FishKindGroup1;
-                    fishData.FishKindGroup2 = pair.Key.FishKindGroup2;
-                    fishData.dwFishID = pair.Key.dwFishID;
-                    fishData.nInitCount = (short)pair.Value.Count;
-                    List<FishPoint> points = new List<FishPoint>();
-                    foreach (_BuYu.FishPoint tracePoint in pair.Value)
+                    foreach (KeyValuePair<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> pair in fishes)
                     {
-                        FishPoint point = new FishPoint();
-                        point.MovePoint = new Vector3(tracePoint.MovePoint.x * mirrorX, tracePoint.MovePoint.y * mirrorY, tracePoint.MovePoint.z);
-                        point.MoveSpeed = tracePoint.MoveSpeed;
-                        point.StopTime = tracePoint.StopTime;
-                        points.Add(point);
+                        Fish fish = CreateTraceFish(pair.Key, pair.Value, mirrorX, mirrorY, Vector3.zero);
+                        fish.StartCoroutine(fish.YuZhenStartWait(3f));
                     }
-                    Fish fish = FishManager.Instance.CreateFish(fishData, points, 0, true, true, false, true);
-                    fish.StartCoroutine(fish.YuZhenStartWait(3f));
+                }
+                else if (trace is _BuYu.TraceCircle)
+                {
+                    // 圆：鱼在圈上随圈转 RoundTimes 圈，再朝外游走
+                    foreach (_BuYu.RoundCircle circle in ((_BuYu.TraceCircle)trace).CircleList)
+                    {
+                        Transform round = new GameObject("RoundFish").transform;
+                        round.parent = GameUIManager.Instance.Parent_Fish;
+                        round.localPosition = new Vector3(circle.centerPoint.x * mirrorX, circle.centerPoint.y * mirrorY, circle.centerPoint.z);
+                        round.localScale = Vector3.one;
+                        RoundFishControl control = round.gameObject.AddComponent<RoundFishControl>();
+                        foreach (KeyValuePair<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> pair in circle.fish_dic)
+                        {
+                            Fish fish = CreateTraceFish(pair.Key, pair.Value, mirrorX, mirrorY, round.localPosition);
+                            fish.transform.parent = round;
+                            fish.transform.localPosition = fish.FishPointList[0].MovePoint;
+                            control.MyFishList.Add(fish);
+                        }
+                        control.InitDataOnly(circle.roundTimes * 360f / circle.roundSpeed, circle.roundSpeed, circle.leaveSpeed, Vector3.forward * circle.direction * mirrorX * mirrorY, 0, 0);
+                        control.Invoke("MakeStart", 3f);
+                    }
                 }
             }
+        }
+
+        /// <summary>
+        /// 轨迹文件里的一条鱼，点翻过来后减去 origin（圆心）
+        /// </summary>
+        Fish CreateTraceFish(_BuYu.CMD_S_FishTrace trace, List<_BuYu.FishPoint> tracePoints, float mirrorX, float mirrorY, Vector3 origin)
+        {
+            CMD_S_FishTrace fishData = new CMD_S_FishTrace();
+            fishData.btFishKind = trace.btFishKind;
+            fishData.FishKindGroup1 = trace.FishKindGroup1;
+            fishData.FishKindGroup2 = trace.FishKindGroup2;
+            fishData.dwFishID = trace.dwFishID;
+            fishData.nInitCount = (short)tracePoints.Count;
+            List<FishPoint> points = new List<FishPoint>();
+            foreach (_BuYu.FishPoint tracePoint in tracePoints)
+            {
+                FishPoint point = new FishPoint();
+                point.MovePoint = new Vector3(tracePoint.MovePoint.x * mirrorX, tracePoint.MovePoint.y * mirrorY, tracePoint.MovePoint.z) - origin;
+                point.MoveSpeed = tracePoint.MoveSpeed;
+                point.StopTime = tracePoint.StopTime;
+                points.Add(point);
+            }
+            return FishManager.Instance.CreateFish(fishData, points, 0, true, true, false, true);
         }
 
         /// <summary>

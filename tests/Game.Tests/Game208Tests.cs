@@ -308,13 +308,16 @@ namespace Game.Tests
             change.szFileVersion = 1;
             GameTable.Receive(game, 2007, change);
 
-            Assert.Equal(new uint[] { 601, 611, 612, 621, 622 }, FishManager.Instance.FishList.Keys);
+            Assert.Equal(new uint[] { 601, 611, 612, 621, 622, 631, 632, 633, 634 }, FishManager.Instance.FishList.Keys);
             Fish fish = FishManager.Instance.FishList[601];
             Assert.Equal(startX, fish.FishPointList[0].MovePoint.x, 3);
             Assert.False(fish.isReadyInYuZhen);
             Engine.Step(200);
             Assert.True(fish.isReadyInYuZhen);
             Assert.InRange(fish.transform.localPosition.x * Mathf.Sign(startX), 0f, 500f);
+            Transform circle = FishManager.Instance.FishList[631].transform.parent;
+            // a second of 90 degrees a second, the other way round when mirrored
+            Assert.InRange(circle.localEulerAngles.z, startX < 0 ? 85f : 265f, startX < 0 ? 95f : 275f);
         }
     }
 }
