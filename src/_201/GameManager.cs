@@ -81,14 +81,13 @@ namespace _201
             {
                 return;
             }
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
-            UserBaseInfo.Add(userInfo);
+            KeepUserSit(userInfo);
             GameUIManager.Instance.ShowUser(userInfo);
         }
 
         public override void Action_UserLeft(SUserBaseInfo userInfo)
         {
-            UserBaseInfo.RemoveAll(u => u.uiUserID == userInfo.uiUserID);
+            KeepUserLeft(userInfo);
             if (userInfo.iDeskStation < 4)
             {
                 GameUIManager.Instance.HideUser(userInfo.iDeskStation);
