@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Security;
-using System.Text;
-using System.Xml;
 using UnityEngine;
 
 namespace Game_208
@@ -159,52 +155,41 @@ namespace Game_208
         }
 
         /// <summary>
-        /// 换场景后的鱼阵：游戏目录下的轨迹文件里的鱼，换场结束后沿各自的点游；bLToR 为 0 时从右往左（左右翻过来）
+        /// 换场景后的鱼阵：游戏目录下的轨迹文件里的鱼，换场结束后沿各自的点游，圆上的鱼由 RoundFishControl 转；
+        /// 文件从右向左时左右翻转，上方的座位看到的再转半圈
         /// </summary>
         void CreateTraceFish(CMD_S_ChangeScene changeScene)
         {
-            string file = LuaFramework.Util.DataPath + "208/" + Encoding.ASCII.GetString(changeScene.szTraceFile).Split('\0')[0];
-            if (!File.Exists(file))
+            _BuYu.FishXmlParse parse = _BuYu.FishXmlParse.Load(208, changeScene.szTraceFile, changeScene.szFileVersion);
+            if (parse == null)
             {
-                Debug.LogError("no trace file " + file);
                 return;
             }
-            XmlDocument xml = new XmlDocument();
-            xml.Load(file);
-            _BuYu.FishXmlParse parse = new _BuYu.FishXmlParse(changeScene.szFileVersion, ToSecurityElement(xml.DocumentElement));
-            float mirrorY = IsUpSide ? -1 : 1;
-            float mirrorX = changeScene.bLToR == 0 ? -mirrorY : mirrorY;
+            bool isLToR = changeScene.bLToR != 0;
             foreach (_BuYu.TraceBase trace in parse.TraceList)
             {
-                Dictionary<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> fishes = trace is _BuYu.TracePoint ? ((_BuYu.TracePoint)trace).FishDic
-                    : trace is _BuYu.TraceLine ? ((_BuYu.TraceLine)trace).FishDic
-                    : trace is _BuYu.TracePointPath ? ((_BuYu.TracePointPath)trace).FishDic : null;
-                if (fishes != null)
+                foreach (KeyValuePair<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> pair in _BuYu.FishXmlParse.GetFishDic(trace))
                 {
-                    foreach (KeyValuePair<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> pair in fishes)
-                    {
-                        Fish fish = CreateTraceFish(pair.Key, pair.Value, mirrorX, mirrorY, Vector3.zero);
-                        fish.StartCoroutine(fish.YuZhenStartWait(3f));
-                    }
+                    Fish fish = CreateTraceFish(pair.Key, pair.Value, Vector3.zero, isLToR);
+                    fish.StartCoroutine(fish.YuZhenStartWait(3f));
                 }
-                else if (trace is _BuYu.TraceCircle)
+                if (trace is _BuYu.TraceCircle)
                 {
-                    // 圆：鱼在圈上随圈转 RoundTimes 圈，再朝外游走
                     foreach (_BuYu.RoundCircle circle in ((_BuYu.TraceCircle)trace).CircleList)
                     {
                         Transform round = new GameObject("RoundFish").transform;
                         round.parent = GameUIManager.Instance.Parent_Fish;
-                        round.localPosition = new Vector3(circle.centerPoint.x * mirrorX, circle.centerPoint.y * mirrorY, circle.centerPoint.z);
+                        round.localPosition = _BuYu.FishXmlParse.GetPoint(circle.centerPoint, Vector3.zero, isLToR) * (IsUpSide ? -1 : 1);
                         round.localScale = Vector3.one;
                         RoundFishControl control = round.gameObject.AddComponent<RoundFishControl>();
                         foreach (KeyValuePair<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> pair in circle.fish_dic)
                         {
-                            Fish fish = CreateTraceFish(pair.Key, pair.Value, mirrorX, mirrorY, round.localPosition);
+                            Fish fish = CreateTraceFish(pair.Key, pair.Value, circle.centerPoint, isLToR);
                             fish.transform.parent = round;
                             fish.transform.localPosition = fish.FishPointList[0].MovePoint;
                             control.MyFishList.Add(fish);
                         }
-                        control.InitDataOnly(circle.roundTimes * 360f / circle.roundSpeed, circle.roundSpeed, circle.leaveSpeed, Vector3.forward * circle.direction * mirrorX * mirrorY, 0, 0);
+                        control.InitDataOnly(circle.roundTimes * 360f / circle.roundSpeed, circle.roundSpeed, circle.leaveSpeed, Vector3.forward * circle.direction * (isLToR ? 1 : -1), 0, 0);
                         control.Invoke("MakeStart", 3f);
                     }
                 }
@@ -212,9 +197,9 @@ namespace Game_208
         }
 
         /// <summary>
-        /// 轨迹文件里的一条鱼，点翻过来后减去 origin（圆心）
+        /// 轨迹文件里的一条鱼，点相对 origin（圆心）
         /// </summary>
-        Fish CreateTraceFish(_BuYu.CMD_S_FishTrace trace, List<_BuYu.FishPoint> tracePoints, float mirrorX, float mirrorY, Vector3 origin)
+        Fish CreateTraceFish(_BuYu.CMD_S_FishTrace trace, List<_BuYu.FishPoint> tracePoints, Vector3 origin, bool isLToR)
         {
             CMD_S_FishTrace fishData = new CMD_S_FishTrace();
             fishData.btFishKind = trace.btFishKind;
@@ -226,32 +211,12 @@ namespace Game_208
             foreach (_BuYu.FishPoint tracePoint in tracePoints)
             {
                 FishPoint point = new FishPoint();
-                point.MovePoint = new Vector3(tracePoint.MovePoint.x * mirrorX, tracePoint.MovePoint.y * mirrorY, tracePoint.MovePoint.z) - origin;
+                point.MovePoint = _BuYu.FishXmlParse.GetPoint(tracePoint.MovePoint, origin, isLToR) * (IsUpSide ? -1 : 1);
                 point.MoveSpeed = tracePoint.MoveSpeed;
                 point.StopTime = tracePoint.StopTime;
                 points.Add(point);
             }
             return FishManager.Instance.CreateFish(fishData, points, 0, true, true, false, true);
-        }
-
-        /// <summary>
-        /// 轨迹文件的 XML 元素（.NET 的 SecurityElement.FromString 解不出来）
-        /// </summary>
-        static SecurityElement ToSecurityElement(XmlElement xml)
-        {
-            SecurityElement element = new SecurityElement(xml.Name);
-            foreach (XmlAttribute attribute in xml.Attributes)
-            {
-                element.AddAttribute(attribute.Name, SecurityElement.Escape(attribute.Value));
-            }
-            foreach (XmlNode child in xml.ChildNodes)
-            {
-                if (child is XmlElement)
-                {
-                    element.AddChild(ToSecurityElement((XmlElement)child));
-                }
-            }
-            return element;
         }
 
         /// <summary>

@@ -289,34 +289,27 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(1, -568f)]
-        [InlineData(0, 568f)]
+        [InlineData(1, -284f)]
+        [InlineData(0, 284f)]
         public void ASceneSwitchPutsItsTraceFilesFishOnTheirPointsAfterTheWave(byte leftToRight, float startX)
         {
             GameManager game = Enter(0);
-            string root = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Game.slnx")))
-            {
-                root = Path.GetDirectoryName(root);
-            }
-            Directory.CreateDirectory(LuaFramework.Util.DataPath + "208");
-            File.Copy(Path.Combine(root, "start/data/208/Trace1.xml"), LuaFramework.Util.DataPath + "208/Trace1.xml");
             CMD_S_ChangeScene change = GameTable.Blank<CMD_S_ChangeScene>();
             change.CureSeaSceneKind = 1;
             change.bLToR = leftToRight;
-            System.Text.Encoding.ASCII.GetBytes("Trace1.xml").CopyTo(change.szTraceFile, 0);
-            change.szFileVersion = 1;
+            change.szTraceFile = FishTable.TraceFile("208");
+            change.szFileVersion = 2;
             GameTable.Receive(game, 2007, change);
 
-            Assert.Equal(new uint[] { 601, 611, 612, 621, 622, 631, 632, 633, 634 }, FishManager.Instance.FishList.Keys);
-            Fish fish = FishManager.Instance.FishList[601];
+            Assert.Equal(new uint[] { 41, 51, 52 }, FishManager.Instance.FishList.Keys);
+            Fish fish = FishManager.Instance.FishList[41];
             Assert.Equal(startX, fish.FishPointList[0].MovePoint.x, 3);
             Assert.False(fish.isReadyInYuZhen);
             Engine.Step(200);
             Assert.True(fish.isReadyInYuZhen);
-            Assert.InRange(fish.transform.localPosition.x * Mathf.Sign(startX), 0f, 500f);
-            Transform circle = FishManager.Instance.FishList[631].transform.parent;
-            // a second of 90 degrees a second, the other way round when mirrored
+            Assert.InRange(fish.transform.localPosition.x * Mathf.Sign(startX), -200f, 200f);
+            // the circle turns a second at 90 degrees a second, the other way round when mirrored
+            Transform circle = FishManager.Instance.FishList[51].transform.parent;
             Assert.InRange(circle.localEulerAngles.z, startX < 0 ? 85f : 265f, startX < 0 ? 95f : 275f);
         }
     }
