@@ -43,7 +43,12 @@ namespace Game_208
                     break;
                 case ASS_GAME_TYPE.SUB_S_MONEY_NOTIFY:
                     CMD_S_MONEY_NOTIFY money = DataParse.BytesToStruct<CMD_S_MONEY_NOTIFY>(dataMsg);
-                    ui.GetPlayerGroup(money.wChairID).SetMoney(money.iMoney);
+                    UIPlayerGroup moneyGroup = ui.GetPlayerGroup(money.wChairID);
+                    moneyGroup.SetMoney(money.iMoney);
+                    if (moneyGroup.IsMyGroup && UISettlement.ReSetMyMoney != null)
+                    {
+                        UISettlement.ReSetMyMoney(money.iMoney);
+                    }
                     break;
                 case ASS_GAME_TYPE.SUB_S_TRACE_POINT:
                     CMD_S_FishTrace trace = DataParse.BytesToStruct<CMD_S_FishTrace>(dataMsg);
@@ -130,7 +135,9 @@ namespace Game_208
                     ui.GetPlayerGroup(cannon.btChairID).GunStatus = cannon.btCurCannonType;
                     break;
                 case ASS_GAME_TYPE.SUB_S_CHANGE_SCENE:
-                    ui.StartCoroutine(ui.ChangeSceneRun(DataParse.BytesToStruct<CMD_S_ChangeScene>(dataMsg).CureSeaSceneKind, GameState.GameState_FishZhen));
+                    CMD_S_ChangeScene changeScene = DataParse.BytesToStruct<CMD_S_ChangeScene>(dataMsg);
+                    ui.StartCoroutine(ui.ChangeSceneRun(changeScene.CureSeaSceneKind, GameState.GameState_FishZhen));
+                    CreateTraceFish(changeScene);
                     break;
                 case ASS_GAME_TYPE.SUB_S_CHANGE_BOSS:
                     ui.ChangeScene.ChangeSceneBoss(DataParse.BytesToStruct<CMD_S_ChangeBoss>(dataMsg).btCureSeaSceneKind);
@@ -145,6 +152,71 @@ namespace Game_208
                     CurrentGameState = (GameState)DataParse.BytesToStruct<CMD_S_GameState>(dataMsg).CurGameState;
                     break;
             }
+        }
+
+        /// <summary>
+        /// 换场景后的鱼阵：游戏目录下的轨迹文件里的鱼，换场结束后沿各自的点游，圆上的鱼由 RoundFishControl 转；
+        /// 文件从右向左时左右翻转，上方的座位看到的再转半圈
+        /// </summary>
+        void CreateTraceFish(CMD_S_ChangeScene changeScene)
+        {
+            _BuYu.FishXmlParse parse = _BuYu.FishXmlParse.Load(208, changeScene.szTraceFile, changeScene.szFileVersion);
+            if (parse == null)
+            {
+                return;
+            }
+            bool isLToR = changeScene.bLToR != 0;
+            foreach (_BuYu.TraceBase trace in parse.TraceList)
+            {
+                foreach (KeyValuePair<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> pair in _BuYu.FishXmlParse.GetFishDic(trace))
+                {
+                    Fish fish = CreateTraceFish(pair.Key, pair.Value, Vector3.zero, isLToR);
+                    fish.StartCoroutine(fish.YuZhenStartWait(3f));
+                }
+                if (trace is _BuYu.TraceCircle)
+                {
+                    foreach (_BuYu.RoundCircle circle in ((_BuYu.TraceCircle)trace).CircleList)
+                    {
+                        Transform round = new GameObject("RoundFish").transform;
+                        round.parent = GameUIManager.Instance.Parent_Fish;
+                        round.localPosition = _BuYu.FishXmlParse.GetPoint(circle.centerPoint, Vector3.zero, isLToR) * (IsUpSide ? -1 : 1);
+                        round.localScale = Vector3.one;
+                        RoundFishControl control = round.gameObject.AddComponent<RoundFishControl>();
+                        foreach (KeyValuePair<_BuYu.CMD_S_FishTrace, List<_BuYu.FishPoint>> pair in circle.fish_dic)
+                        {
+                            Fish fish = CreateTraceFish(pair.Key, pair.Value, circle.centerPoint, isLToR);
+                            fish.transform.parent = round;
+                            fish.transform.localPosition = fish.FishPointList[0].MovePoint;
+                            control.MyFishList.Add(fish);
+                        }
+                        control.InitDataOnly(circle.roundTimes * 360f / circle.roundSpeed, circle.roundSpeed, circle.leaveSpeed, Vector3.forward * circle.direction * (isLToR ? 1 : -1), 0, 0);
+                        control.Invoke("MakeStart", 3f);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 轨迹文件里的一条鱼，点相对 origin（圆心）
+        /// </summary>
+        Fish CreateTraceFish(_BuYu.CMD_S_FishTrace trace, List<_BuYu.FishPoint> tracePoints, Vector3 origin, bool isLToR)
+        {
+            CMD_S_FishTrace fishData = new CMD_S_FishTrace();
+            fishData.btFishKind = trace.btFishKind;
+            fishData.FishKindGroup1 = trace.FishKindGroup1;
+            fishData.FishKindGroup2 = trace.FishKindGroup2;
+            fishData.dwFishID = trace.dwFishID;
+            fishData.nInitCount = (short)tracePoints.Count;
+            List<FishPoint> points = new List<FishPoint>();
+            foreach (_BuYu.FishPoint tracePoint in tracePoints)
+            {
+                FishPoint point = new FishPoint();
+                point.MovePoint = _BuYu.FishXmlParse.GetPoint(tracePoint.MovePoint, origin, isLToR) * (IsUpSide ? -1 : 1);
+                point.MoveSpeed = tracePoint.MoveSpeed;
+                point.StopTime = tracePoint.StopTime;
+                points.Add(point);
+            }
+            return FishManager.Instance.CreateFish(fishData, points, 0, true, true, false, true);
         }
 
         /// <summary>

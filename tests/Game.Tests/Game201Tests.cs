@@ -119,7 +119,7 @@ namespace Game.Tests
             Assert.NotNull(server.WaitFor(1, 1));
             GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
             Fish fish = Trace(3, 40, trace);
-            GameUIManager.Instance.IsCanLockFish = true;
+            UICamera.Click(GameUIManager.Instance.transform.Find("UIBtn_LockFish").gameObject);
             Engine.Step(1);
             fish.SendMessage("OnPress", true);
             return fish;
@@ -150,6 +150,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoFireShootsWithoutAPressAndSwitchingTheLockOffUnlocksTheFish()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                GameManager game = Enter(0);
+                Assert.NotNull(server.WaitFor(1, 1));
+                GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 1000 });
+                Fish fish = Trace(3, 40, 720, 600, 0, 1440, 600, 0);
+                GameUIManager ui = GameUIManager.Instance;
+                GameObject lockSwitch = FishTable.LockAndAutoFire(server, ui, fish, 1002);
+
+                Assert.Same(fish, ui.MyPlayerGroup.FollowTargetFish);
+                UICamera.Click(lockSwitch);
+                Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
+                Assert.True(server.WaitFor("sub 1013 body 2800000000"));
+            }
+        }
+
+        [Fact]
         public void AnOwnBulletThatMeetsAFishSendsTheHit()
         {
             using (ServerLog server = new ServerLog())
@@ -157,6 +176,19 @@ namespace Game.Tests
                 Pressed(server, 720, 450, 0, 720, 450, 0);
                 Assert.Equal("010028000000D002C201", server.WaitFor(2000180, 1004));
             }
+        }
+
+        [Fact]
+        public void PlayersWhoSitShowOnTheirSeatsAndLeaveThem()
+        {
+            GameManager game = Enter(0);
+            game.Action_UserSit(GameTable.User(7, 1, "Ann", 300));
+            game.Action_UserSit(GameTable.User(8, 3, "Bo", 500));
+            game.Action_UserLeft(GameTable.User(8, 3, "Bo", 500));
+
+            Assert.Equal(new[] { 7 }, game.UserBaseInfo.Select(u => u.uiUserID));
+            Assert.Equal("Ann 300", Seat(1).UILbl_Name.text + " " + Seat(1).UILbl_Money.text);
+            Assert.Equal("", Seat(3).UILbl_Name.text + Seat(3).UILbl_Money.text);
         }
 
         [Fact]
