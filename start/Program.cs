@@ -118,6 +118,7 @@ namespace Start
                 Application.DataFolder = dataFolder;
             }
             LuaInterface.LuaFileUtils.LuaRoot = luaFolder;
+            Ship(Path.Combine(AppContext.BaseDirectory, "data"));
             GameObject root = new GameObject("GameManager");
             root.AddComponent<LuaFramework.Main>();
             return root;
@@ -167,6 +168,23 @@ namespace Start
                     hall.Players = players;
                 }
             });
+        }
+
+        /// <summary>
+        /// Puts the blank placeholder bundles that ship with the start (a folder laid out as the data
+        /// folder) into the data folder where a file is missing, as the games' downloaded packages.
+        /// </summary>
+        static void Ship(string shipped)
+        {
+            foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(Application.DataFolder, Path.GetRelativePath(shipped, file));
+                if (!File.Exists(to))
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(to));
+                    File.Copy(file, to);
+                }
+            }
         }
 
         /// <summary>

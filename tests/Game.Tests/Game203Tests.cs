@@ -130,7 +130,7 @@ namespace Game.Tests
                 GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
                 Fish fish = Trace(3, 40, 720, 700, 80, 1440, 700, 80);
                 GameUIManager ui = GameUIManager.Instance;
-                ui.IsCanLockFish = true;
+                UICamera.Click(ui.transform.Find("UIBtn_LockFish").gameObject);
                 Engine.Step(1);
                 fish.SendMessage("OnPress", true);
 
@@ -148,6 +148,38 @@ namespace Game.Tests
                 Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
                 Assert.False(fish);
             }
+        }
+
+        [Fact]
+        public void AutoFireShootsWithoutAPressAndSwitchingTheLockOffUnlocksTheFish()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                GameManager game = Enter(0);
+                Assert.NotNull(server.WaitFor(1, 1));
+                GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 1000 });
+                Fish fish = Trace(3, 40, 720, 600, 0, 1440, 600, 0);
+                GameUIManager ui = GameUIManager.Instance;
+                GameObject lockSwitch = FishTable.LockAndAutoFire(server, ui, fish, 1002);
+
+                Assert.Same(fish, ui.MyPlayerGroup.FollowTargetFish);
+                UICamera.Click(lockSwitch);
+                Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
+                Assert.True(server.WaitFor("sub 1013 body 2800000000"));
+            }
+        }
+
+        [Fact]
+        public void PlayersWhoSitShowOnTheirSeatsAndLeaveThem()
+        {
+            GameManager game = Enter(0);
+            game.Action_UserSit(GameTable.User(7, 1, "Ann", 300));
+            game.Action_UserSit(GameTable.User(8, 3, "Bo", 500));
+            game.Action_UserLeft(GameTable.User(8, 3, "Bo", 500));
+
+            Assert.Equal(new[] { 7 }, game.UserBaseInfo.Select(u => u.uiUserID));
+            Assert.Equal("Ann 300", Seat(1).UILbl_Name.text + " " + Seat(1).UILbl_Money.text);
+            Assert.Equal("", Seat(3).UILbl_Name.text + Seat(3).UILbl_Money.text);
         }
 
         [Fact]

@@ -221,7 +221,7 @@ namespace Game.Tests
                 server.Until(() => FishManager.Instance.FishList.ContainsKey(103), 300);
                 Fish fish = FishManager.Instance.FishList[103];
                 Engine.Step(5);
-                GameUIManager.Instance.IsCanLockFish = true;
+                UICamera.Click(GameUIManager.Instance.transform.Find("UIBtn_LockFish").gameObject);
                 fish.SendMessage("OnPress", true);
                 server.Until(() => Regex.IsMatch(server.Text, "sub 1002 body [0-9A-F]{20}"), 100);
                 text = server.Text;
@@ -233,6 +233,84 @@ namespace Game.Tests
             // where the fish was hit, on the server's 1440x900 screen: it swam right from (500, 400)
             Assert.InRange(hit.nCaptureNetX, 500, 600);
             Assert.Equal(400, hit.nCaptureNetY);
+        }
+
+        [Fact]
+        public void AutoFireShootsWithoutAPressAndSwitchingTheLockOffUnlocksTheFish()
+        {
+            using (ServerLog server = new ServerLog(null, "2000180 2006 " + Convert.ToHexString(Config()),
+                "2000180 2005 " + Convert.ToHexString(DataParse.StructToBytes(new CMD_S_MONEY_NOTIFY { wChairID = 0, iMoney = 1000 })),
+                "2000180 2008 " + Convert.ToHexString(Trace(103, 720, 600, 1600, 600, 0))))
+            {
+                Engine.Reset();
+                CommonBase.MyUserInfo.iDeskStation = 0;
+                GameTable.Enter("208");
+                server.Until(() => FishManager.Instance.FishList.ContainsKey(103), 300);
+                GameUIManager ui = GameUIManager.Instance;
+                GameObject lockSwitch = FishTable.LockAndAutoFire(server, ui, FishManager.Instance.FishList[103], 1001);
+
+                Assert.NotNull(ui.MyPlayerGroup.FollowTargetFish);
+                UICamera.Click(lockSwitch);
+                Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
+                Assert.True(server.WaitFor("sub 1009 body 6700000001"));
+            }
+        }
+
+        [Fact]
+        public void TheServersMoneyOfTheOwnSeatShowsOnTheOpenSettlement()
+        {
+            GameManager game = Enter(0);
+            string file = LuaFramework.Util.DataPath + "208/Phone/Prefab/Game/UISettlement.u3d";
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllBytes(file, new byte[0]);
+            GameTable.Receive(game, 2003, new CMD_S_CptrFishInfo { iWinMoney = 500 });
+            Engine.Step(2);
+            UISettlement panel = GameUIManager.Instance.Parent_GameUI.GetComponentInChildren<UISettlement>();
+            Assert.Equal("1000", panel.UILbl_MyMoney.text);
+
+            GameTable.Receive(game, 2005, new CMD_S_MONEY_NOTIFY { wChairID = 0, iMoney = 4200 });
+            GameTable.Receive(game, 2005, new CMD_S_MONEY_NOTIFY { wChairID = 1, iMoney = 99 });
+            Assert.Equal("4200", panel.UILbl_MyMoney.text);
+        }
+
+        [Fact]
+        public void AnUnfiredDrillCountsDownAndThenFiresByItself()
+        {
+            GameManager game = Enter(0);
+            GameTable.Receive(game, 2002, new CMD_S_HitFish { wChairID = 0, dwFishID = 9, btFishKind = 29, byCannonLevelIndex = 1, btCurCannonType = 3 });
+            Engine.Step(50 + 260);
+            ZTPEffectTip tip = GameUIManager.Instance.MyPlayerGroup.GetComponentInChildren<ZTPEffectTip>();
+            Assert.True(tip.countDownTS.gameObject.activeSelf);
+            Assert.Equal("9", tip.countDownTxt.text);
+            Assert.Null(GameUIManager.Instance.MyPlayerGroup.ZTPBullet);
+            Engine.Step(520);
+            Assert.True(tip.isShot);
+            Assert.NotNull(GameUIManager.Instance.MyPlayerGroup.ZTPBullet);
+        }
+
+        [Theory]
+        [InlineData(1, -284f)]
+        [InlineData(0, 284f)]
+        public void ASceneSwitchPutsItsTraceFilesFishOnTheirPointsAfterTheWave(byte leftToRight, float startX)
+        {
+            GameManager game = Enter(0);
+            CMD_S_ChangeScene change = GameTable.Blank<CMD_S_ChangeScene>();
+            change.CureSeaSceneKind = 1;
+            change.bLToR = leftToRight;
+            change.szTraceFile = FishTable.TraceFile("208");
+            change.szFileVersion = 2;
+            GameTable.Receive(game, 2007, change);
+
+            Assert.Equal(new uint[] { 41, 51, 52 }, FishManager.Instance.FishList.Keys);
+            Fish fish = FishManager.Instance.FishList[41];
+            Assert.Equal(startX, fish.FishPointList[0].MovePoint.x, 3);
+            Assert.False(fish.isReadyInYuZhen);
+            Engine.Step(200);
+            Assert.True(fish.isReadyInYuZhen);
+            Assert.InRange(fish.transform.localPosition.x * Mathf.Sign(startX), -200f, 200f);
+            // the circle turns a second at 90 degrees a second, the other way round when mirrored
+            Transform circle = FishManager.Instance.FishList[51].transform.parent;
+            Assert.InRange(circle.localEulerAngles.z, startX < 0 ? 85f : 265f, startX < 0 ? 95f : 275f);
         }
     }
 }

@@ -58,7 +58,7 @@ namespace Game.Tests
         [Fact]
         public void StationAndWinningSpinLeaveReelsLineWinAndMoneyOnScreen()
         {
-            PrefabTable.Enter("_318", PrefabTable.Reels(Reels));
+            GameTable.Enter("318");
             GameTable.Receive(GameManager.Instance, 1001, Station(100000));
             GameTable.Receive(GameManager.Instance, 1002, Result(new byte[] { 0, 1, 2, 3, 4, 6, 6, 6, 8, 0, 1, 2, 3, 4, 5 }));
             Engine.Step(1);
@@ -89,7 +89,7 @@ namespace Game.Tests
         [Fact]
         public void WildCellsTurnIntoTheIconTheServerNames()
         {
-            PrefabTable.Enter("_318", PrefabTable.Reels(Reels));
+            GameTable.Enter("318");
             GameTable.Receive(GameManager.Instance, 1001, Station(100000));
             GameTable.Receive(GameManager.Instance, 1002, Result(new byte[] { 0, 9, 2, 3, 4, 6, 6, 9, 8, 0, 1, 2, 3, 9, 5 }, 6));
             Engine.Step(300);
