@@ -137,7 +137,7 @@ namespace Game.Tests
         [Fact]
         public void GambleCardsOfEachSuitShowTheirSuitAndPoint()
         {
-            Enter();
+            GameTable.Enter("311");
             byte[] history = new byte[30];
             history[27] = 0x01;
             history[28] = 0x1A;
