@@ -47,7 +47,7 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(dir, "m.txt"), "2000180 1001 010000050a050840e2010000000000\n" +
                 "2000180 1007 030000006400000000000000c800000000000000f401000000000000e803000000000000\n");
             File.WriteAllText(Path.Combine(dir, "p.txt"), "1001 0 500000 Me\n1002 3 300000 Alice\n");
-            File.WriteAllText(Path.Combine(dir, "i.txt"), "0.5 click gamegroup(Clone)/Btn_Group/Note_Box/BtnNote1\n");
+            File.WriteAllText(Path.Combine(dir, "i.txt"), "1.5 click gamegroup(Clone)/Btn_Group/Note_Box/BtnNote1\n");
             StringWriter log = new StringWriter();
             TextWriter console = Console.Out;
             string host = LuaFramework.NetworkManager.ServerHost;
@@ -55,7 +55,7 @@ namespace Game.Tests
             Console.SetOut(TextWriter.Synchronized(log));
             try
             {
-                Start.Program.Run(new[] { "--data", dir, "--seconds", "1", "--messages", Path.Combine(dir, "m.txt"), "--game", "102",
+                Start.Program.Run(new[] { "--data", dir, "--seconds", "2.5", "--messages", Path.Combine(dir, "m.txt"), "--game", "102",
                     "--players", Path.Combine(dir, "p.txt"), "--input", Path.Combine(dir, "i.txt") }, Console.Out);
             }
             finally
