@@ -152,6 +152,20 @@ public class GameBase : CommonBase
 
 
     /// <summary>
+    /// 消息体比结构体短时丢弃
+    /// </summary>
+    protected bool IsMatchLength<T>(byte[] dataMsg)
+    {
+        int length = DataParse.GetStructLength<T>();
+        if (dataMsg.Length < length)
+        {
+            Debug.LogError("len not match! clent=" + length + " server=" + dataMsg.Length);
+            return false;
+        }
+        return true;
+    }
+
+    /// <summary>
     /// Maps a server seat to a view position relative to the local player, wrapping around the
     /// table. With 4 seats and the local player in seat 2: seat 3 gives 1, seat 1 gives -1 + 4 = 3.
     /// </summary>

@@ -551,19 +551,5 @@ namespace _105
         {
             return MyUserInfo.iDeskStation;
         }
-
-        /// <summary>
-        /// 消息体比结构体短时丢弃
-        /// </summary>
-        private bool IsMatchLength<T>(byte[] dataMsg)
-        {
-            int length = DataParse.GetStructLength<T>();
-            if (dataMsg.Length < length)
-            {
-                Debug.LogError("len not match! clent=" + length + " server=" + dataMsg.Length);
-                return false;
-            }
-            return true;
-        }
     }
 }

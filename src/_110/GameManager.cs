@@ -125,20 +125,6 @@ namespace _110
             }
         }
 
-        /// <summary>
-        /// 消息体比结构体短时丢弃
-        /// </summary>
-        private bool IsMatchLength<T>(byte[] dataMsg)
-        {
-            int length = DataParse.GetStructLength<T>();
-            if (dataMsg.Length < length)
-            {
-                Debug.LogError("len not match! clent=" + length + " server=" + dataMsg.Length);
-                return false;
-            }
-            return true;
-        }
-
         void SetStation(byte state, int ntStation, int[] chouMa, int chouMaNum, int xiaZhuTime, int time, byte[] isWin, int countPlayNum, int leftTime)
         {
             CurrentGameState = (GAME_STATE)state;

@@ -58,7 +58,7 @@ namespace _313
             }
         }
 
-        private bool IsMatchLength<T>(byte[] dataMsg)
+        private new bool IsMatchLength<T>(byte[] dataMsg)
         {
             int length = DataParse.GetStructLength<T>();
             if (length != dataMsg.Length)

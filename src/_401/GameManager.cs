@@ -136,20 +136,6 @@ namespace _401
             }
         }
 
-        /// <summary>
-        /// 消息体比结构体短时丢弃
-        /// </summary>
-        private bool IsMatchLength<T>(byte[] dataMsg)
-        {
-            int length = DataParse.GetStructLength<T>();
-            if (dataMsg.Length < length)
-            {
-                Debug.LogError("len not match! clent=" + length + " server=" + dataMsg.Length);
-                return false;
-            }
-            return true;
-        }
-
         void SetStation(byte state, int ntStation, int[] chouMa, int chouMaNum, int xiaZhuTime, int time, byte[] isWin, int countPlayNum, int leftTime, byte luckDeskStation)
         {
             CurrentGameState = (GAME_STATE)state;
