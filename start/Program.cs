@@ -33,11 +33,11 @@ namespace Start
             string value;
             float seconds = settings.TryGetValue("seconds", out value) ? float.Parse(value, System.Globalization.CultureInfo.InvariantCulture) : 3f;
             List<SUserBaseInfo> players;
-            List<string[]> input;
+            List<(float at, string action, string path)> input;
             try
             {
                 players = settings.TryGetValue("players", out value) ? Players(value) : null;
-                input = settings.TryGetValue("input", out value) ? Touches(value) : new List<string[]>();
+                input = settings.TryGetValue("input", out value) ? Touches(value) : new List<(float at, string action, string path)>();
                 if (settings.TryGetValue("server", out value))
                 {
                     string[] server = value.Split(':');
@@ -91,9 +91,9 @@ namespace Start
                 {
                     EnterGame(value, players);
                 }
-                while (input.Count > 0 && float.Parse(input[0][0], CultureInfo.InvariantCulture) <= (i + 1) * Engine.FrameTime + 0.0001f)
+                while (input.Count > 0 && input[0].at <= (i + 1) * Engine.FrameTime + 0.0001f)
                 {
-                    Touch(input[0][1], input[0][2]);
+                    Touch(input[0].action, input[0].path);
                     input.RemoveAt(0);
                 }
                 int wait = (int)((i + 1) * Engine.FrameTime * 1000 - clock.ElapsedMilliseconds);
@@ -284,18 +284,19 @@ namespace Start
         /// <summary>
         /// The touches, one a line: "SECONDS click|press|release PATH", in the order of their time.
         /// </summary>
-        static List<string[]> Touches(string file)
+        static List<(float at, string action, string path)> Touches(string file)
         {
-            List<string[]> input = Lines(file, 3, "SECONDS click|press|release PATH");
-            foreach (string[] words in input)
+            List<(float at, string action, string path)> input = new List<(float at, string action, string path)>();
+            foreach (string[] words in Lines(file, 3, "SECONDS click|press|release PATH"))
             {
                 float at;
                 if (!float.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out at) || Array.IndexOf(new[] { "click", "press", "release" }, words[1]) < 0)
                 {
                     throw Bad(file, string.Join(" ", words), "SECONDS click|press|release PATH");
                 }
+                input.Add((at, words[1], words[2]));
             }
-            input.Sort((a, b) => float.Parse(a[0], CultureInfo.InvariantCulture).CompareTo(float.Parse(b[0], CultureInfo.InvariantCulture)));
+            input.Sort((a, b) => a.at.CompareTo(b.at));
             return input;
         }
 
