@@ -206,7 +206,7 @@ namespace _203
             {
                 group.HelJiQiRen_ID = procChairID;
             }
-            SpawnBullet(group, GameManager.Instance.IsUpView ? angle + 180 : angle, gunLevel, bulletID, false, isJiQiRen, procChairID);
+            SpawnBullet(group, GameManager.Instance.IsUpView ? angle + 180 : angle, gunLevel, bulletID, false, isJiQiRen, (byte)chairID);
         }
 
         private void SpawnBullet(UIPlayerGroup group, float angle, byte gunLevel, ushort bulletID, bool isMine, bool isJiQiRen, byte procChairID)

@@ -179,6 +179,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARobotsBulletThatMeetsAFishSendsTheHitWithTheRobotsChair()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                GameManager game = Enter(3);
+                Assert.NotNull(server.WaitFor(1, 1));
+                Trace(3, 40, 720, 450, 0, 720, 450, 0);
+                // the robot at chair 1 shoots bullet 20 at -132 degrees, at the fish; chair 3 reports its hits
+                GameTable.Receive(game, 1018, System.Convert.FromHexString("017CFF00140003"));
+                Assert.StartsWith("011400" + "28000000", server.WaitFor(2000180, 1019));
+            }
+        }
+
+        [Fact]
         public void PlayersWhoSitShowOnTheirSeatsAndLeaveThem()
         {
             GameManager game = Enter(0);
