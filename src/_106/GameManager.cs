@@ -47,8 +47,7 @@ namespace _106
                     // 下注、比牌时的断线包是完整的 CMD_GM_Station_Note，其余状态只有开头的 CMD_GM_Station_Base
                     if (IsMatchLength<GameDefine.CMD_GM_Station_Base>(dataMsg))
                     {
-                        GameDefine.CMD_GM_Station_Note station = DataParse.BytesToStruct<GameDefine.CMD_GM_Station_Note>(dataMsg);
-                        GameDefine.CMD_GM_Station_Base gmStation = station.GmStation;
+                        GameDefine.CMD_GM_Station_Base gmStation = DataParse.BytesToStruct<GameDefine.CMD_GM_Station_Base>(dataMsg);
                         if (gmStation.iAddNote != null)
                         {
                             iAddNote = gmStation.iAddNote;
@@ -69,7 +68,7 @@ namespace _106
                         ui.SetNtDeskStation(gmStation.cbNtDeskStation);
                         if ((gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_NOTE || gmStation.bStation == (byte)GameDefine.GameStation.ENUM_GAMESTATE_COMPARE) && IsMatchLength<GameDefine.CMD_GM_Station_Note>(dataMsg))
                         {
-                            ui.SetContorNowPlayer(station);
+                            ui.SetContorNowPlayer(DataParse.BytesToStruct<GameDefine.CMD_GM_Station_Note>(dataMsg));
                         }
                     }
                     break;

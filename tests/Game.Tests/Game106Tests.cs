@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using _106;
 using UnityEngine;
@@ -151,6 +152,24 @@ namespace Game.Tests
                 Assert.All(sent, body => Assert.Contains("sub 1004 body " + body, server.Text));
                 Assert.Equal(4, server.Count("sub 1004 "));
             }
+        }
+
+        [Fact]
+        public void AStationOfOnlyItsBasePartIsReadWithoutAnError()
+        {
+            TextWriter error = System.Console.Error;
+            StringWriter log = new StringWriter();
+            System.Console.SetError(log);
+            try
+            {
+                Enter();
+            }
+            finally
+            {
+                System.Console.SetError(error);
+            }
+            Assert.DoesNotContain("DataParse", log.ToString());
+            Assert.Equal(15000, GameManager.Instance.iThinkOperateTick);
         }
 
         [Fact]
