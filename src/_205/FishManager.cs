@@ -74,7 +74,7 @@ namespace _205
                     {
                         Transform round = new GameObject("RoundFish").transform;
                         round.SetParent(GameUIManager.Instance.Parent_Fish, false);
-                        round.localPosition = FishXmlParse.GetPoint(circle.centerPoint, Vector3.zero, isLToR);
+                        round.localPosition = FishXmlParse.GetPoint(circle.centerPoint, Vector3.zero, isLToR) * (GameManager.Instance.IsReverse ? -1 : 1);
                         RoundFishControl control = round.gameObject.AddComponent<RoundFishControl>();
                         control.InitData(circle.roundTimes * 360f / circle.roundSpeed, circle.roundSpeed, circle.leaveSpeed, Vector3.forward * (isLToR ? circle.direction : -circle.direction), 0, circle.fish_dic.Count, 0);
                         foreach (KeyValuePair<CMD_S_FishTrace, List<_BuYu.FishPoint>> fish in circle.fish_dic)
@@ -106,7 +106,7 @@ namespace _205
             foreach (_BuYu.FishPoint point in points)
             {
                 FishPoint fishPoint = new FishPoint();
-                fishPoint.MovePoint = FishXmlParse.GetPoint(point.MovePoint, origin, isLToR);
+                fishPoint.MovePoint = FishXmlParse.GetPoint(point.MovePoint, origin, isLToR) * (GameManager.Instance.IsReverse ? -1 : 1);
                 fishPoint.MoveSpeed = point.MoveSpeed;
                 fishPoint.StopTime = point.StopTime;
                 list.Add(fishPoint);

@@ -225,7 +225,7 @@ namespace _206
                 {
                     foreach (RoundCircle circle in ((TraceCircle)trace).CircleList)
                     {
-                        RoundFishControl round = CreateRound(FishXmlParse.GetPoint(circle.centerPoint, Vector3.zero, isLToR));
+                        RoundFishControl round = CreateRound(FishXmlParse.GetPoint(circle.centerPoint, Vector3.zero, isLToR) * (GameManager.Instance.IsReverse ? -1 : 1));
                         foreach (KeyValuePair<CMD_S_FishTrace, List<_BuYu.FishPoint>> fish in circle.fish_dic)
                         {
                             AddRoundFish(round, CreateFish(GetFishData(fish.Key), GetFishPoints(fish.Value, circle.centerPoint, isLToR), round.transform));
@@ -251,7 +251,7 @@ namespace _206
             foreach (_BuYu.FishPoint point in points)
             {
                 FishPoint fishPoint = new FishPoint();
-                fishPoint.MovePoint = FishXmlParse.GetPoint(point.MovePoint, origin, isLToR);
+                fishPoint.MovePoint = FishXmlParse.GetPoint(point.MovePoint, origin, isLToR) * (GameManager.Instance.IsReverse ? -1 : 1);
                 fishPoint.MoveSpeed = point.MoveSpeed;
                 fishPoint.StopTime = point.StopTime;
                 list.Add(fishPoint);

@@ -248,6 +248,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AtAnUpperSeatTheFishOfATraceFileAreTurnedAsTheServersFish()
+        {
+            GameManager game = Enter(2);
+            GameTable.Receive(game, 1011, new CMD_GM_S_SwitchScene { szTraceFile = FishTable.TraceFile("205"), szFileVersion = 2, bLToR = 1 });
+            Engine.Step(155);
+            Vector3 fish = FishManager.Instance.FishList[41].FishPointList[0].MovePoint;
+            game.RealPointToScreenPoint(ref fish.x, ref fish.y);
+            Assert.Equal(new Vector3(360, 450, 0), fish);
+        }
+
+        [Fact]
         public void TheCatchListShowsTheSettlement()
         {
             GameManager game = Enter(0);
