@@ -182,7 +182,11 @@ namespace _205
             {
                 Transform bomb = Instantiate(GamePoolManager.Instance.Fish30ZDXEffectPrefab, parent);
                 bomb.localPosition = fish ? fish.GetFishLocalPosition() : Vector3.zero;
-                bomb.GetComponent<Fish30DeadZDXEffect>().InitData(shootFish.btPropMark, group, shootFish.iFishScore);
+                Fish30DeadZDXEffect crab = bomb.GetComponent<Fish30DeadZDXEffect>();
+                // 跳的是蟹自己（不是为这个字段另做的空子物体），等第一跳才走
+                crab.thisTP = bomb.GetComponent<TweenPosition>();
+                crab.thisTP.enabled = false;
+                crab.InitData(shootFish.btPropMark, group, shootFish.iFishScore);
             }
             ShootFish(shootFish.wChairID, shootFish.dwFishID, shootFish.iFishScore, shootFish.byCannonLevelIndex, floatFishList);
         }

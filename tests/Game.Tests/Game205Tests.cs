@@ -259,6 +259,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBombCrabSendsEachKillListWhereAHopEnds()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                GameManager game = Enter(0);
+                server.WaitFor("NetworkManager: connected");
+                Trace(game, 9, 9, 720, 450, 0, 720, 450, 0);
+                GameTable.Receive(game, 1004, new CMD_GM_S_ShootFish { wChairID = 0, dwFishID = 9, btFishKind = 9, btPropMark = 2 });
+                Fish30DeadZDXEffect crab = GameUIManager.Instance.Parent_FirstUI.GetComponentInChildren<Fish30DeadZDXEffect>();
+                // the first hop starts at 3 s and takes 1 s
+                Engine.Step(190);
+                Assert.False(server.WaitFor(" sub 1018 ", 5));
+                Assert.True(server.WaitFor(" sub 1018 "));
+                Assert.Equal("1", crab.countTxt.text);
+                Assert.Equal(-2000f, crab.transform.localPosition.z);
+                Assert.True(server.Until(() => !crab && server.Count(" sub 1018 ") == 2));
+            }
+        }
+
+        [Fact]
         public void TheCatchListShowsTheSettlement()
         {
             GameManager game = Enter(0);
