@@ -208,10 +208,10 @@ namespace Start
 
         /// <summary>
         /// A touch on an active object of the scene (its path from its root object, as the printed scene
-        /// shows it), sent as NGUI's UICamera does; the touch position is the object's, in screen pixels
-        /// from the middle of the screen.
+        /// shows it), sent as NGUI's UICamera does; the touch position is where the UI camera shows the
+        /// object.
         /// </summary>
-        static void Touch(string action, string path)
+        public static void Touch(string action, string path)
         {
             string[] names = path.Split('/');
             Transform found = null;
@@ -244,7 +244,8 @@ namespace Start
             UnityEngine.Debug.Log("Start: input " + action + " " + path);
             if (action != "release")
             {
-                Vector3 at = found.root.InverseTransformPoint(found.position);
+                // NGUI's camera is orthographic, of size 1: a world unit is half the screen's height.
+                Vector3 at = found.position * (Screen.height / 2f);
                 UICamera.lastEventPosition = new Vector2(Screen.width / 2f + at.x, Screen.height / 2f + at.y);
                 UnityEngine.Input.mousePosition = UICamera.lastEventPosition;
             }

@@ -92,6 +92,7 @@ namespace UnityEngine
             behaviours.Clear();
             destroyQueue.Clear();
             Time.Reset();
+            Input.mousePosition = Vector3.zero;
             QuitRequested = false;
         }
 

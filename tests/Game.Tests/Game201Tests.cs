@@ -111,14 +111,22 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Seat 0 with 100 to shoot, locking on, presses fish 40 (kind 3) of the trace given.
+        /// Seat 0 with 100 to shoot, and fish 40 (kind 3) of the trace given.
         /// </summary>
-        static Fish Pressed(ServerLog server, params short[] trace)
+        static Fish Seated(ServerLog server, params short[] trace)
         {
             GameManager game = Enter(0);
             Assert.NotNull(server.WaitFor(1, 1));
             GameTable.Receive(game, 1009, new CMD_GM_S_MoneyUpdate { wChairID = 0, iMoney = 100 });
-            Fish fish = Trace(3, 40, trace);
+            return Trace(3, 40, trace);
+        }
+
+        /// <summary>
+        /// Seat 0 with 100 to shoot, locking on, presses fish 40 (kind 3) of the trace given.
+        /// </summary>
+        static Fish Pressed(ServerLog server, params short[] trace)
+        {
+            Fish fish = Seated(server, trace);
             UICamera.Click(GameUIManager.Instance.transform.Find("UIBtn_LockFish").gameObject);
             Engine.Step(1);
             fish.SendMessage("OnPress", true);
@@ -165,6 +173,20 @@ namespace Game.Tests
                 UICamera.Click(lockSwitch);
                 Assert.Null(ui.MyPlayerGroup.FollowTargetFish);
                 Assert.True(server.WaitFor("sub 1013 body 2800000000"));
+            }
+        }
+
+        [Fact]
+        public void ATouchOnAFishOffTheMiddleAimsTheGunAtIt()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                Fish fish = Seated(server, 100, 450, 0, 100, 450, 0);
+                Start.Program.Touch("press", "gamegroup(Clone)/Parent_Fish/" + fish.name);
+
+                short angle = System.BitConverter.ToInt16(System.Convert.FromHexString(server.WaitFor(2000180, 1002)), 2);
+                Vector3 toFish = fish.GetFishLocalPosition() - new Vector3(-284, -320, 0);
+                Assert.InRange(angle, -Vector3.Angle(toFish, Vector3.right) - 1, -Vector3.Angle(toFish, Vector3.right) + 1);
             }
         }
 
