@@ -236,7 +236,8 @@ namespace Start
                     }
                 }
             }
-            if (found == null)
+            // UICamera's ray reaches only an enabled collider; a release goes to the object pressed.
+            if (found == null || action != "release" && Array.Exists(found.GetComponents<Collider>(), c => !c.enabled))
             {
                 UnityEngine.Debug.LogWarning("Start: input " + action + ": no active object " + path);
                 return;

@@ -154,6 +154,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATouchOnARaiseButtonWhoseColliderIsOffSendsNothing()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                Enter();
+                Assert.True(server.WaitFor("received main 1 sub 1 "));
+                Deal();
+                GameTable.Receive(GameManager.Instance, 1004, new D.CMD_GM_NoteResult { cbDeskStation = 1, cbNoteIndex = 2, cbNoteMoney = 50 });
+                GameTable.Receive(GameManager.Instance, 1003, new D.CMD_GM_NoteNotice { bDeskStation = 0, iCurNoteMoney = 50, uCurGameCircles = 1 });
+                foreach (string button in new[] { "BtnMenPaiJiaZhu", "JiaZhu_Box/BtnCM1", "JiaZhu_Box/BtnCM2" })
+                {
+                    Start.Program.Touch("click", "gamegroup(Clone)/Btn_Group/" + button);
+                }
+
+                Assert.Equal(GameTable.Hex(new D.CMD_GM_NoteResult { cbNoteIndex = 3 }), server.WaitFor(2000180, 1004));
+            }
+        }
+
+        [Fact]
         public void BodiesTooShortForTheirStructsAreDropped()
         {
             GameUIManager ui = Enter();
