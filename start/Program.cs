@@ -209,7 +209,7 @@ namespace Start
         /// <summary>
         /// A touch on an active object of the scene (its path from its root object, as the printed scene
         /// shows it), sent as NGUI's UICamera does; the touch position is where the UI camera shows the
-        /// object.
+        /// object, and mouse button 0 goes down (press), up (release) or both (click).
         /// </summary>
         public static void Touch(string action, string path)
         {
@@ -250,6 +250,7 @@ namespace Start
                 UICamera.lastEventPosition = new Vector2(Screen.width / 2f + at.x, Screen.height / 2f + at.y);
                 UnityEngine.Input.mousePosition = UICamera.lastEventPosition;
             }
+            UnityEngine.Input.Touch(action != "release", action != "press");
             if (action == "click")
             {
                 UICamera.Click(found.gameObject);

@@ -62,6 +62,7 @@ namespace UnityEngine
                 Each("LateUpdate");
                 RunCoroutines(true);
                 RunDestroyQueue();
+                Input.EndFrame();
             }
         }
 
@@ -93,6 +94,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             Time.Reset();
             Input.mousePosition = Vector3.zero;
+            Input.EndFrame();
             QuitRequested = false;
         }
 

@@ -175,14 +175,30 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition;
 
+        static bool buttonDown;
+        static bool buttonUp;
+
+        // The touch screen's stand-in: mouse button 0 goes down, up or both, for the frame that follows.
+        public static void Touch(bool down, bool up)
+        {
+            buttonDown |= down;
+            buttonUp |= up;
+        }
+
+        internal static void EndFrame()
+        {
+            buttonDown = false;
+            buttonUp = false;
+        }
+
         public static bool GetMouseButtonDown(int button)
         {
-            return false;
+            return button == 0 && buttonDown;
         }
 
         public static bool GetMouseButtonUp(int button)
         {
-            return false;
+            return button == 0 && buttonUp;
         }
     }
 

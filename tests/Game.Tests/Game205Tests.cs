@@ -216,6 +216,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATapSetsTheOwnBombOffBeforeItsCountdownEnds()
+        {
+            using (ServerLog server = new ServerLog(null, "2000180 1000 0003"))
+            {
+                GameManager game = Enter(0);
+                server.WaitFor("NetworkManager: connected");
+                Trace(game, 1, 28, 0, 450, 60, 1440, 450, 60);
+                Trace(game, 3, 5, 720, 450, 0, 720, 450, 0);
+                GameTable.Receive(game, 1004, new CMD_GM_S_ShootFish { wChairID = 0, dwFishID = 1, btFishKind = 28 });
+                Engine.Step(1);
+                Start.Program.Touch("click", "gamegroup(Clone)/Parent_FirstUI/Fish28DeadBombPrefab(Clone)/tipTrans");
+
+                // bomb 1 (kind 28) kills one fish: 3
+                Assert.True(server.WaitFor("sub 1018 body 1C01000000010003000000", 50));
+            }
+        }
+
+        [Fact]
         public void FrozenFishWaitWhileOthersSwimOn()
         {
             GameManager game = Enter(0);
