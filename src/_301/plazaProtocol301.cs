@@ -192,7 +192,8 @@ namespace _301
     /// <summary>
     /// 更新场景状态
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    // 没有 Pack = 1：Tick 不按 4 字节对齐时，DataParse 的反射读写在 arm64 上会总线错误
+    [StructLayout(LayoutKind.Sequential)]
     public struct CMD_GM_StateSwitch
     {
         public byte iState;

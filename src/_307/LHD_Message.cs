@@ -189,7 +189,8 @@ namespace _307
     }
 
     //切换状态返回数据
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    // 没有 Pack = 1：Tick 不按 4 字节对齐时，DataParse 的反射读写在 arm64 上会总线错误
+    [StructLayout(LayoutKind.Sequential)]
     public struct CMD_GM_StateSwitch
     {
         /// <summary>
@@ -200,7 +201,8 @@ namespace _307
         public int Tick;
     }
     //切换下注阶段特有结构体属性
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    // 没有 Pack = 1：Tick 不按 4 字节对齐时，DataParse 的反射读写在 arm64 上会总线错误
+    [StructLayout(LayoutKind.Sequential)]
     public struct CMD_GM_StateSwitch_Note
     {
         public byte iState;          //最大状态枚举为 2，开牌阶段发送替代
