@@ -57,6 +57,9 @@ namespace _205
         void Awake()
         {
             Instance = this;
+            Common_Game.AudioGameManager audio = new GameObject("AudioManager").AddComponent<Common_Game.AudioGameManager>();
+            audio.InitUi();
+            UICommonHelp.SetParent(gameObject, audio.gameObject);
             UICommonHelp.FindChildByName<GamePoolManager>(gameObject, "GamePoolManager");
             UICommonHelp.FindChildByName<FishManager>(gameObject, "FishManager");
             for (int i = 0; i < PlayerGroups.Length; i++)

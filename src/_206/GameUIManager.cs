@@ -55,6 +55,9 @@ namespace _206
         void Awake()
         {
             Instance = this;
+            Common_Game.AudioGameManager audio = new GameObject("AudioManager").AddComponent<Common_Game.AudioGameManager>();
+            audio.InitUi();
+            UICommonHelp.SetParent(gameObject, audio.gameObject);
             UICommonHelp.FindChildByName<GamePoolManager>(gameObject, "GamePoolManager");
             for (int i = 0; i < PlayerGroups.Length; i++)
             {

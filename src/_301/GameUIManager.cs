@@ -41,6 +41,9 @@ namespace _301
         void Awake()
         {
             Instance = this;
+            Common_Game.AudioGameManager audio = new GameObject("AudioManager").AddComponent<Common_Game.AudioGameManager>();
+            audio.InitUi();
+            UICommonHelp.SetParent(gameObject, audio.gameObject);
             for (int i = 0; i < 15; i++)
             {
                 GameObject area = UICommonHelp.FindChildByName(gameObject, "Bet_Team/Bet_" + i).gameObject;

@@ -47,6 +47,9 @@ namespace _313
         void Awake()
         {
             StartCoroutine(StartNetWorking());
+            Common_Game.AudioGameManager audio = new GameObject("AudioManager").AddComponent<Common_Game.AudioGameManager>();
+            audio.InitUi();
+            UICommonHelp.SetParent(gameObject, audio.gameObject);
             GameObject panelSecond = UICommonHelp.FindChildByName(gameObject, "PanelSecond/UIStretch/Group").gameObject;
             UiBonus = UICommonHelp.FindChildByName<GameBonus>(panelSecond, "Game_BonusGame");
             UiBonusWin = UICommonHelp.FindChildByName<GameBonusWin>(panelSecond, "Game_Bonus_Win");

@@ -125,6 +125,20 @@ namespace Game.Tests
             Assert.Equal("10000", Text("Player/Label_Money"));
         }
 
+        [Fact]
+        public void TheResultPanelsSoundPlaysOnTheGamesAudioManager()
+        {
+            GameTable.Enter("301");
+            Station();
+            GameTable.Receive(GameManager.Instance, 1002, Open(3, 3));
+            CMD_GM_StateSwitch settlement = new CMD_GM_StateSwitch();
+            settlement.iState = (byte)GAME_STATE.ENUM_GAMESTATE_SETTLEMENT;
+            GameTable.Receive(GameManager.Instance, 1002, settlement);
+            Engine.Step(2);
+
+            Assert.Contains(Root.Find("AudioManager").GetComponentsInChildren<AudioSource>(), s => s.clip != null && s.clip.name == "CAIJIN_BG");
+        }
+
         [Theory]
         [InlineData(3, new[] { 3 }, CAR_TYPE.ENUM_CAR_TREASURE_1, CAR_TYPE.ENUM_CAR_MAX, CAR_TYPE.ENUM_CAR_MAX)]
         [InlineData(1, new[] { 9, 1, 5, 5 }, CAR_TYPE.ENUM_CAR_BENZ_2, CAR_TYPE.ENUM_CAR_TREASURE_3, CAR_TYPE.ENUM_CAR_TREASURE_3)]
