@@ -208,10 +208,10 @@ namespace Start
 
         /// <summary>
         /// A touch on an active object of the scene (its path from its root object, as the printed scene
-        /// shows it), sent as NGUI's UICamera does; the touch position is the object's, in screen pixels
-        /// from the middle of the screen.
+        /// shows it), sent as NGUI's UICamera does; the touch position is where the UI camera shows the
+        /// object, and mouse button 0 goes down (press), up (release) or both (click).
         /// </summary>
-        static void Touch(string action, string path)
+        public static void Touch(string action, string path)
         {
             string[] names = path.Split('/');
             Transform found = null;
@@ -236,7 +236,8 @@ namespace Start
                     }
                 }
             }
-            if (found == null)
+            // UICamera's ray reaches only an enabled collider; a release goes to the object pressed.
+            if (found == null || action != "release" && Array.Exists(found.GetComponents<Collider>(), c => !c.enabled))
             {
                 UnityEngine.Debug.LogWarning("Start: input " + action + ": no active object " + path);
                 return;
@@ -244,10 +245,12 @@ namespace Start
             UnityEngine.Debug.Log("Start: input " + action + " " + path);
             if (action != "release")
             {
-                Vector3 at = found.root.InverseTransformPoint(found.position);
+                // NGUI's camera is orthographic, of size 1: a world unit is half the screen's height.
+                Vector3 at = found.position * (Screen.height / 2f);
                 UICamera.lastEventPosition = new Vector2(Screen.width / 2f + at.x, Screen.height / 2f + at.y);
                 UnityEngine.Input.mousePosition = UICamera.lastEventPosition;
             }
+            UnityEngine.Input.Touch(action != "release", action != "press");
             if (action == "click")
             {
                 UICamera.Click(found.gameObject);

@@ -62,6 +62,7 @@ namespace UnityEngine
                 Each("LateUpdate");
                 RunCoroutines(true);
                 RunDestroyQueue();
+                Input.EndFrame();
             }
         }
 
@@ -92,6 +93,8 @@ namespace UnityEngine
             behaviours.Clear();
             destroyQueue.Clear();
             Time.Reset();
+            Input.mousePosition = Vector3.zero;
+            Input.EndFrame();
             QuitRequested = false;
         }
 
