@@ -65,7 +65,6 @@ namespace Game.Tests
                 LuaFramework.NetworkManager.ServerHost = host;
                 LuaFramework.NetworkManager.ServerPort = port;
                 CommonBase.MyUserInfo = new SUserBaseInfo();
-                UnityEngine.Input.mousePosition = UnityEngine.Vector3.zero;
                 UICamera.lastEventPosition = UnityEngine.Vector2.zero;
             }
 
