@@ -309,7 +309,17 @@ public class DataParse
                             start += 8;
                         }
                         type.GetField(field.Name).SetValue(entity, int64Arrays);
-                        break;                   
+                        break;
+                    case "UInt64[]":
+                        int uInt64Arrrylength = GetArrayLengthByAttribute(field);
+                        ulong[] uInt64Arrays = new ulong[uInt64Arrrylength];
+                        for (int i = 0; i < uInt64Arrrylength; ++i)
+                        {
+                            uInt64Arrays[i] = BitConverter.ToUInt64(receiveData, start);
+                            start += 8;
+                        }
+                        type.GetField(field.Name).SetValue(entity, uInt64Arrays);
+                        break;
                     default:
                         if (fieldType.IsPrimitive == false)
                         {
