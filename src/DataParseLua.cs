@@ -59,10 +59,17 @@ public class DataParseLua
                         value = BitConverter.GetBytes((UInt16)str3);
                         break;
                     }
+                case "long":
                 case "Int64":
                     {
                         double str4 = (double)table["data"];
                         value = BitConverter.GetBytes((Int64)str4);
+                        break;
+                    }
+                case "UInt64":
+                    {
+                        double str5 = (double)table["data"];
+                        value = BitConverter.GetBytes((UInt64)str5);
                         break;
                     }
                 case "LuaByte[]":
@@ -214,7 +221,14 @@ public class DataParseLua
                     {
                         LuaTable table4 = (LuaTable)table["data"];
                         int num14 = (int)((double)table["length"]);
-                        int luaTableLength = GetLuaTableLength(table4);
+                        int luaTableLength = 0;
+                        for (int p = 1; p <= num14 && luaTableLength == 0; p++)
+                        {
+                            if (table4[p] != null)
+                            {
+                                luaTableLength = StructToBytes((LuaTable)table4[p]).Length;
+                            }
+                        }
                         for (int o = 1; o <= num14; o++)
                         {
                             LuaTable luaTable = (LuaTable)table4[o];
@@ -397,7 +411,7 @@ public class DataParseLua
                             int luaTableLength = GetLuaTableLength(table);
                             for (int i2 = 0; i2 < num7; i2++)
                             {
-                                ts1[i2] = BytesToStruct(receiveData, table, start);
+                                ts1[i2 + 1] = BytesToStruct(receiveData, table, start);
                                 start += luaTableLength;
                             }
                             obj[item] = ts1;
@@ -498,6 +512,7 @@ public class DataParseLua
                         num = num + 2;
                         break;
                     }
+                case "long":
                 case "Int64":
                 case "UInt64":
                     {
