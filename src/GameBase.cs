@@ -219,9 +219,8 @@ public class GameBase : CommonBase
             }
             return 0;
         }
-        // The long cast truncates toward zero. With rate 100, v = 12345 gives 123.45, returned as
-        // 123.
-        return (long)(v * CommonBase.CurrencyRate / 10000d);
+        // With rate 100, v = 12345 gives 123.45.
+        return v * CommonBase.CurrencyRate / 10000d;
     }
 
     public static string ParseValue(string v, bool isDecimal = false)
@@ -235,8 +234,8 @@ public class GameBase : CommonBase
         {
             return CommonManager.ParseDataToUi(v, CommonBase.CurrencyRate, isDecimal);
         }
-        // double.Parse throws on non-numeric input. Unlike the double overload, there is no
-        // truncation here, so fractions are kept.
+        // double.Parse throws on non-numeric input. As in the double overload, fractions are
+        // kept.
         return (double.Parse(v) * CommonBase.CurrencyRate / 10000d).ToString();
     }
     /// <summary>
@@ -254,9 +253,9 @@ public class GameBase : CommonBase
         {
             return CommonManager.ParseDataAddDot(v, CommonBase.CurrencyRate);
         }
-        // Only the rate-1 path formats two decimals. With other rates the value is truncated to a
-        // whole number, for example 12345 at rate 100 shows as "123".
-        return ((long)(v * CommonBase.CurrencyRate / 10000d)).ToString();
+        // Other rates scale by rate / 10000 and cut to two decimals, for example 12345 at rate 100
+        // shows as "123.45".
+        return CommonManager.ParseDataAddDot(v, CommonBase.CurrencyRate);
     }
 }
 
@@ -275,6 +274,7 @@ public class LuaGameBase : GameBase
     }
     void Awake()
     {
+        base.Awake();
         // luamanager is set only here. Overrides that read it without a null check fail if an
         // event arrives before Awake.
         luamanager = AppFacade.Instance.GetManager<LuaManager>("LuaScriptMgr");
