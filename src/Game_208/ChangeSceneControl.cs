@@ -21,6 +21,11 @@ namespace Game_208
         private List<AssetBundle> _bgAssetBundleList = new List<AssetBundle>() { null, null, null, null };
 
         /// <summary>
+        /// 当前boss背景的索引
+        /// </summary>
+        private int _bossBgIndex;
+
+        /// <summary>
         /// 文字们的容器
         /// </summary>
         public List<TweenPosition> ImageTextTPList;
@@ -106,10 +111,7 @@ namespace Game_208
         /// </summary>
         public void ChangeSceneBoss(int bgIndex)
         {
-            // Turning the background off and on again fires OnEnable on its children, which
-            // restarts ChangeSceneEffectControl in boss mode once the state has changed.
-            _bgList[bgIndex].SetActive(false);
-            _bgList[bgIndex].SetActive(true);
+            _bossBgIndex = bgIndex;
 
             var trans = Instantiate<Transform>(GamePoolManager.Instance.BossAttackTipPrefab);
             trans.parent = transform;
@@ -127,6 +129,10 @@ namespace Game_208
         void ChangeGameStateToBoss()
         {
             GameManager.Instance.CurrentGameState = GameState.GameState_Boss;
+            // Turning the background off and on again fires OnEnable on its children, which
+            // restarts ChangeSceneEffectControl in boss mode once the state has changed.
+            _bgList[_bossBgIndex].SetActive(false);
+            _bgList[_bossBgIndex].SetActive(true);
         }
 
         /// <summary>
