@@ -407,7 +407,7 @@ namespace Game_208
             fishId = fishId == -1 ? FishData.btFishKind : fishId;
             // Popup style depends on fish kind: up to 13 a plain scaled label, 14 to 18 a counting
             // label with background, 19 a large label. For other kinds, including any passed in
-            // fishId, no popup is spawned and GoldNumTransform stays null below.
+            // fishId, no popup is spawned and the method returns.
             if (fishId <= 13)
             {
                 GoldNumTransform = GamePoolManager.Instance.GoldNumSpawnPool.Spawn(GamePoolManager.Instance.Trans_MoneyNum);
@@ -427,6 +427,8 @@ namespace Game_208
                 GoldNumTransform = GamePoolManager.Instance.GoldNumSpawnPool.Spawn(GamePoolManager.Instance.Trans_MoneyNum_Big);
                 GoldNumTransform.GetComponent<UILabel>().text = GameBase.ParseValue((double)val, false);
             }
+            if (GoldNumTransform == null)
+                return;
             GoldNumTransform.GetComponent<FishDeadGoldMoneyControl>().FishTrans = transform;
             if (isChangeParent)
             {
