@@ -146,8 +146,8 @@ namespace Game_208
         {
             TotalScoreTxt.gameObject.SetActive(true);
             // The displayed total counts up from 0 to totalScore; the extra value is totalScore
-            // divided by beiLv, so beiLv must not be zero.
-            TotalScoreTxt.Show(new long[] {0, totalScore}, new long[] {totalScore/beiLv}, ScoreShowEndHandler, false);
+            // divided by beiLv (at least 1 for a positive total), so beiLv must not be zero.
+            TotalScoreTxt.Show(new long[] {0, totalScore}, new long[] {totalScore > 0 && totalScore < beiLv ? 1 : totalScore/beiLv}, ScoreShowEndHandler, false);
             // _effectTip must already exist from CreateLYFBEffect before this runs, and its prefab
             // needs children at index 0 and 5 with UISprite.
             _effectTip.GetComponent<Animation>().enabled = false;
