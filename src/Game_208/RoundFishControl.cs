@@ -199,15 +199,16 @@ namespace Game_208
                                 Vector3 rotateValue = RotateDirection * Time.deltaTime * RotateSpeed;
                                 // Clamping the turn to the remaining gap stops the ring from
                                 // overshooting the exit angle when frames are slow. The comparison
-                                // assumes rotateValue.z is positive.
-                                if (rotateValue.z > _angleIntervalRest)
+                                // uses the size of rotateValue.z, whichever way the ring spins.
+                                float rotateStep = Mathf.Abs(rotateValue.z);
+                                if (rotateStep > _angleIntervalRest)
                                 {
-                                    rotateValue.z = _angleIntervalRest;
+                                    rotateValue.z = Mathf.Sign(rotateValue.z) * _angleIntervalRest;
                                     _angleIntervalRest = 0;
                                 }
                                 else
                                 {
-                                    _angleIntervalRest -= rotateValue.z;
+                                    _angleIntervalRest -= rotateStep;
                                 }
                                 MyTransform.Rotate(rotateValue, Space.Self);
                             }
