@@ -28,6 +28,9 @@ namespace Game_208
 			var change = speed * Time.deltaTime * 2048;
 
             transform.localPosition -= new Vector3 (change, 0, 0);
+
+			if (transform.localPosition.x <= -568 - spriteWidth)
+				transform.localPosition += new Vector3 (spriteWidth, 0, 0);
         }
     }
 }
