@@ -145,7 +145,21 @@ namespace Game_208
 
             ZDXQuanTS.gameObject.SetActive ( false );
 
-            Jump ();
+            if ( _curIndex < _zhenList.Count )
+            {
+                Jump ();
+            }
+            else 
+            {
+                if ( _callBack != null )
+                {
+                    _callBack ();
+                }
+
+                _callBack = null;
+
+                Destroy ( gameObject );
+            }
         }
 
         private void ShowNext ()
