@@ -41,11 +41,17 @@ public class NetSocketFun : MonoBehaviour {
     /// <param name="callback"></param>
     public static void AddAction(Action callback)
     {
-        messagequeue.Enqueue(callback);
+        lock (messagequeue)
+        {
+            messagequeue.Enqueue(callback);
+        }
     }
 
     public static void CleanAction() {
-        messagequeue.Clear();
+        lock (messagequeue)
+        {
+            messagequeue.Clear();
+        }
     }
 
     void Update()
@@ -54,7 +60,11 @@ public class NetSocketFun : MonoBehaviour {
         {
             try
             {
-                System.Action data = messagequeue.Dequeue();
+                System.Action data;
+                lock (messagequeue)
+                {
+                    data = messagequeue.Count > 0 ? messagequeue.Dequeue() : null;
+                }
                 if (data != null)
                     data();
             }
