@@ -71,6 +71,7 @@ namespace _102
         public CMD_GM_Station_Note(int a) : this()
         {
             iXiaZhuNum = new int[5];
+            iDongTaiBeiLv = new long[4];
         }
     };
 
