@@ -82,8 +82,11 @@ namespace _102
             if (AnimActive == null)
             {
                 AnimActive = gameObject.GetComponent<Animation>();
-                AnimActive.enabled = false;
-                AnimActive.playAutomatically = false;
+                if (AnimActive)
+                {
+                    AnimActive.enabled = false;
+                    AnimActive.playAutomatically = false;
+                }
             }
             if (AnimActive)
             {
