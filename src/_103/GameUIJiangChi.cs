@@ -55,10 +55,10 @@ namespace _103
         public void UpdateRecord()
         {
             int dataIndex = listData.Count - 1; //当前数据
-            // With fewer than ten records, every pooled item is hidden first so rows left over
-            // from a longer earlier list do not stay visible. With ten or more, existing rows are
+            // With fewer records than pooled items, every pooled item is hidden first so rows left over
+            // from a longer earlier list do not stay visible. Otherwise, existing rows are
             // simply overwritten.
-            if (listData.Count < 10)
+            if (listData.Count < listIterm.Count)
             {
                 for (int i = 0; i < listIterm.Count; i++)
                 {
