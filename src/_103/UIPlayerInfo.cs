@@ -31,7 +31,7 @@ namespace _103
             // entries. Types below 11 give a negative index.
             int nIndex = info.CardType - 11;
             Debug.Log("info.CardType = " + info.CardType);
-            if (nIndex < cardTypeName.Length)
+            if (nIndex >= 0 && nIndex < cardTypeName.Length)
             {
                 LbContent.text = "玩家" + info.UserName + "通过" + cardTypeName[nIndex] + "获得[ffec19] " + GameBase.ParseValue(info.WinMoney) + "金币[-]";
             }
