@@ -80,8 +80,11 @@ namespace _105
             if (AnimActive == null)
             {
                 AnimActive = gameObject.GetComponent<Animation>();
-                AnimActive.enabled = false;
-                AnimActive.playAutomatically = false;
+                if (AnimActive)
+                {
+                    AnimActive.enabled = false;
+                    AnimActive.playAutomatically = false;
+                }
             }
             if (AnimActive)
             {
