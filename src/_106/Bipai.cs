@@ -19,6 +19,8 @@ namespace _106
 
         void Awake()
         {
+            if (Isinit)
+                return;
             // Awake deactivates this object at the end, and the flag marks that lookups are done.
             // ShowBipai calls Awake itself if the object was never active, so the references exist
             // before use.
