@@ -371,11 +371,11 @@ namespace _110
                 yield return new WaitForSeconds(AnimaOpenCard.clip.length);
             }
 
+            InitCards(bCard);
             for (int i = 0; i < GoCards.Length; i++)
             {
                 UICard card = GoCards[i].GetComponent<UICard>();
-                // The cards are drawn from their old data here; InitCards below sets the new data,
-                // and only for a defined card type.
+                // The cards are drawn from the new data set by InitCards above.
                 card.SetCardSprite(); //卡牌赋值
             }
             if (isPlayKaiPaiAni)
