@@ -31,7 +31,7 @@ namespace _110
             Obj_Pos = UICommonHelp.FindChildByName(gameObject, "UIGroup/Player_ScrollView").gameObject;
             ItemParent = UICommonHelp.FindChildByName(gameObject, "UIGroup/Player_ScrollView/Player_Grid").gameObject;
             Obj_Iterm = UICommonHelp.FindChildByName(gameObject, "UIGroup/Player_ScrollView/Item_Player").gameObject;
-            mViewPos = Obj_Pos.transform.position;
+            mViewPos = Obj_Pos.transform.localPosition;
             // Shifts the clip region by the panel's x so the visible area sits over the scroll
             // view's resting position.
             Obj_Pos.GetComponent<UIPanel>().clipOffset = new Vector2(-Obj_Pos.transform.position.x, 0);
@@ -92,9 +92,9 @@ namespace _110
         public void UpdateRecord()
         {
             int nLDMax = listLDData.Count;
-            // Below 20 records, all rows are hidden and the loop turns back on only the first
-            // nLDMax. At 20 or more nothing is hidden first.
-            if (nLDMax < 20)
+            // When the pool holds more rows than records, all rows are hidden and the loop turns
+            // back on only the first nLDMax.
+            if (listLDIterm.Count > nLDMax)
             {
                 for (int j = 0; j < listLDIterm.Count; j++)
                 {
