@@ -302,6 +302,7 @@ namespace _202
                 else if (GameUIManager.Instance.MyPlayerGroup.Direction == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen)
                 {
                     //机器人命中
+                    GameManager.Instance.RealPointToScreenPoint(ref realX, ref realY);//转换
                     CMD_GM_C_AndroidHitFish ShootFish = new CMD_GM_C_AndroidHitFish();
                     ShootFish.btRobotChairID = btProcUserChairID;
                     ShootFish.dwBulletID = BulletID;
