@@ -290,7 +290,10 @@ namespace _205
                 _speedChangeRate = 2;
             }
 
-            Tween_Alpha.enabled = true;
+            if (Tween_Alpha != null)
+            {
+                Tween_Alpha.enabled = true;
+            }
             MakeFishOnlyMove();
             // The one-second delay lets the alpha fade play before the fish goes back to the
             // manager.
