@@ -11,7 +11,7 @@ namespace _205
         public UISprite sprite;
         public UISpriteAnimation spriteAnim;
 
-        private const float AutoAddTime = 1000;
+        private const float AutoAddTime = 1f;
         private float _CountDownTimeAdd;
         private float _CountDownTimeSync;
         private int _getRate;
