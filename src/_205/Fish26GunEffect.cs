@@ -29,7 +29,7 @@ namespace _205
         {
             // The callback can fire only once, because _isEnd is set before it runs; SetEnd stops
             // it from firing at all.
-            if (_isStart && !_isEnd && _countDown > 0f)
+            if (_isStart && !_isEnd)
             {
                 _countDown -= Time.deltaTime;
                 if (_countDown <= 0f)
