@@ -198,16 +198,17 @@ namespace _205
                         if (_leaveTotal < _totalCount)
                         {
                             Vector3 v = RotateDirection*Time.deltaTime*RotateSpeed;
-                            // Only the z component is compared against the remaining angle, so
-                            // this clamp assumes a positive z rotation.
-                            if (v.z > _angleIntervalRest)
+                            // Only the size of the z component is compared against the remaining
+                            // angle, so the clamp works for either rotation direction.
+                            float step = Mathf.Abs(v.z);
+                            if (step > _angleIntervalRest)
                             {
-                                v.z = _angleIntervalRest;
+                                v.z = Mathf.Sign(v.z) * _angleIntervalRest;
                                 _angleIntervalRest = 0;
                             }
                             else
                             {
-                                _angleIntervalRest -= v.z;
+                                _angleIntervalRest -= step;
                             }
                             MyTransform.Rotate(v, Space.World);
                         }
@@ -219,9 +220,10 @@ namespace _205
                     }
                     else
                     {
-                        // Nothing prevents this from running again, so a new coroutine starts on
-                        // every frame until the ring is destroyed.
+                        // Movement stops here so the coroutine starts only once before the ring
+                        // is destroyed.
                         StartCoroutine(ChangeFishParent());
+                        _canStartMove = false;
                     }
                 }
             }
