@@ -59,7 +59,7 @@ namespace _303
         {
             for (int i = 0; i < mlistIndex.Count; i++)
             {
-                if (Obj_Animation.Length > mlistIndex[i])
+                if (0 <= mlistIndex[i] && Obj_Animation.Length > mlistIndex[i])
                 {
                     GameObject go = Obj_Animation[mlistIndex[i]];
                     if (go)
@@ -81,7 +81,7 @@ namespace _303
         {
             if (mlistIndex.Contains(BetIndex))
             {
-                if (Obj_Animation.Length > BetIndex)
+                if (0 <= BetIndex && Obj_Animation.Length > BetIndex)
                 {
                     GameObject go = Obj_Animation[BetIndex];
                     if (go)
