@@ -63,7 +63,7 @@ namespace _306
 
             for (int i = 0; i < mlistIndex.Count; i++)
             {
-                if (Obj_Animation.Length > mlistIndex[i])
+                if (mlistIndex[i] >= 0 && Obj_Animation.Length > mlistIndex[i])
                 {
                     GameObject BetObj = Obj_Animation[mlistIndex[i]];
                     if (BetObj)
@@ -86,7 +86,7 @@ namespace _306
         {
             if (mlistIndex.Contains(BetIndex))
             {
-                if (Obj_Animation.Length > BetIndex)
+                if (BetIndex >= 0 && Obj_Animation.Length > BetIndex)
                 {
                     GameObject BetObj = Obj_Animation[BetIndex];
                     if (BetObj)
