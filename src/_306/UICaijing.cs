@@ -106,6 +106,7 @@ namespace _306
 
         public void EndUpdate(int mLastHandsel)
         {
+            mListHandsel.Clear();
             UIL_Caijin.text = mLastHandsel.ToString();
         }
     }
