@@ -66,9 +66,11 @@ namespace _306
                     for (int i = 0; i < goldAnimaListInfo[userId].Count; i++)
                     {
                         goldAnimaListInfo[userId][i].gameObject.SetActive(false);
+                        goldAnimaList.Remove(goldAnimaListInfo[userId][i]);
+                        goldAnimaList.Add(goldAnimaListInfo[userId][i]);
                     }
-                    // The user's chips are hidden and the count drops by that many, but the
-                    // objects stay in goldAnimaList for reuse.
+                    // The user's chips are hidden, moved to the end of goldAnimaList for reuse,
+                    // and the count drops by that many.
                     GoldCount -= goldAnimaListInfo[userId].Count;
                     goldAnimaListInfo[userId].Clear();
                     goldAnimaListInfo.Remove(userId);
