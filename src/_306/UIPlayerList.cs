@@ -94,9 +94,9 @@ namespace _306
             Debug.Log("更新录单");
             //显示个数
             int mShowNum = listLDData.Count;
-            // Below 20 entries, every pooled row is hidden before refilling, so only the first
-            // Count rows stay visible.
-            if (mShowNum < 20)
+            // With fewer entries than pooled rows, every pooled row is hidden before refilling, so
+            // only the first Count rows stay visible.
+            if (mShowNum < listLDIterm.Count)
             {
                 for (int i = 0; i < listLDIterm.Count; i++)
                 {
