@@ -52,6 +52,8 @@ namespace _307
                     for (int i = 0; i < goldAnimaListInfo[userId].Count; i++)
                     {
                         goldAnimaListInfo[userId][i].gameObject.SetActive(false);
+                        goldAnimaList.Remove(goldAnimaListInfo[userId][i]);
+                        goldAnimaList.Add(goldAnimaListInfo[userId][i]);
                     }
                     // GoldCount shrinks by this user's chip count. The next CreatGold takes the
                     // pool entry at index GoldCount.
