@@ -109,9 +109,9 @@ namespace _307
         {
             Debug.Log("更新录单");
             int site = listLDData.Count;
-            // With 20 or more entries the existing rows are not hidden first. Rows 0 to count-1
-            // are refreshed and reactivated by GetLDItermObj.
-            if (site < 20)
+            // With 20 or more entries and no more rows than entries, the existing rows are not
+            // hidden first. Rows 0 to count-1 are refreshed and reactivated by GetLDItermObj.
+            if (site < 20 || site < listLDIterm.Count)
             {
                 for (int i = 0; i < listLDIterm.Count; i++)
                 {
