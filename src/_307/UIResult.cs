@@ -36,8 +36,7 @@ namespace _307
 
 
             listIterm.Clear();
-            // Pre-builds 18 rows, which stay active until the first update, so the pool already
-            // covers the threshold used in UpdateResultList.
+            // Pre-builds 18 rows, which stay active until the first update.
             for (int i = 0; i < 18; i++)
             {
                 GetLDItermObj(i);
@@ -53,9 +52,9 @@ namespace _307
 
             int maxIndex = listResult.Count - 1;   
             
-            // All rows are hidden first only when there are 18 results or fewer. With more, every
+            // All rows are hidden first unless there are more results than rows. Then every
             // row up to the count is reactivated anyway.
-            if (maxIndex < 18)
+            if (maxIndex < listIterm.Count)
             {
                 for (int i = 0; i < listIterm.Count; i++)
                 {
