@@ -63,6 +63,8 @@ namespace _308
                     for (int i = 0; i < goldAnimaListInfo[userId].Count; i++)
                     {
                         goldAnimaListInfo[userId][i].gameObject.SetActive(false);
+                        goldAnimaList.Remove(goldAnimaListInfo[userId][i]);
+                        goldAnimaList.Add(goldAnimaListInfo[userId][i]);
                     }
                     // Lowering GoldCount lets later CreatGold calls reuse pool slots.
                     GoldCount -= goldAnimaListInfo[userId].Count;
