@@ -38,7 +38,7 @@ namespace _308
             Obj_Pos = UICommonHelp.FindChildByName(this.gameObject, "UIGroup/Player_ScrollView").gameObject;
             ItemParent = UICommonHelp.FindChildByName(gameObject, "UIGroup/Player_ScrollView/Player_Grid").gameObject;
             Obj_Iterm = UICommonHelp.FindChildByName(gameObject, "UIGroup/Player_ScrollView/Item_Player").gameObject;
-            mViewPos = Obj_Pos.transform.position;
+            mViewPos = Obj_Pos.transform.localPosition;
             Obj_Pos.GetComponent<UIPanel>().clipOffset = new Vector2(-Obj_Pos.transform.position.x, 0);
 
         }
