@@ -27,10 +27,10 @@ namespace _309
         }
         public void UpdateRecord()
         {
-            // i is the last data index. Rows are hidden only when there are fewer than six
-            // entries; with six or more, the existing rows are reused as they stand.
+            // i is the last data index. Rows are hidden only when there are fewer entries than
+            // rows; otherwise the existing rows are reused as they stand.
             int i = listData.Count - 1;
-            if (i < 5)
+            if (i < listIterm.Count - 1)
             {
                 for (int j = 0; j < listIterm.Count; j++)
                 {
