@@ -62,7 +62,7 @@ namespace _309
             //清除之前所有链位置的 动画
             for (int i = 0; i < mlistIndex.Count; i++)
             {
-                if (Obj_Animation.Length > mlistIndex[i])
+                if (0 <= mlistIndex[i] && mlistIndex[i] < Obj_Animation.Length)
                 {
                     GameObject obj = Obj_Animation[mlistIndex[i]];
                     if (obj != null)
@@ -83,7 +83,7 @@ namespace _309
         {
             if (mlistIndex.Contains(BetIndex))
             {
-                if (Obj_Animation.Length > BetIndex)
+                if (0 <= BetIndex && BetIndex < Obj_Animation.Length)
                 {
                     GameObject obj = Obj_Animation[BetIndex];
                     if (obj != null)
