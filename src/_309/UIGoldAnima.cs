@@ -120,6 +120,7 @@ namespace _309
             // This stores the target centre, not the jittered landing point. RevokePosition starts
             // from this point.
             fromPostoZhuang = topos;
+            StopAllCoroutines();
             Vector3 RandomPos = GetRandomPostion(topos);
             goldPos.from = fromPos;
             goldPos.to = RandomPos;
@@ -129,6 +130,7 @@ namespace _309
         }
         public void SetPosition(Vector3 topos)
         {
+            StopAllCoroutines();
             Vector3 RandomPos = GetRandomPostion(topos);
             goldPos.transform.localPosition = RandomPos;
             // from equals to, so replaying the tween leaves the chip where it was placed.
@@ -151,6 +153,7 @@ namespace _309
         public void AllotGoldOne(Vector3 fromPos, Vector3 topos, Vector3 toPlayre_Pos, float time = 0.3f)
         {
             toPlayerPos = toPlayre_Pos;
+            StopAllCoroutines();
             Vector3 RandomPos = GetRandomPostion(topos);
             // The jittered landing point is kept as the start of RevokePlayerPos.
             fromPosToPlayer = RandomPos;
