@@ -71,6 +71,8 @@ namespace _309
                     for (int i = 0; i < goldAnimaListInfo[userId].Count; i++)
                     {
                         goldAnimaListInfo[userId][i].gameObject.SetActive(false);
+                        goldAnimaList.Remove(goldAnimaListInfo[userId][i]);
+                        goldAnimaList.Add(goldAnimaListInfo[userId][i]);
                     }
                     // The in-use count drops by the number of chips this user had.
                     GoldCount = GoldCount - goldAnimaListInfo[userId].Count;
