@@ -31,7 +31,7 @@ namespace _309
             Obj_Pos = UICommonHelp.FindChildByName(this.transform.gameObject, "UIGroup/Player_ScrollView").gameObject;
             ItemParent = UICommonHelp.FindChildByName(this.transform.gameObject, "UIGroup/Player_ScrollView/Player_Grid").gameObject;
             Obj_Iterm = UICommonHelp.FindChildByName(this.transform.gameObject, "UIGroup/Player_ScrollView/Item_Player").gameObject;
-            mViewPos = Obj_Pos.transform.position;
+            mViewPos = Obj_Pos.transform.localPosition;
             Obj_Pos.GetComponent<UIPanel>().clipOffset = new Vector2(-Obj_Pos.transform.position.x, 0);
         }
 
@@ -89,9 +89,9 @@ namespace _309
         {
             Debug.Log("更新录单");
             int len = listLDData.Count;
-            // With fewer than 20 entries, all pooled rows are hidden before the first len rows are
+            // With fewer entries than pooled rows, all pooled rows are hidden before the first len rows are
             // reactivated.
-            if (len < 20)
+            if (len < listLDIterm.Count)
             {
                 for (int i = 0; i < listLDIterm.Count; i++)
                 {
