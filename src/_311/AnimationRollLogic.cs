@@ -273,6 +273,9 @@ namespace _311
                     this.AniGroup[4, k] = gameObject;
                     gameObject = null;
                 }
+                byte first = this.mFirstIndex[3];
+                this.mFirstIndex[3] = this.mFirstIndex[4];
+                this.mFirstIndex[4] = first;
             }
         }
 
@@ -297,6 +300,9 @@ namespace _311
                     this.AniGroup[4, j] = gameObject;
                     gameObject = null;
                 }
+                byte first = this.mFirstIndex[3];
+                this.mFirstIndex[3] = this.mFirstIndex[4];
+                this.mFirstIndex[4] = first;
             }
             for (int k = 0; k < 5; k++)
             {
