@@ -770,8 +770,8 @@ namespace _312 {
         {
             for (int i = 0; i < 5; i++) {
                 for (int j = 0; j < 3; j++) {
-                    // Places result row j on ring slot first + j, starting with the bottom tile.
-                    SetAnimationKind(AniGroup[i, GetIndex(mFirstIndex[i] + j)], Data[j * 5 + i]);
+                    // Places result row 2 - j on ring slot first + j, starting with the bottom tile.
+                    SetAnimationKind(AniGroup[i, GetIndex(mFirstIndex[i] + j)], Data[(2 - j) * 5 + i]);
                 }
             }
         }
