@@ -267,10 +267,9 @@ namespace _312
         }
         IEnumerator yieldHide(float time)
         {
-            // Stops any clip of that name still playing; HideUi has just started it, so this ends
-            // it before the wait.
-            Anim.Stop("BonusGame_Out");
+            // Stops the clip of that name after the wait, once HideUi's exit clip has played.
             yield return new WaitForSeconds(time);
+            if (Anim) Anim.Stop("BonusGame_Out");
             this.gameObject.SetActive(false);
         }
     }
