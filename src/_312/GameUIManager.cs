@@ -1367,7 +1367,7 @@ namespace _312 {
                 _dataLineMax = Mathf.Min(25, _dataLineCount);					//压线数最大值
 
                 _dataPointMin = 0;					//压注数最小值
-                _dataPointMax = Mathf.Max(msgData.NoteChipCount - 1, 9);
+                _dataPointMax = Mathf.Clamp(msgData.NoteChipCount - 1, 0, 9);
 
                 GameUISetLblBetLine(_dataLineCount);
                 GameUISetLblBetPoint(_dataChips[_dataPointNum]);
@@ -1419,7 +1419,7 @@ namespace _312 {
                 _dataLineMax = Mathf.Min(25, _dataLineCount);					//压线数最大值
 
                 _dataPointMin = 0;					//压注数最小值
-                _dataPointMax = Mathf.Max(msgData.NoteChipCount - 1, 9);
+                _dataPointMax = Mathf.Clamp(msgData.NoteChipCount - 1, 0, 9);
 
 
                 GameUISetLblBetLine(_dataLineCount);
@@ -1473,7 +1473,7 @@ namespace _312 {
 
 
                 _dataPointMin = 0;					//压注数最小值
-                _dataPointMax = Mathf.Max(msgData.NoteChipCount - 1, 9);
+                _dataPointMax = Mathf.Clamp(msgData.NoteChipCount - 1, 0, 9);
 
                 GameUISetLblBetLine(_dataLineCount);
                 GameUISetLblBetPoint(_dataChips[_dataPointNum]);
