@@ -122,11 +122,11 @@ namespace _316
             this.jieguos = jieguo;
             stopnum = 0;
             runtimes = 0f;
-            if (isThree)
+            if (!isThree)
             {
-                // 94 moves the resting row so a two-symbol column sits centred, half a cell lower
+                // -94 moves the resting row so a two-symbol column sits centred, half a cell lower
                 // than a full column.
-                ipos_y_gap = 94;
+                ipos_y_gap = -94;
             }
             else
             {
