@@ -278,6 +278,9 @@ namespace _318
             if(isSpecial)
             {
                 GameObject objTmp = null;
+                byte idxTmp = mFirstIndex[3];
+                mFirstIndex[3] = mFirstIndex[4];
+                mFirstIndex[4] = idxTmp;
                 for(int i = 0; i < 5; ++i)
                 {
                     objTmp = AniGroup[3,i];
@@ -300,6 +303,9 @@ namespace _318
                     mLastAnimation[i*5 + 4] = backTmp;
                 }
                 GameObject objTmp = null;
+                byte idxTmp = mFirstIndex[3];
+                mFirstIndex[3] = mFirstIndex[4];
+                mFirstIndex[4] = idxTmp;
                 for(int i = 0; i < 5; ++i)
                 {
                     objTmp = AniGroup[3,i];
@@ -631,7 +637,7 @@ namespace _318
 	        {
 	            for (int Row = 0; Row < 3; Row++)
 	            {
-	                SetAnimationKind(AniGroup[Col,GetIndex(mFirstIndex[Col] + Row)], Data[Row * 5 + Col]);
+	                SetAnimationKind(AniGroup[Col,GetIndex(mFirstIndex[Col] + Row)], Data[(2 - Row) * 5 + Col]);
 	            }
 	        }
 	    }
