@@ -241,8 +241,8 @@ namespace _318
         }
 		IEnumerator yieldHide(float time)
 		{
-			Anim.Stop("BonusGame_Out");
 			yield return new WaitForSeconds(time);
+			if (Anim) { Anim.Stop("BonusGame_Out"); }
 			this.gameObject.SetActive(false);
 		}
     }
