@@ -1487,9 +1487,9 @@ namespace _318
 				// wrap within 1 to this value.
 				_dataLineMax = Mathf.Min(25, _dataLineCount);
 				_dataPointMin = 0;
-				// The chip index range is 0 to the larger of (NoteChipCount - 1) and 9. Increase
+				// The chip index range is 0 to (NoteChipCount - 1), kept within 0 and 9. Increase
 				// and decrease wrap inside it.
-				_dataPointMax = Mathf.Max(dataInfor.NoteChipCount - 1, 9);
+				_dataPointMax = Mathf.Clamp(dataInfor.NoteChipCount - 1, 0, 9);
 				GameUISetLblBetLine(_dataLineCount);
 				GameUISetLblBetPoint(_dataChips[_dataPointNum]);
 				GameUISetLblBetAll(_dataLineCount * _dataChips[_dataPointNum]);
@@ -1532,7 +1532,7 @@ namespace _318
 				_dataLineMin = 1;
 				_dataLineMax = Mathf.Min(25, _dataLineCount);
 				_dataPointMin = 0;
-				_dataPointMax = Mathf.Max(dataInfor.NoteChipCount - 1, 9);
+				_dataPointMax = Mathf.Clamp(dataInfor.NoteChipCount - 1, 0, 9);
 				GameUISetLblBetLine(_dataLineCount);
 				GameUISetLblBetPoint(_dataChips[_dataPointNum]);
 				GameUISetLblBetAll(_dataLineCount * _dataChips[_dataPointNum]);
