@@ -30,7 +30,7 @@ namespace _401
             ItemParent = UICommonHelp.FindChildByName(gameObject, "UIGroup/Player_ScrollView/Player_Grid").gameObject;
             Obj_Iterm = UICommonHelp.FindChildByName(gameObject, "UIGroup/Player_ScrollView/Item_Player").gameObject;
 
-            mViewPos = Obj_Pos.transform.position;
+            mViewPos = Obj_Pos.transform.localPosition;
             // The clip offset is kept at the negative of the scroll view's x. ShowUI resets both
             // together to scroll back to the start.
             Obj_Pos.GetComponent<UIPanel>().clipOffset = new Vector2(-Obj_Pos.transform.position.x, 0);
@@ -100,7 +100,7 @@ namespace _401
             int nRecordNum = listLDData.Count;
 
             //隐藏所有子类
-            if (nRecordNum < 20)
+            if (nRecordNum < listLDIterm.Count)
             {
                 for (int i = 0; i < listLDIterm.Count; i++)
                 {
