@@ -96,6 +96,22 @@ namespace landeria
             char[] t = moneyStr.ToCharArray();//当前筹码值的位数个数
             int length = t.Length;
             int startPos = -10 * (length - 1);
+            if (length > IconNum.Length)
+            {
+                UISprite[] grown = new UISprite[length];
+                System.Array.Copy(IconNum, grown, IconNum.Length);
+                for (int i = IconNum.Length; i < length; i++)
+                {
+                    GameObject gameObj = new GameObject("IconNum");
+                    gameObj.layer = 8;
+                    Common.UICommonHelp.SetParent(this.gameObject, gameObj);
+                    grown[i] = gameObj.AddComponent<UISprite>();
+                    grown[i].atlas = IconNum[0].atlas;
+                    grown[i].MakePixelPerfect();
+                    grown[i].transform.localScale = new Vector3(1.1f, 1.1f, 1);
+                }
+                IconNum = grown;
+            }
 
             for (int i = 0; i < IconNum.Length; i++)
             {
