@@ -70,6 +70,8 @@ namespace landeria
                     for (int i = 0; i < goldAnimaListInfo[userId].Count; i++)
                     {
                         goldAnimaListInfo[userId][i].gameObject.SetActive(false);
+                        goldAnimaList.Remove(goldAnimaListInfo[userId][i]);
+                        goldAnimaList.Add(goldAnimaListInfo[userId][i]);
                     }
                     // Frees as many slots as the user had.
                     GoldCount = GoldCount - goldAnimaListInfo[userId].Count;
