@@ -94,9 +94,9 @@ namespace landeria
         {
             UnityEngine.Debug.Log("更新录单");
             int nCount = listLDData.Count;
-            // Rows are hidden first only when there are fewer than 20 entries. With 20 or more,
-            // every row up to nCount is reactivated by GetLDItermObj.
-            if (nCount < 20)
+            // Rows are hidden first when there are fewer entries than pooled rows. Every row
+            // up to nCount is reactivated by GetLDItermObj.
+            if (nCount < listLDIterm.Count)
             {
                 for (int i = 0; i < listLDIterm.Count; i++)
                 {
