@@ -943,7 +943,7 @@ namespace solrenex
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    SetAnimationKind(AniGroup[i, GetIndex(mFirstIndex[i] + j)], Data[j * 5 + i]);
+                    SetAnimationKind(AniGroup[i, GetIndex(mFirstIndex[i] + j)], Data[(2 - j) * 5 + i]);
                 }
             }
         }
