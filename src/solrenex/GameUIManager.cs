@@ -1437,7 +1437,7 @@ namespace solrenex
 
                 PoolPlaneRefresh(gameData.PoolMoney);           //接受到的数据调出大奖池的显示
                 _dataPointMin = 0;
-                _dataPointMax = Mathf.Max(gameData.NoteChipCount - 1, 9);      //最大筹码索引
+                _dataPointMax = Mathf.Clamp(gameData.NoteChipCount - 1, 0, _dataChips.Length - 1);      //最大筹码索引
                 /*当前玩家的赌注信息*/
                 GameUISetLblBetPoint(_dataLineCount * _dataChips[_dataPointNum]);   //设置筹码和设置投注额-----都需要乘以线数
                 GameUISetLblBetAll(_dataLineCount * _dataChips[_dataPointNum]);                         //投注额=筹码*线数；
@@ -1487,7 +1487,7 @@ namespace solrenex
 
                 PoolPlaneRefresh(gameData.PoolMoney);
                 _dataPointMin = 0;
-                _dataPointMax = Mathf.Max(gameData.NoteChipCount - 1, 9);
+                _dataPointMax = Mathf.Clamp(gameData.NoteChipCount - 1, 0, _dataChips.Length - 1);
 
                 GameUISetLblBetPoint(_dataLineCount * _dataChips[_dataPointNum]);
                 GameUISetLblBetAll(_dataLineCount * _dataChips[_dataPointNum]);
@@ -1760,7 +1760,7 @@ namespace solrenex
         void LogicToUiRedDotRefresh()
         {
             // The red dot is only shown while the chat button is visible.
-            if (BtnChat.gameObject.activeSelf)
+            if (BtnChat.gameObject.activeSelf && GoRedDot)
             {
                 GoRedDot.SetActive(true);
             }
