@@ -127,5 +127,25 @@ namespace Game.Tests
 
             Assert.Equal("TriggerEnter:trigger TriggerStay:trigger TriggerExit:trigger CollisionEnter:wall CollisionStay:wall CollisionExit:wall ", lua["seen"]);
         }
+
+        [Fact]
+        public void LuaSendsARecordWithEightByteFieldsAndAListAndReadsItBack()
+        {
+            LuaState lua = Boot("Main.lua",
+                "function Main()\n" +
+                "  local item = function(v) return { { types = 'Int32', data = v } } end\n" +
+                "  local record = { { types = 'long', data = -7 }, { types = 'UInt64', data = 9 },\n" +
+                "    { types = 'TableArray', data = { [2] = item(20), [3] = item(30) }, length = 3 }, { types = 'Int32', data = 5 } }\n" +
+                "  sent = DataParseLua.StructToBytes({ { types = 'Table', data = record }, { types = 'Int32', data = 6 } })\n" +
+                "  local desc = { { names = 'a', types = 'long' }, { names = 'b', types = 'UInt64' },\n" +
+                "    { names = 'list', types = 'TableArray', data = { { names = 'v', types = 'Int32' } }, length = 3 }, { names = 'c', types = 'Int32' } }\n" +
+                "  local got = DataParseLua.BytesToStruct(sent, { { names = 'r', types = 'Table', data = desc }, { names = 'after', types = 'Int32' } })\n" +
+                "  read = string.format('%d %d %d %d %d', got.r.a, got.r.b, got.r.c, got.after, #got.r.list)\n" +
+                "  for _, e in ipairs(got.r.list) do read = read .. ' ' .. e.v end\n" +
+                "end\n");
+
+            Assert.Equal(8 + 8 + 3 * 4 + 4 + 4, ((byte[])lua["sent"]).Length);
+            Assert.Equal("-7 9 5 6 3 0 20 30", lua["read"]);
+        }
     }
 }
