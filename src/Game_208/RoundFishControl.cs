@@ -221,9 +221,10 @@ namespace Game_208
                         }
                         else
                         {
-                            // Runs again on each frame after RotateTime until the object is
-                            // destroyed, so the coroutine starts several times in that 0.5 s.
+                            // Movement stops here so the coroutine starts only once before the
+                            // ring is destroyed.
                             StartCoroutine(ChangeFishParent());
+                            _canStartMove = false;
                         }
                     }
                 }
