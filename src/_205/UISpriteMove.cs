@@ -18,9 +18,12 @@ namespace _205
 		void Update ()
 		{
 			// The speed is a fraction of the 2048 width per second, so 0.1 moves about 205
-			// units/s. spriteWidth is not used here.
+			// units/s.
 			float moveAmount = speed * Time.deltaTime*2048f;
 			transform.localPosition -= new Vector3(moveAmount,0,0);
+
+			if (transform.localPosition.x <= -1136/2 - spriteWidth)
+				transform.localPosition += new Vector3(spriteWidth,0,0);
 		}
 	}
 }
