@@ -178,8 +178,6 @@ namespace _201
 
                 if (IsMyBullet && !IsJiQiRen)
                 {
-                    // Only own bullets are converted with RealPointToScreenPoint; the robot branch
-                    // sends the raw local coordinates.
                     GameManager.Instance.RealPointToScreenPoint(ref netX, ref netY);
                     var cmd = new CMD_GM_C_ShootFish();
                     cmd.dwBulletID = BulletID;
@@ -192,6 +190,7 @@ namespace _201
                 }
                 else if (GameUIManager.Instance.MyPlayerGroup.Direction == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen)
                 {
+                    GameManager.Instance.RealPointToScreenPoint(ref netX, ref netY);
                     var cmd = new CMD_GM_C_AndroidHitFish();
                     cmd.btRobotChairID = btProcUserChairID;
                     cmd.dwBulletID = BulletID;
