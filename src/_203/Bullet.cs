@@ -228,12 +228,11 @@ namespace _203
                 else if (GameUIManager.Instance.MyPlayerGroup.Direction == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen)
                 {
                     //子弹的击中坐标和击中的鱼ID;
+                    GameManager.Instance.RealPointToScreenPoint(ref hitFishX, ref hitFishY);
                     CMD_GM_C_AndroidHitFish JQRFishData = new CMD_GM_C_AndroidHitFish();
                     JQRFishData.btRobotChairID = btProcUserChairID;
                     JQRFishData.dwBulletID = BulletID;
                     JQRFishData.dwFishID = fish.FishData.dwFishID;
-                    // Robot hits send the fish position without the screen conversion used for the
-                    // player's own hits.
                     JQRFishData.nCaptureNetX = (short)hitFishX;
                     JQRFishData.nCaptureNetY = (short)hitFishY;
                     GameManager.Instance.SendGameData(JQRFishData, 2000180, 1021);
