@@ -271,8 +271,6 @@ namespace _205
 
                 if (IsMyBullet && !IsJiQiRen)
                 {
-                    // Only the player's own hits are converted to screen coordinates; robot hits
-                    // send the raw local position.
                     GameManager.Instance.RealPointToScreenPoint(ref hitPos_x, ref hitPos_y);
 
                     CMD_GM_C_ShootFish tmpData = new CMD_GM_C_ShootFish();
@@ -285,6 +283,7 @@ namespace _205
                 }
                 else if (GameUIManager.Instance.MyPlayerGroup.index == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen)
                 {
+                    GameManager.Instance.RealPointToScreenPoint(ref hitPos_x, ref hitPos_y);
                     CMD_GM_C_AndroidHitFish tmpData = new CMD_GM_C_AndroidHitFish();
                     tmpData.btRobotChairID = btProcUserChairID;
                     tmpData.dwBulletID = BulletID;
