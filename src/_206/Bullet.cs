@@ -206,13 +206,12 @@ namespace _206
 				}
 				else if (GameUIManager.Instance.MyPlayerGroup.Direction == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen)
 				{
+					GameManager.Instance.RealPointToScreenPoint(ref fish_pos_x, ref fish_pos_y);
 					CMD_GM_C_AndroidHitFish shootFish;
 					shootFish = new CMD_GM_C_AndroidHitFish();
 					shootFish.btRobotChairID = btProcUserChairID;
 					shootFish.dwBulletID = BulletID;
 					shootFish.dwFishID = fish.FishData.dwFishID;
-					// Unlike the player path, these coordinates are not converted to screen space
-					// before sending.
 					shootFish.nCaptureNetX = (short)fish_pos_x;
 					shootFish.nCaptureNetY = (short)fish_pos_y;
 					GameManager.Instance.SendGameData<CMD_GM_C_AndroidHitFish>(shootFish,2000180,1021);
