@@ -328,6 +328,7 @@ namespace Game_208
                 }
                 else if (GameUIManager.Instance.MyPlayerGroup.index == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen == true)
                 {
+                    GameManager.Instance.RealPointToScreenPoint(ref _x, ref _y);
                     CMD_C_RobotHitFishFromUser _hitFish = new CMD_C_RobotHitFishFromUser();
                     _hitFish.btRobotChairID = btProcUserChairID;
                     _hitFish.dwBulletID = BulletID;
