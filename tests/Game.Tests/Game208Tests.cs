@@ -288,6 +288,22 @@ namespace Game.Tests
             Assert.NotNull(GameUIManager.Instance.MyPlayerGroup.ZTPBullet);
         }
 
+        [Fact]
+        public void ABombOfOneFormationBlowsItUpAndPaysTheOwnSeat()
+        {
+            GameManager game = Enter(0);
+            stLhzdxZhenItem zhen = new stLhzdxZhenItem { btArrFishKind = new byte[40], dwArrFishID = new uint[40], btKilledByBomb = new byte[40] };
+            for (int i = 0; i < 40; i++)
+            {
+                zhen.btArrFishKind[i] = 2;
+                zhen.dwArrFishID[i] = (uint)(201 + i);
+            }
+            CMD_S_HitLhzdxFish hit = new CMD_S_HitLhzdxFish { btChairID = 0, dwFishID = 9, btFishKind = 27, iFishScore = 600, btCannonLevelIndex = 1, nBombCount = 1 };
+            GameTable.Receive(game, 2020, FishTable.Body(hit, zhen));
+            Engine.Step(300);
+            Assert.Equal(1600, GameUIManager.Instance.MyPlayerGroup.Money);
+        }
+
         [Theory]
         [InlineData(1, -284f)]
         [InlineData(0, 284f)]
