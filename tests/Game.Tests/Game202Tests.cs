@@ -167,6 +167,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARobotsBulletThatMeetsAFishSendsTheHitOnTheServersScreen()
+        {
+            using (ServerLog server = new ServerLog())
+            {
+                GameManager game = Enter(0);
+                Assert.NotNull(server.WaitFor(1, 1));
+                // a fish stays on the server's (1080, 450), straight above the gun of chair 1
+                Trace(3, 40, 1080, 450, 0, 1080, 450, 0);
+                // the robot at chair 1 shoots bullet 20 straight up; chair 0 reports its hits
+                GameTable.Receive(game, 1020, System.Convert.FromHexString("01A6FF00140000"));
+                Assert.Equal("011400" + "28000000" + "3804" + "C201", server.WaitFor(2000180, 1021));
+            }
+        }
+
+        [Fact]
         public void PlayersWhoSitShowOnTheirSeatsAndLeaveThem()
         {
             GameManager game = Enter(0);
