@@ -64,9 +64,9 @@ namespace _102
             // Rows show the entries newest-last reversed. With 3 entries, row 0 gets listData[2]
             // and row 2 gets listData[0].
             int maxIndex = listData.Count - 1;
-            // Rows are hidden first only when there are fewer than 10 entries. GetItermObj then
+            // Rows are hidden first when there are fewer entries than pooled rows. GetItermObj then
             // reactivates each row it hands out.
-            if (listData.Count < 10)
+            if (listData.Count < listIterm.Count)
             {
                 for (int i = 0; i < listIterm.Count; i++)
                 {
