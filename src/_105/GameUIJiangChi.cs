@@ -55,9 +55,9 @@ namespace _105
         public void UpdateRecord()
         {
             int index = listData.Count - 1;
-            // With fewer than 10 records, every row is hidden first so rows from a longer earlier
+            // With fewer records than rows, every row is hidden first so rows from a longer earlier
             // list do not linger. The rows used below are turned back on by GetItermObj.
-            if (listData.Count < 10)
+            if (listData.Count < listIterm.Count)
             {
                 for (int i = 0; i < listIterm.Count; i++)
                 {
