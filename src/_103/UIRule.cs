@@ -81,8 +81,11 @@ namespace _103
             if (AnimActive == null)
             {
                 AnimActive = gameObject.GetComponent<Animation>();
-                AnimActive.enabled = false;
-                AnimActive.playAutomatically = false;
+                if (AnimActive)
+                {
+                    AnimActive.enabled = false;
+                    AnimActive.playAutomatically = false;
+                }
             }
 
             if (AnimActive)
