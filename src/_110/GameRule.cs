@@ -57,8 +57,11 @@ namespace _110
             if (Anim == null)
             {
                 Anim = gameObject.GetComponent<Animation>();
-                Anim.enabled = false;
-                Anim.playAutomatically = false;
+                if (Anim)
+                {
+                    Anim.enabled = false;
+                    Anim.playAutomatically = false;
+                }
             }
             if (Anim)
             {
