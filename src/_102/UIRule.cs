@@ -33,6 +33,7 @@ namespace _102
         public void ShowUi(int iTax)
         {
             SetTax(iTax);
+            StopAllCoroutines();
             PlayAnimActive(true);
         }
 
