@@ -28,6 +28,7 @@ namespace _103
         public void ShowUi(int iTax)
         {
             SetTax(iTax);
+            StopAllCoroutines();
             PlayAnimActive(true);
         }
 
