@@ -31,6 +31,7 @@ namespace _105
         public void ShowUi(int iTax)
         {
             SetTax(iTax);
+            StopAllCoroutines();
             PlayAnimActive(true);
         }
 
