@@ -192,6 +192,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACompareOnAPanelNeverActiveBeforeShowsItsLoser()
+        {
+            GameUIManager ui = Enter();
+            Deal();
+            // the compare panel as a prefab holds it: inactive until its first compare
+            GameObject panel = ui.transform.Find("BiPai_Group").gameObject;
+            Object.DestroyImmediate(panel.GetComponent<Bipai>());
+            panel.SetActive(false);
+            ui.BiPaiGroup = panel.AddComponent<Bipai>();
+
+            GameTable.Receive(GameManager.Instance, D.GM_SUB_COMPARECARD, new D.CMD_GM_CompareCard { cbDeskStation = new byte[] { 0, 1 }, cbWiner = 0 });
+            Engine.Step(200);
+
+            Assert.Equal("ico_game_lose", ui.plays[1].State_Target.spriteName);
+            Assert.False(panel.activeSelf);
+        }
+
+        [Fact]
         public void BodiesTooShortForTheirStructsAreDropped()
         {
             GameUIManager ui = Enter();
