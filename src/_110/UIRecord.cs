@@ -75,9 +75,9 @@ namespace _110
         public void UpdateRecord()
         {
             // nLDMax is the last index, not the count: 5 records give 4. So rows are hidden first
-            // only for up to 20 records.
+            // when there are fewer records than rows.
             int nLDMax = listLDData.Count - 1;
-            if (nLDMax < 20)
+            if (nLDMax < listLDIterm.Count - 1)
             {
                 for (int j = 0; j < listLDIterm.Count; j++)
                 {
