@@ -88,12 +88,9 @@ namespace _303
                 UIL_Caijin.text = lasthandsel.ToString();
             }
         }
-        /// <summary>
-        /// Leaves mListHandsel as it is, so Update keeps overwriting this text while the list still
-        /// holds values.
-        /// </summary>
         public void EndUpdate(long mLastHandsel)
         {
+            mListHandsel.Clear();
             UIL_Caijin.text = mLastHandsel.ToString();
         }
     }
