@@ -59,9 +59,9 @@ namespace _302
             // listData is shown newest-last: the loop walks it backwards, so the last entry fills
             // row 0. With 3 entries, min is 2 and data 2,1,0 go to rows 0,1,2.
             int min = listData.Count - 1;
-            // Rows are hidden only when fewer than 10 records arrive; with 10 or more, every row
-            // is reused, so rows beyond the new count stay visible with old data.
-            if (listData.Count < 10)
+            // Rows are hidden first when fewer records than rows arrive; otherwise every row is
+            // reused.
+            if (listData.Count < listIterm.Count)
             {
                 for (int i = 0; i < listIterm.Count; i++)
                 {
