@@ -56,9 +56,8 @@ namespace _303
 			// Newest record is taken to be last in listData, so it is drawn in row 0 and older
 			// ones follow.
 			int index = listData.Count - 1;
-			// Pooled rows are hidden before refilling only when under ten records; at ten or more
-			// every row is assumed to be overwritten.
-			if (listData.Count < 10) {
+			// Pooled rows are hidden before refilling when there are fewer records than rows.
+			if (listData.Count < listIterm.Count) {
 				for (int i = 0; i < listIterm.Count; i++) {
 					listIterm [i].gameObject.SetActive (false);
 				}
