@@ -73,9 +73,9 @@ namespace _306
         public void UpdateRecord()
         {
             int count = listData.Count - 1;
-            // With fewer than 10 entries all rows are hidden first. GetItermObj then re-activates
+            // With fewer entries than rows all rows are hidden first. GetItermObj then re-activates
             // only the rows that get filled.
-            if (listData.Count < 10)
+            if (listData.Count < listIterm.Count)
             {
                 for (int t = 0; t < listIterm.Count; t++)
                 {
