@@ -119,6 +119,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChipOfAnotherSeatIsNotTakenByANewBetAfterACancel()
+        {
+            GameTable.Enter("306");
+            Station(3);
+            Bet(3, 1, 500);
+            Bet(4, 2, 100);
+            CMD_GM_CancelCurrentNote cancel = new CMD_GM_CancelCurrentNote();
+            cancel.nDeskStation = 3;
+            cancel.NoteMoney = new long[12];
+            cancel.NoteMoney[1] = 500;
+            GameTable.Receive(GameManager.Instance, 1009, cancel);
+            Bet(5, 3, 5000);
+            cancel.nDeskStation = 4;
+            cancel.NoteMoney = new long[12];
+            cancel.NoteMoney[2] = 100;
+            GameTable.Receive(GameManager.Instance, 1009, cancel);
+
+            UIGoldAnima gold = Assert.Single(Root.Find("Gold").GetComponentsInChildren<UIGoldAnima>());
+            Assert.Equal("nbr_chouma_" + GameBase.ParseValue(5000)[0], gold.GetComponentsInChildren<UISprite>()[1].spriteName);
+        }
+
+        [Fact]
         public void TheBankerLabelFollowsAnApplyOrStepDown()
         {
             GameTable.Enter("306");
