@@ -119,5 +119,27 @@ namespace Game.Tests
             Assert.False(Root.Find("Gold/GoldItem0").gameObject.activeSelf);
             Assert.True(Root.Find("Gold/GoldItem1").gameObject.activeSelf);
         }
+
+        [Fact]
+        public void AChipOfAnotherSeatIsNotTakenByANewBetAfterACancel()
+        {
+            GameTable.Enter("307");
+            Station(3);
+            Bet(3, 5, 500, 0);
+            Bet(1, 4, 100, 0);
+            CMD_GM_CancelCurAllNote cancel = new CMD_GM_CancelCurAllNote();
+            cancel.nDeskStation = 3;
+            cancel.NoteMoney = new long[8];
+            cancel.NoteMoney[5] = 500;
+            GameTable.Receive(GameManager.Instance, 1006, cancel);
+            Bet(2, 6, 5000, 0);
+            cancel.nDeskStation = 1;
+            cancel.NoteMoney = new long[8];
+            cancel.NoteMoney[4] = 100;
+            GameTable.Receive(GameManager.Instance, 1006, cancel);
+
+            UIGoldAnima gold = Assert.Single(Root.Find("Gold").GetComponentsInChildren<UIGoldAnima>());
+            Assert.Equal("nbr_chouma_" + GameBase.ParseValue(5000)[0], gold.GetComponentsInChildren<UISprite>()[1].spriteName);
+        }
     }
 }
