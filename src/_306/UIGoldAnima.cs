@@ -94,8 +94,7 @@ namespace _306
         }
 
         /// <summary>
-        /// Reuses the sprites built by CreatChouMa and never adds more, so the amount must fit in
-        /// the existing slots.
+        /// Reuses the sprites built by CreatChouMa. A longer amount adds the sprites it lacks.
         /// </summary>
         public void ReSetData(string moneyStr, int index, int count)
         {
@@ -105,6 +104,22 @@ namespace _306
             char[] DigitArr = moneyStr.ToCharArray();
             int digitLen = DigitArr.Length;
             int nOffest = -10 * (digitLen - 1);
+            if (digitLen > IconNum.Length)
+            {
+                UISprite[] grown = new UISprite[digitLen];
+                System.Array.Copy(IconNum, grown, IconNum.Length);
+                for (int i = IconNum.Length; i < digitLen; i++)
+                {
+                    GameObject NumObj = new GameObject("IconNum");
+                    NumObj.layer = 8;
+                    UICommonHelp.SetParent(gameObject, NumObj);
+                    grown[i] = NumObj.AddComponent<UISprite>();
+                    grown[i].atlas = IconNum[0].atlas;
+                    grown[i].MakePixelPerfect();
+                    grown[i].transform.localScale = new Vector3(0.82f, 0.82f, 1);
+                }
+                IconNum = grown;
+            }
 
             for (int i = 0; i < IconNum.Length; i++)
             {
@@ -125,6 +140,7 @@ namespace _306
         {
             // Stores the target without jitter as the start point for RevokePosition.
             fromPostoZhuang = topos;
+            StopAllCoroutines();
             Vector3 pos = GetRandomPostion(topos);
             goldPos.from = fromPos;
             goldPos.to = pos;
@@ -137,6 +153,7 @@ namespace _306
         {
             // Jumps straight to a jittered spot. from and to are set equal, so replaying the tween
             // leaves the chip where it is.
+            StopAllCoroutines();
             Vector3 pos = GetRandomPostion(topos);
             transform.localPosition = pos;
             goldPos.from = pos;
@@ -160,6 +177,7 @@ namespace _306
         public void AllotGoldOne(Vector3 fromPos, Vector3 topos, Vector3 toPlayre_Pos, float time = 0.3f)
         {
             toPlayerPos = toPlayre_Pos;
+            StopAllCoroutines();
 
             Vector3 pos = GetRandomPostion(topos);
             // Unlike GotoPosition, this keeps the jittered landing spot as the start point for
