@@ -78,8 +78,22 @@ namespace _307
 			char[] chars = moneyStr.ToCharArray ();
 			int length = chars.Length;
 			int Start = -10 * (length - 1);
-			// No sprites are added here, so characters beyond those created in CreatChouMa are not
-			// shown.
+			// A longer amount than CreatChouMa built for adds the sprites it lacks.
+			if (length > IconNum.Length) {
+				UISprite[] grown = new UISprite[length];
+				System.Array.Copy (IconNum, grown, IconNum.Length);
+				for (int i = IconNum.Length; i < length; i++) {
+					GameObject Icon1 = new GameObject ("IconNum");
+					Icon1.layer = 8;
+					Common.UICommonHelp.SetParent (gameObject, Icon1);
+					grown [i] = Icon1.AddComponent<UISprite> ();
+					grown [i].atlas = IconNum [0].atlas;
+					grown [i].MakePixelPerfect ();
+					grown [i].transform.localScale = new Vector3 (0.82f, 0.82f, 1);
+					grown [i].width = 24;
+				}
+				IconNum = grown;
+			}
 			for (int i = 0; i < IconNum.Length; i++) {
 				if (i >= length) {
 					IconNum [i].gameObject.SetActive (false);
@@ -96,6 +110,7 @@ namespace _307
 	    {
 			// RevokePosition later starts from this topos, not from the jittered targetPos.
 			fromPostoZhuang = topos;
+			StopAllCoroutines ();
 			Vector3 targetPos = GetRandomPostion (topos);
             goldPos.from = fromPos;
             goldPos.to = targetPos;
@@ -106,6 +121,7 @@ namespace _307
 
 		public void SetPosition(Vector3 topos)
 		{
+			StopAllCoroutines ();
 			Vector3 targetPos = GetRandomPostion (topos);
 			transform.localPosition = targetPos;
 			// With from equal to to, replaying the tween keeps the chip still. fromPostoZhuang is
@@ -130,6 +146,7 @@ namespace _307
 		public void AllotGoldOne(Vector3 fromPos, Vector3 topos,Vector3 toPlayre_Pos, float time = 0.3f)
 		{
 			toPlayerPos = toPlayre_Pos;
+			StopAllCoroutines ();
 			Vector3 targetPos = GetRandomPostion (topos);
 			// The jittered landing point is kept as the start of RevokePlayerPos.
 			fromPosToPlayer = targetPos;
