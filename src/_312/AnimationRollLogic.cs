@@ -289,6 +289,9 @@ namespace _312 {
                     AniGroup[4, i] = Target;
                     Target = null;
                 }
+                Byte First = mFirstIndex[3];
+                mFirstIndex[3] = mFirstIndex[4];
+                mFirstIndex[4] = First;
             }
         }
 
@@ -347,6 +350,9 @@ namespace _312 {
                     AniGroup[4, i] = Target;
                     Target = null;
                 }
+                Byte First = mFirstIndex[3];
+                mFirstIndex[3] = mFirstIndex[4];
+                mFirstIndex[4] = First;
             }
             for (int i = 0; i < 5; i++) {
                 SetLastPrize(i);
