@@ -337,6 +337,9 @@ namespace solrenex
                     AniGroup[4, i] = tempObj;
                     tempObj = null;
                 }
+                byte tempFirst = mFirstIndex[3];
+                mFirstIndex[3] = mFirstIndex[4];
+                mFirstIndex[4] = tempFirst;
             }
         }
 
@@ -396,6 +399,9 @@ namespace solrenex
                     AniGroup[4, i] = tempObj;
                     tempObj = null;
                 }
+                byte tempFirst = mFirstIndex[3];
+                mFirstIndex[3] = mFirstIndex[4];
+                mFirstIndex[4] = tempFirst;
             }
 
             for (int i = 0; i < 5; i++)
