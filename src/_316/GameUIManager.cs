@@ -1298,9 +1298,8 @@ namespace _316
             _dataWinScore = 0;
             _dataPointMin = 0;
             int iNoteCount = _dataAllData.NoteChipCount;
-            // _dataPointMax is at least 9 even when NoteChipCount is smaller, so the bet index can
-            // still walk up to slot 9 of _dataChips. With 4 chips, max(3, 9) gives 9, not 3.
-            _dataPointMax = Mathf.Max(iNoteCount - 1, 9);
+            // The bet index walks from 0 to NoteChipCount - 1, kept within the 10 slots of _dataChips.
+            _dataPointMax = Mathf.Clamp(iNoteCount - 1, 0, 9);
 
             GameUISetLblBetPoint(_dataChips[_dataPointNum]);
             GameUISetLblBetAll(_dataYaBet * _dataChips[_dataPointNum]);
@@ -1454,7 +1453,7 @@ namespace _316
 
         private void LogicToUiRedDotRefresh()
         {
-            if (BtnChat.gameObject.activeSelf)
+            if (BtnChat.gameObject.activeSelf && GoRedDot)
             {
                 GoRedDot.SetActive(true);
             }
