@@ -87,6 +87,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MaxBetTakesTheLastChipTheServerSends()
+        {
+            using (ServerLog server = new ServerLog("318"))
+            {
+                CMD_GM_Station_Play station = Station(100000);
+                station.NoteChip = new[] { 10, 20, 50, 100, 200, 0, 0, 0, 0, 0 };
+                station.NoteChipCount = 5;
+                GameTable.Receive(GameManager.Instance, 1001, station);
+                UICamera.Click(Child(Group + "Button_Team/Button_Max"));
+                UICamera.Click(Child(Group + "Button_Team/Button_Start"));
+                Assert.True(server.Received(1010));
+                Assert.Contains("sub 1010 body 0000000009000000C8000000", server.Text);
+            }
+        }
+
+        [Fact]
         public void WildCellsTurnIntoTheIconTheServerNames()
         {
             GameTable.Enter("318");
