@@ -104,6 +104,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ChatRedDotEventWithChatShownLeavesTheGameRunning()
+        {
+            CommonBase.IsShowChat = true;
+            try
+            {
+                GameTable.Enter("solrenex");
+                Assert.Null(Record.Exception(() => EventManager.Instance.Excute(HallUIMsgDefine.LogicToUiRedDotRefresh)));
+            }
+            finally
+            {
+                CommonBase.IsShowChat = false;
+            }
+        }
+
+        [Fact]
         public void BonusPicksAreSentAndPaidWhenAnEmptyBoxEndsTheBonus()
         {
             using (ServerLog server = new ServerLog("solrenex"))
