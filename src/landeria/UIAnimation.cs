@@ -58,7 +58,7 @@ namespace landeria
         {
             for (int i = 0; i < mlistIndex.Count; i++)
             {
-                if (Obj_Animation.Length > mlistIndex[i])
+                if (0 <= mlistIndex[i] && mlistIndex[i] < Obj_Animation.Length)
                 {
                     GameObject gameObject = Obj_Animation[mlistIndex[i]];
                     if (gameObject)
@@ -84,7 +84,7 @@ namespace landeria
         {
             if (mlistIndex.Contains(BetIndex))
             {
-                if (Obj_Animation.Length > BetIndex)
+                if (0 <= BetIndex && BetIndex < Obj_Animation.Length)
                 {
                     GameObject gameObject = Obj_Animation[BetIndex];
                     if (gameObject)
