@@ -102,16 +102,16 @@ namespace _308
         }
 
         /// <summary>
-        /// Stale rows are hidden only when there are fewer than 20 entries. Otherwise the pooled
-        /// rows up to the entry count are refreshed in place. Example: 5 entries after 8 leaves
-        /// rows 0 to 4 refilled and rows 5 to 7 hidden.
+        /// Stale rows are hidden only when there are fewer entries than pooled rows. Otherwise the
+        /// pooled rows up to the entry count are refreshed in place. Example: 5 entries after 8
+        /// leaves rows 0 to 4 refilled and rows 5 to 7 hidden.
         /// </summary>
         public void UpdateRecord()
         {
             Debug.Log("更新录单");
             var nCount = listLDData.Count;
 
-            if (nCount < 20)
+            if (nCount < listLDIterm.Count)
             {
                 for (int i = 0; i < listLDIterm.Count; i++)
                 {
