@@ -30,7 +30,7 @@ namespace _308
             // Count is the last index, so an empty list gives -1: every row is hidden and the loop
             // below does not run.
             int Count = listData.Count - 1;
-            if (Count < 5)
+            if (Count < listIterm.Count - 1)
             {
                 for (int i = 0; i < listIterm.Count; i++)
                 {
