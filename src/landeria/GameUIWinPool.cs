@@ -33,9 +33,9 @@ namespace landeria
             // Index of the newest record; -1 when the list is empty, which hides every row and
             // skips the loop.
             int nCount = listData.Count - 1;
-            // Rows are hidden first only when there are fewer than six records. Each row that gets
+            // Rows are hidden first only when there are fewer records than rows. Each row that gets
             // a record is re-activated in GetItermObj.
-            if (nCount < 5)
+            if (nCount < listIterm.Count - 1)
             {
                 for (int i = 0; i < listIterm.Count; i++)
                 {
