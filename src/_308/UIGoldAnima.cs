@@ -48,8 +48,8 @@ namespace _308
             // Digits start at -10*(n-1) and are spaced 16 apart. For "500", left is -20 and the
             // digits sit at -20, -4 and 12.
             int left = -10 * (Count - 1);
-            // The array grows only when the string is longer than five digits. ReSetData never
-            // grows it, so a reused chip can show at most as many digits as it was created with.
+            // The array grows only when the string is longer than five digits. ReSetData grows it
+            // the same way for a longer amount on a reused chip.
             if (Count > IconNum.Length)
             {
                 IconNum = new UISprite[Count];
@@ -89,6 +89,22 @@ namespace _308
             char[] moneyArr = moneyStr.ToCharArray();
             int Count = moneyArr.Length;
             int left = -10 * (Count - 1);
+            if (Count > IconNum.Length)
+            {
+                UISprite[] grown = new UISprite[Count];
+                System.Array.Copy(IconNum, grown, IconNum.Length);
+                for (int i = IconNum.Length; i < Count; i++)
+                {
+                    GameObject NumObj = new GameObject("IconNum");
+                    NumObj.layer = 8;
+                    Common.UICommonHelp.SetParent(gameObject, NumObj);
+                    grown[i] = NumObj.AddComponent<UISprite>();
+                    grown[i].atlas = IconNum[0].atlas;
+                    grown[i].MakePixelPerfect();
+                    grown[i].transform.localScale = new Vector3(0.82f, 0.82f, 1.0f);
+                }
+                IconNum = grown;
+            }
             for (int n = 0; n < IconNum.Length; n++)
             {
                 if (n >= Count)
@@ -108,6 +124,7 @@ namespace _308
             // Stores the target before jitter. RevokePosition later starts from this point, not
             // from the jittered spot where the chip actually landed.
             fromPostoZhuang = topos;
+            StopAllCoroutines();
             Vector3 toPos = GetRandomPostion(topos);
             goldPos.from = fromPos;
             goldPos.to = toPos;
@@ -117,6 +134,7 @@ namespace _308
         }
         public void SetPosition(Vector3 topos)
         {
+            StopAllCoroutines();
             Vector3 toPos = GetRandomPostion(topos);
             // With from and to set to the same point, a later replay of the tween leaves the chip
             // where it is.
@@ -142,6 +160,7 @@ namespace _308
         public void AllotGoldOne(Vector3 fromPos, Vector3 topos, Vector3 toPlayre_Pos, float time = 0.3f)
         {
             toPlayerPos = toPlayre_Pos;
+            StopAllCoroutines();
             Vector3 toPos = GetRandomPostion(topos);
             // Keeps the jittered landing spot so RevokePlayerPos starts from where the chip really
             // is.
