@@ -135,6 +135,7 @@ namespace landeria
             // Kept without jitter, so RevokePosition starts from topos itself, not from the
             // jittered landing point.
             fromPostoZhuang = topos;//用于飞回到庄的坐标
+            StopAllCoroutines();
             Vector3 toPos = GetRandomPostion(topos);
             goldPos.from = fromPos;
             goldPos.to = toPos;
@@ -150,6 +151,7 @@ namespace landeria
         /// </summary>
         public void SetPosition(Vector3 topos)
         {
+            StopAllCoroutines();
             Vector3 toPos = GetRandomPostion(topos);
             transform.localPosition = toPos;
             goldPos.from = toPos;
@@ -173,6 +175,7 @@ namespace landeria
         public void AllotGoldOne(Vector3 fromPos, Vector3 topos,Vector3 toPlayre_Pos, float time = 0.3f)
         {
             toPlayerPos = toPlayre_Pos;
+            StopAllCoroutines();
             Vector3 toPos = GetRandomPostion(topos);
             // Unlike GotoPosition, this keeps the jittered landing point, so RevokePlayerPos
             // starts where the chip landed.
