@@ -88,8 +88,8 @@ namespace _309
         }
 
         /// <summary>
-        /// This reuses the sprites built by CreatChouMa, so that must run first. Characters beyond
-        /// IconNum.Length are not drawn.
+        /// This reuses the sprites built by CreatChouMa, so that must run first. A longer amount
+        /// adds the sprites it lacks.
         /// </summary>
         public void ReSetData(string moneyStr, int index, int count)
         {
@@ -98,6 +98,22 @@ namespace _309
             char[] tempMoneynum = moneyStr.ToCharArray();
             int moneynumLens = tempMoneynum.Length;
             int x = -10 * (moneynumLens - 1);
+            if (moneynumLens > IconNum.Length)
+            {
+                UISprite[] grown = new UISprite[moneynumLens];
+                System.Array.Copy(IconNum, grown, IconNum.Length);
+                for (int i = IconNum.Length; i < moneynumLens; i++)
+                {
+                    GameObject middle_Node = new GameObject("IconNum");
+                    middle_Node.layer = 8;
+                    UICommonHelp.SetParent(this.gameObject, middle_Node);
+                    grown[i] = middle_Node.AddComponent<UISprite>();
+                    grown[i].atlas = IconNum[0].atlas;
+                    grown[i].MakePixelPerfect();
+                    grown[i].transform.localScale = new Vector3(0.82f, 0.82f, 1f);
+                }
+                IconNum = grown;
+            }
             for (int i = 0; i < IconNum.Length; i++)//初始化每个splite的位置
             {
                 if (i >= moneynumLens)
