@@ -98,7 +98,7 @@ namespace _401
             int nRecordNum = listLDData.Count - 1;
 
             //隐藏所有子类
-            if (nRecordNum < 20)
+            if (nRecordNum < listLDIterm.Count - 1)
             {
                 for (int i = 0; i < listLDIterm.Count; i++)
                 {
