@@ -122,6 +122,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACancelLeavesTheOtherSeatsChipAndTheNextBetTakesAFreeOne()
+        {
+            GameUIManager ui = Enter();
+            Station((uint)GameState.GAMESTATE_NOTE, 3);
+            Note(2, 5, 2, 5000);
+            Note(1, 2, 1, 1000);
+            CMD_GM_CancelCurrentNote cancel = Blank<CMD_GM_CancelCurrentNote>();
+            cancel.nDeskStation = 2;
+            cancel.NoteMoney[5] = 5000;
+            GameTable.Receive(GameManager.Instance, 1008, cancel);
+            Note(2, 7, 5, 100000);
+
+            System.Collections.Generic.List<string> chips = new System.Collections.Generic.List<string>();
+            foreach (UnityEngine.Transform chip in ui.transform.Find("UIGoldManager"))
+            {
+                if (chip.name.StartsWith("GoldItem") && chip.gameObject.activeSelf)
+                {
+                    string digits = string.Empty;
+                    foreach (UnityEngine.Transform digit in chip)
+                    {
+                        if (digit.name == "IconNum" && digit.gameObject.activeSelf)
+                        {
+                            digits += digit.GetComponent<UISprite>().spriteName.Substring("nbr_chouma_".Length);
+                        }
+                    }
+                    chips.Add(digits);
+                }
+            }
+            chips.Sort();
+            Assert.Equal(new[] { "1000", "100000" }, chips);
+        }
+
+        [Fact]
         public void TheOwnBetIsSentOnlyInTheBettingPhaseAndNotByTheBankerAndTheQueueRequestIsSent()
         {
             using (ServerLog server = new ServerLog("308"))
