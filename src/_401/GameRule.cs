@@ -48,8 +48,11 @@ namespace _401
             if (Anim == null)
             {
                 Anim = gameObject.GetComponent<Animation>();
-                Anim.enabled = false;
-                Anim.playAutomatically = false;
+                if (Anim)
+                {
+                    Anim.enabled = false;
+                    Anim.playAutomatically = false;
+                }
             }
 
             if (Anim)
