@@ -33,6 +33,7 @@ namespace _102
         public void ShowUi(int iTax)
         {
             SetTax(iTax);
+            StopAllCoroutines();
             PlayAnimActive(true);
         }
 
@@ -82,8 +83,11 @@ namespace _102
             if (AnimActive == null)
             {
                 AnimActive = gameObject.GetComponent<Animation>();
-                AnimActive.enabled = false;
-                AnimActive.playAutomatically = false;
+                if (AnimActive)
+                {
+                    AnimActive.enabled = false;
+                    AnimActive.playAutomatically = false;
+                }
             }
             if (AnimActive)
             {

@@ -28,6 +28,7 @@ namespace _103
         public void ShowUi(int iTax)
         {
             SetTax(iTax);
+            StopAllCoroutines();
             PlayAnimActive(true);
         }
 
@@ -81,8 +82,11 @@ namespace _103
             if (AnimActive == null)
             {
                 AnimActive = gameObject.GetComponent<Animation>();
-                AnimActive.enabled = false;
-                AnimActive.playAutomatically = false;
+                if (AnimActive)
+                {
+                    AnimActive.enabled = false;
+                    AnimActive.playAutomatically = false;
+                }
             }
 
             if (AnimActive)

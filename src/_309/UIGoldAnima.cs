@@ -88,8 +88,8 @@ namespace _309
         }
 
         /// <summary>
-        /// This reuses the sprites built by CreatChouMa, so that must run first. Characters beyond
-        /// IconNum.Length are not drawn.
+        /// This reuses the sprites built by CreatChouMa, so that must run first. A longer amount
+        /// adds the sprites it lacks.
         /// </summary>
         public void ReSetData(string moneyStr, int index, int count)
         {
@@ -98,6 +98,22 @@ namespace _309
             char[] tempMoneynum = moneyStr.ToCharArray();
             int moneynumLens = tempMoneynum.Length;
             int x = -10 * (moneynumLens - 1);
+            if (moneynumLens > IconNum.Length)
+            {
+                UISprite[] grown = new UISprite[moneynumLens];
+                System.Array.Copy(IconNum, grown, IconNum.Length);
+                for (int i = IconNum.Length; i < moneynumLens; i++)
+                {
+                    GameObject middle_Node = new GameObject("IconNum");
+                    middle_Node.layer = 8;
+                    UICommonHelp.SetParent(this.gameObject, middle_Node);
+                    grown[i] = middle_Node.AddComponent<UISprite>();
+                    grown[i].atlas = IconNum[0].atlas;
+                    grown[i].MakePixelPerfect();
+                    grown[i].transform.localScale = new Vector3(0.82f, 0.82f, 1f);
+                }
+                IconNum = grown;
+            }
             for (int i = 0; i < IconNum.Length; i++)//初始化每个splite的位置
             {
                 if (i >= moneynumLens)
@@ -120,6 +136,7 @@ namespace _309
             // This stores the target centre, not the jittered landing point. RevokePosition starts
             // from this point.
             fromPostoZhuang = topos;
+            StopAllCoroutines();
             Vector3 RandomPos = GetRandomPostion(topos);
             goldPos.from = fromPos;
             goldPos.to = RandomPos;
@@ -129,6 +146,7 @@ namespace _309
         }
         public void SetPosition(Vector3 topos)
         {
+            StopAllCoroutines();
             Vector3 RandomPos = GetRandomPostion(topos);
             goldPos.transform.localPosition = RandomPos;
             // from equals to, so replaying the tween leaves the chip where it was placed.
@@ -151,6 +169,7 @@ namespace _309
         public void AllotGoldOne(Vector3 fromPos, Vector3 topos, Vector3 toPlayre_Pos, float time = 0.3f)
         {
             toPlayerPos = toPlayre_Pos;
+            StopAllCoroutines();
             Vector3 RandomPos = GetRandomPostion(topos);
             // The jittered landing point is kept as the start of RevokePlayerPos.
             fromPosToPlayer = RandomPos;

@@ -289,6 +289,9 @@ namespace _312 {
                     AniGroup[4, i] = Target;
                     Target = null;
                 }
+                Byte First = mFirstIndex[3];
+                mFirstIndex[3] = mFirstIndex[4];
+                mFirstIndex[4] = First;
             }
         }
 
@@ -347,6 +350,9 @@ namespace _312 {
                     AniGroup[4, i] = Target;
                     Target = null;
                 }
+                Byte First = mFirstIndex[3];
+                mFirstIndex[3] = mFirstIndex[4];
+                mFirstIndex[4] = First;
             }
             for (int i = 0; i < 5; i++) {
                 SetLastPrize(i);
@@ -770,8 +776,8 @@ namespace _312 {
         {
             for (int i = 0; i < 5; i++) {
                 for (int j = 0; j < 3; j++) {
-                    // Places result row j on ring slot first + j, starting with the bottom tile.
-                    SetAnimationKind(AniGroup[i, GetIndex(mFirstIndex[i] + j)], Data[j * 5 + i]);
+                    // Places result row 2 - j on ring slot first + j, starting with the bottom tile.
+                    SetAnimationKind(AniGroup[i, GetIndex(mFirstIndex[i] + j)], Data[(2 - j) * 5 + i]);
                 }
             }
         }

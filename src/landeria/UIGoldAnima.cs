@@ -96,6 +96,22 @@ namespace landeria
             char[] t = moneyStr.ToCharArray();//当前筹码值的位数个数
             int length = t.Length;
             int startPos = -10 * (length - 1);
+            if (length > IconNum.Length)
+            {
+                UISprite[] grown = new UISprite[length];
+                System.Array.Copy(IconNum, grown, IconNum.Length);
+                for (int i = IconNum.Length; i < length; i++)
+                {
+                    GameObject gameObj = new GameObject("IconNum");
+                    gameObj.layer = 8;
+                    Common.UICommonHelp.SetParent(this.gameObject, gameObj);
+                    grown[i] = gameObj.AddComponent<UISprite>();
+                    grown[i].atlas = IconNum[0].atlas;
+                    grown[i].MakePixelPerfect();
+                    grown[i].transform.localScale = new Vector3(1.1f, 1.1f, 1);
+                }
+                IconNum = grown;
+            }
 
             for (int i = 0; i < IconNum.Length; i++)
             {
@@ -119,6 +135,7 @@ namespace landeria
             // Kept without jitter, so RevokePosition starts from topos itself, not from the
             // jittered landing point.
             fromPostoZhuang = topos;//用于飞回到庄的坐标
+            StopAllCoroutines();
             Vector3 toPos = GetRandomPostion(topos);
             goldPos.from = fromPos;
             goldPos.to = toPos;
@@ -134,6 +151,7 @@ namespace landeria
         /// </summary>
         public void SetPosition(Vector3 topos)
         {
+            StopAllCoroutines();
             Vector3 toPos = GetRandomPostion(topos);
             transform.localPosition = toPos;
             goldPos.from = toPos;
@@ -157,6 +175,7 @@ namespace landeria
         public void AllotGoldOne(Vector3 fromPos, Vector3 topos,Vector3 toPlayre_Pos, float time = 0.3f)
         {
             toPlayerPos = toPlayre_Pos;
+            StopAllCoroutines();
             Vector3 toPos = GetRandomPostion(topos);
             // Unlike GotoPosition, this keeps the jittered landing point, so RevokePlayerPos
             // starts where the chip landed.

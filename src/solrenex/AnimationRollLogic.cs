@@ -337,6 +337,9 @@ namespace solrenex
                     AniGroup[4, i] = tempObj;
                     tempObj = null;
                 }
+                byte tempFirst = mFirstIndex[3];
+                mFirstIndex[3] = mFirstIndex[4];
+                mFirstIndex[4] = tempFirst;
             }
         }
 
@@ -396,6 +399,9 @@ namespace solrenex
                     AniGroup[4, i] = tempObj;
                     tempObj = null;
                 }
+                byte tempFirst = mFirstIndex[3];
+                mFirstIndex[3] = mFirstIndex[4];
+                mFirstIndex[4] = tempFirst;
             }
 
             for (int i = 0; i < 5; i++)
@@ -943,7 +949,7 @@ namespace solrenex
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    SetAnimationKind(AniGroup[i, GetIndex(mFirstIndex[i] + j)], Data[j * 5 + i]);
+                    SetAnimationKind(AniGroup[i, GetIndex(mFirstIndex[i] + j)], Data[(2 - j) * 5 + i]);
                 }
             }
         }
