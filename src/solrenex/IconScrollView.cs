@@ -541,13 +541,13 @@ namespace solrenex
             byte[][] temArray = new byte[5][];
             for (int i = 0; i < 15; i++)
             {
-                int num5 = i / 5;
-                int num6 = i % 5;
-                if (temArray[num6] == null)
+                int row = i / 5;
+                int column = i % 5;
+                if (temArray[column] == null)
                 {
-                    temArray[num6] = new byte[3];
+                    temArray[column] = new byte[3];
                 }
-                temArray[num6][num5] = gameResult[i];
+                temArray[column][row] = gameResult[i];
             }
 
             for (int j = 0; j < 5; j++)
@@ -562,13 +562,13 @@ namespace solrenex
             byte[][] array = new byte[5][];
             for (int i = 0; i < 15; i++)
             {
-                int num5 = i / 5;
-                int num6 = i % 5;
-                if (array[num6] == null)
+                int row = i / 5;
+                int column = i % 5;
+                if (array[column] == null)
                 {
-                    array[num6] = new byte[3];
+                    array[column] = new byte[3];
                 }
-                array[num6][num5] = byGameResult[i];
+                array[column][row] = byGameResult[i];
             }
 
 
