@@ -53,8 +53,8 @@ namespace _102
                     // for example 95 gives nine zeros.
                     if (targetNum < this.postNum[1])
                     {
-                        int num2 = targetNum / this.postNum[0];
-                        for (int k = 0; k < num2; k++)
+                        int count = targetNum / this.postNum[0];
+                        for (int k = 0; k < count; k++)
                         {
                             data.Add(0);
                         }
@@ -77,17 +77,17 @@ namespace _102
                     if (this.postNum[j] > targetNum)
                     {
                         data.Add(j - 1);
-                        int num3 = targetNum - this.postNum[j - 1];
-                        if (num3 % this.postNum[j - 1] == 0)
+                        int lastNum = targetNum - this.postNum[j - 1];
+                        if (lastNum % this.postNum[j - 1] == 0)
                         {
-                            int num4 = num3 / this.postNum[j - 1];
-                            for (int m = 0; m < num4; m++)
+                            int count = lastNum / this.postNum[j - 1];
+                            for (int m = 0; m < count; m++)
                             {
                                 data.Add(j - 1);
                             }
                             break;
                         }
-                        targetNum = num3;
+                        targetNum = lastNum;
                         // Set to 0 and then incremented by the loop, so the scan starts again from
                         // index 1.
                         j = 0;
