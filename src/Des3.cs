@@ -28,7 +28,7 @@ public class Des3
         structMsgHead.sCheckData.szLoginState = new byte[32];
         structMsgHead.sCheckData.szMidInfo = new byte[32];
 
-        structMsgHead.iPackMsgLen = (ushort)(NetSocket.EncryptHeadLength + (uint)nethead.dwMessageSize);
+        structMsgHead.iPackMsgLen = (ushort)(NetSocket.EncryptHeadLength + nethead.dwMessageSize);
 
         if (CommonBase.szLoginState != null)// 判断是否进行过登录
         {
@@ -64,7 +64,7 @@ public class Des3
             return false;
         }
 
-        pOutputBuffer = new byte[(int)NetSocket.EncryptHeadLength + 28];
+        pOutputBuffer = new byte[NetSocket.EncryptHeadLength + 28];
 
         int iSourceIndex = 0;
 
@@ -106,7 +106,7 @@ public class Des3
 
         Array.Copy(pInputBuffer, 0, tmp, 0, nInputLen);
 
-        for (int i = 0; i < (int)nInputLen / 2; i++)
+        for (int i = 0; i < nInputLen / 2; i++)
         {
             byte cbPW = pFixPwBuffer[(i + 2) % nFixPwLen];
             if ((cbPW & 0x01) > 0)
@@ -139,7 +139,7 @@ public class Des3
             return false;
         }
 
-        for (int i = 0; i < (int)nInputLen / 2; i++)
+        for (int i = 0; i < nInputLen / 2; i++)
         {
             byte cbPW = pFixPwBuffer[(i + 2) % nFixPwLen];
             if ((cbPW & 0x01) > 0)
