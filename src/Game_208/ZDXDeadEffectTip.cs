@@ -49,7 +49,7 @@ namespace Game_208
             
             scoreTxt.text = GameBase.ParseValue ( hitFish.iFishScore, false );
 
-            _score = (long)hitFish.iFishScore;
+            _score = hitFish.iFishScore;
 
 			var bombTrans = (Transform) Instantiate (GamePoolManager.Instance.ZDXBombAnimPrefab);
             
