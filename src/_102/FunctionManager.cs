@@ -107,7 +107,7 @@ namespace _102
             {
                 // 10,000 and above are shown in units of 10,000 with one decimal and a W suffix;
                 // for example 15,000 gives "1.5W".
-                result = ((float)num * 1f / 10000f).ToString("0.#") + "W";
+                result = (num * 1f / 10000f).ToString("0.#") + "W";
             }
             return result;
         }
