@@ -152,9 +152,9 @@ namespace _103
         public void ResetPlayerGroup(SUserBaseInfo userInfo)
         {
             userMoney = userInfo.iMoney;
-            userbBoy = (int)userInfo.bBoy;
+            userbBoy = userInfo.bBoy;
             userName = userInfo.szNickName;
-            userbID = (int)userInfo.uiUserID;
+            userbID = userInfo.uiUserID;
             HideAllUI();
 
             UpdateHead(userInfo.iImageNO, userInfo.iPhotoFrame);
