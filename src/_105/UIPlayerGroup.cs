@@ -160,7 +160,7 @@ namespace _105
             userMoney = userInfo.iMoney;
             userbBoy = userInfo.bBoy;
             userName = userInfo.szNickName;
-            userbID =(int) userInfo.uiUserID;
+            userbID = userInfo.uiUserID;
 
 
             this.UpdateHead(userInfo.iImageNO, userInfo.iPhotoFrame);
