@@ -51,7 +51,7 @@ namespace _106
             UpdateHead(userInfo.iImageNO, userInfo.iPhotoFrame);
             // The cast to double selects the floating-point overload of ParseValue for the
             // balance.
-            LbMoney.text = GameBase.ParseValue((double)userInfo.iMoney, false) + string.Empty;
+            LbMoney.text = GameBase.ParseValue(userInfo.iMoney, false) + string.Empty;
             UserName_lb.text = userInfo.szNickName;
             LbQianMing.text = userInfo.szGameSign;
             LbJuShu.text = string.Format("{0}(胜)/{1}(负)", userInfo.iWinCount, userInfo.iLostCount);

@@ -1289,7 +1289,7 @@ namespace _106
             }
             PlayerSitOrLeftList.Clear();
             // Example: with iNextGameTick at 10000 ms, the clock shows 10 - 4 = 6 seconds.
-            ClockObj.StartClock((int)GameManager.Instance.iNextGameTick / 1000 - 4, null);
+            ClockObj.StartClock(GameManager.Instance.iNextGameTick / 1000 - 4, null);
             GameManager.Instance.SendGameData(2000180, 1);
         }
         void SendAgreen()
