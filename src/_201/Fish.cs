@@ -243,11 +243,11 @@ namespace _201
                 // Parent_GroupFish1 is set. Each following sprite goes one depth lower.
                 if (i == 0 && Parent_GroupFish1 != null)
                 {
-                    UISprite_Fishs[i].depth = (int)(depth - i);
+                    UISprite_Fishs[i].depth = depth - i;
                 }
                 else if (UISprite_Fishs[i] != null)
                 {
-                    UISprite_Fishs[i].depth = (int)(depth - i);
+                    UISprite_Fishs[i].depth = depth - i;
                 }
             }
             if (UISprite_FishDead != null)
