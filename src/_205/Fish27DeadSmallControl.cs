@@ -270,13 +270,13 @@ public class Fish27GunEffect : MonoBehaviour
 		// Three creatures are expected. The finale runs after the third one reports in through
 		// EYuEndHandler.
 		_eyuCount = 3;
-		scoreTxt.text = GameBase.ParseValue((double)_score, false);
+		scoreTxt.text = GameBase.ParseValue(_score, false);
 	}
 
 	public void AddScore(long score)
 	{
 		_score += score;
-		scoreTxt.text = GameBase.ParseValue((double)_score, false);
+		scoreTxt.text = GameBase.ParseValue(_score, false);
 	}
 
 	public void EYuEndHandler(Vector3 pos, bool isMine, UIPlayerGroup playerGroup, long totalScore)
