@@ -139,7 +139,7 @@ namespace _206
 				// The progress goes up by 1.2 per second, and the bullet sits at 250*progress
 				// units along the line from the muzzle.
 				wait_long += Time.deltaTime *1.2f;
-				((Transform)MyTransform).transform.localPosition= new Vector3(parent_spos.x+250*move_dir.x*wait_long,parent_spos.y+250*move_dir.y*wait_long, MyTransform.localPosition.z);
+				MyTransform.transform.localPosition= new Vector3(parent_spos.x+250*move_dir.x*wait_long,parent_spos.y+250*move_dir.y*wait_long, MyTransform.localPosition.z);
 				
 			}
 			else//没有鱼的情况下自行移动
