@@ -228,7 +228,7 @@ namespace _301
                 t += Time.deltaTime;
                 // The cast to int truncates, and a score beyond the int range wraps during the
                 // count-up, although the final frame shows the full long.
-                value = (int)Mathf.Lerp(0, (float)playerScore, t);
+                value = (int)Mathf.Lerp(0, playerScore, t);
                 // When t passes 1, the final text is written first and then overwritten by the
                 // same clamped value, because Lerp clamps t to 1.
                 if (t > 1.0f)
@@ -236,20 +236,20 @@ namespace _301
                     isLoop = false;
                     if (isWin)
                     {
-                        this.LbWinScore.text = "+" + GameBase.ParseValue((double)playerScore, false);
+                        this.LbWinScore.text = "+" + GameBase.ParseValue(playerScore, false);
                     }
                     else
                     {
-                        this.LbLoseScore.text = GameBase.ParseValue((double)playerScore, false);
+                        this.LbLoseScore.text = GameBase.ParseValue(playerScore, false);
                     }
                 }
                 if (isWin)
                 {
-                    this.LbWinScore.text = "+" + GameBase.ParseValue((double)value, false);
+                    this.LbWinScore.text = "+" + GameBase.ParseValue(value, false);
                 }
                 else
                 {
-                    this.LbLoseScore.text = GameBase.ParseValue((double)value, false);
+                    this.LbLoseScore.text = GameBase.ParseValue(value, false);
                 }
                 yield return new WaitForEndOfFrame();
             }
