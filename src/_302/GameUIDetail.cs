@@ -57,24 +57,24 @@ namespace _302
             // Fills at most 15 rows, and rows past Data.Length keep their old text.
             for (int i = 0; i < 15 && i < detaidates.Data.Length; ++i)
             {
-                mBetIterm[i].Label_Xian.text = GameBase.ParseValue((double)detaidates.Data[i].Note, false);
+                mBetIterm[i].Label_Xian.text = GameBase.ParseValue(detaidates.Data[i].Note, false);
                 mBetIterm[i].Label_Infor.text = detaidates.Data[i].Win ? "是" : "否";
                 mBetIterm[i].Label_BeiLv.text = detaidates.Data[i].Point.ToString();
             }
-            this.Label_AllDown.text = GameBase.ParseValue((double)detaidates.Note, false);
-            this.Label_AllWin.text = GameBase.ParseValue((double)detaidates.Win, false);
+            this.Label_AllDown.text = GameBase.ParseValue(detaidates.Note, false);
+            this.Label_AllWin.text = GameBase.ParseValue(detaidates.Win, false);
 
             // A negative Real shows only the loss label and zero counts as a win, so exactly one
             // of the two labels is visible.
             if (detaidates.Real < 0)
             {
-                Label_Lose.text = GameBase.ParseValue((double)detaidates.Real, false);
+                Label_Lose.text = GameBase.ParseValue(detaidates.Real, false);
                 this.Label_Lose.gameObject.SetActive(true);
                 this.Label_Win.gameObject.SetActive(false);
             }
             else
             {
-                Label_Win.text = GameBase.ParseValue((double)detaidates.Real, false);
+                Label_Win.text = GameBase.ParseValue(detaidates.Real, false);
                 this.Label_Win.gameObject.SetActive(true);
                 this.Label_Lose.gameObject.SetActive(false);
             }
