@@ -44,7 +44,7 @@ namespace _303
             Common.UICommonHelp.SetActiveStatus(money > 0, GoGold);
             if (money >= 0)
             {
-                Common.UICommonHelp.SetText(LbScoreWin, string.Format("+{0}", GameBase.ParseValue((double)money,true)));
+                Common.UICommonHelp.SetText(LbScoreWin, string.Format("+{0}", GameBase.ParseValue(money,true)));
                 LbScoreLost.gameObject.SetActive(false);
                 LbScoreWin.gameObject.SetActive(true);
             }
@@ -52,7 +52,7 @@ namespace _303
             {
                 // Negative amounts go to the lose label with no sign added here. ParseValue
                 // receives the negative value unchanged.
-                Common.UICommonHelp.SetText(LbScoreLost, GameBase.ParseValue((double)money, true));
+                Common.UICommonHelp.SetText(LbScoreLost, GameBase.ParseValue(money, true));
                 LbScoreLost.gameObject.SetActive(true);
                 LbScoreWin.gameObject.SetActive(false);
             }
