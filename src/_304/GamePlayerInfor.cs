@@ -41,7 +41,7 @@ namespace _304 {
 
         public void Show(PlayerInfo playerInfo) {
             UpdateHead(playerInfo.UserImageNO, playerInfo.iPhotoFrame);
-            LbMoney.text = GameBase.ParseValue((double)playerInfo.UserMoney, false) + string.Empty;
+            LbMoney.text = GameBase.ParseValue(playerInfo.UserMoney, false) + string.Empty;
             UserName_lb.text = playerInfo.UserName;
             LbQianMing.text = playerInfo.szGameSign;
             // The show clip plays only when the Animation component has a clip named

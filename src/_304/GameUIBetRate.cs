@@ -89,7 +89,7 @@ namespace _304 {
             LbWinScore.gameObject.SetActive(false);
             IconCard.spriteName = "0_0";
             winBet = _winBet;
-            LbBet.text = GameBase.ParseValue((double)_winBet, false);
+            LbBet.text = GameBase.ParseValue(_winBet, false);
 
             Obj_Pos.transform.localPosition = mViewPos;
             Obj_Pos.GetComponent<UIPanel>().clipOffset = new Vector2(-Obj_Pos.transform.localPosition.x, 0);
@@ -108,7 +108,7 @@ namespace _304 {
             // A positive iMoney plays the win clip with the payout; zero or less plays the lose
             // clip.
             if (iMoney > 0) {
-                LbWinScore.text = GameBase.ParseValue((double)iMoney, false);
+                LbWinScore.text = GameBase.ParseValue(iMoney, false);
                 LbWinScore.gameObject.SetActive(true);
                 AnimaOpenPrize.Play("Kaipai_Win");
             } else {

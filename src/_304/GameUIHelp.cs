@@ -101,7 +101,7 @@ namespace _304 {
         void ShowHelpPage(int Inc) {
             // Hides the current page before the index changes; the loop below then sets every
             // page's visibility again.
-            GameObject objHide = this.gameObject.transform.FindChild("UI_Group/Page_" + mCurHelpPage).gameObject as GameObject;
+            GameObject objHide = this.gameObject.transform.FindChild("UI_Group/Page_" + mCurHelpPage).gameObject;
             objHide.SetActive(false);
             if (Inc < 0) {
                 // 先处理左按钮是否显示
@@ -137,7 +137,7 @@ namespace _304 {
                 }
             }
 
-            GameObject objShow = this.gameObject.transform.FindChild("UI_Group/Page_" + mCurHelpPage).gameObject as GameObject;
+            GameObject objShow = this.gameObject.transform.FindChild("UI_Group/Page_" + mCurHelpPage).gameObject;
             objShow.SetActive(true);
             for (int i = 1; i <= PageCount; i++) {
                 GameObject help = gameObject.transform.Find("UI_Group/Page_" + i).gameObject;

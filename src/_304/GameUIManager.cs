@@ -443,7 +443,7 @@ namespace _304
 					// score argument is the win divided by the base score and the point count,
 					// both integer divisions.
 					rollLogic.PlayLineAnimation(_byLineData, prizeLineCount * 10, prizeLineCount,
-					                            Mathf.FloorToInt((float)(_dataWinScore / _dataBackScore / _dataPointNum)), true, true);
+					                            Mathf.FloorToInt(_dataWinScore / _dataBackScore / _dataPointNum), true, true);
 					if (_isGameAutoGuaJi)
 					{
 						CancelInvoke("PlayLightAnima");
