@@ -55,7 +55,7 @@ namespace _312
         {
             UpdateHead(playerInfo.UserImageNO, playerInfo.iPhotoFrame);
 
-            LbMoney.text = GameBase.ParseValue((double)playerInfo.UserMoney, false) + "";
+            LbMoney.text = GameBase.ParseValue(playerInfo.UserMoney, false) + "";
             UserName_lb.text = playerInfo.UserName;
 
             LbQianMing.text = playerInfo.szGameSign;
