@@ -55,7 +55,7 @@ namespace _313
             for (int j = 0; j < 3; j++)
             {
                 int NameID = i * 3 + j + 1;
-                IconObjArray[j] = ((Transform)ViewParent.transform.FindChild("Sprite/Icon_" + NameID.ToString())).GetComponent<IconObj>();
+                IconObjArray[j] = ViewParent.transform.FindChild("Sprite/Icon_" + NameID.ToString()).GetComponent<IconObj>();
             }
             // The fourth cell is a copy of the third, placed at the top so the loop has no gap.
             GameObject AddObj = GameObject.Instantiate(IconObjArray[2].gameObject) as GameObject;
