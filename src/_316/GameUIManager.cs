@@ -467,7 +467,7 @@ namespace _316
 
             CMD_GM_Client_Exit tickRoom = new CMD_GM_Client_Exit()
             {
-                nUSerID = (int)CommonBase.MyUserInfo.uiUserID,
+                nUSerID = CommonBase.MyUserInfo.uiUserID,
                 nDeskStation = 0
             };
 
@@ -925,7 +925,7 @@ namespace _316
             {
                 CMD_GM_Client_Exit tickRoom = new CMD_GM_Client_Exit()
                 {
-                    nUSerID = (int)CommonBase.MyUserInfo.uiUserID,
+                    nUSerID = CommonBase.MyUserInfo.uiUserID,
                     nDeskStation = 0
                 };
 

@@ -56,7 +56,7 @@ namespace _316
             }
             else
             {
-                Icons.spriteName = IconName[(int)iconid];
+                Icons.spriteName = IconName[iconid];
             }
         }
 
@@ -68,7 +68,7 @@ namespace _316
             // Random.Range with int bounds excludes the upper bound, so only ids 0 to 7 appear
             // here and the blank id 8 never does.
             this.IconId = (byte)UnityEngine.Random.Range(0, 8);
-            Icons.spriteName = IconName[(int)IconId];
+            Icons.spriteName = IconName[IconId];
         }
 
         /// <summary>
