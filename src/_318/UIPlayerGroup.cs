@@ -66,7 +66,7 @@ namespace _318
                 Common.UICommonHelp.SetActiveStatus(true, LbName.gameObject);
                 UpdateHead(info.UserImageNO, info.iPhotoFrame);
                 LbName.text = info.UserName;
-                LbMoney.text = GameBase.ParseValue((double)info.UserMoney, false);
+                LbMoney.text = GameBase.ParseValue(info.UserMoney, false);
             }
             // Win banners are hidden on every Set, so an animation still running from an earlier
             // round is cut off visually.
@@ -104,7 +104,7 @@ namespace _318
         {
             // Money is updated at once while the win figure appears later, after the optional
             // big-win animation.
-            LbMoney.text = GameBase.ParseValue((double)playerMoney, false);
+            LbMoney.text = GameBase.ParseValue(playerMoney, false);
             StartCoroutine(OpenPrizeScore(score, isBigWin));
         }
 
@@ -122,7 +122,7 @@ namespace _318
 
             //赢的筹码
             GoWin.SetActive(true);
-            LbWin.text = GameBase.ParseValue((double)score, false);
+            LbWin.text = GameBase.ParseValue(score, false);
 
             // The win banner stays for a fixed 1.5 s.
             yield return new WaitForSeconds(1.5f);
