@@ -203,7 +203,7 @@ namespace landeria
                 }
                 else
                 {
-                    LogUtility.Log(false, string.Format("UpdateRecord ==>>station = {0}  SUserBaseInfo user is null ! ", (object)mPlayerStation[i]));
+                    LogUtility.Log(false, string.Format("UpdateRecord ==>>station = {0}  SUserBaseInfo user is null ! ", mPlayerStation[i]));
                 }
             }
             
