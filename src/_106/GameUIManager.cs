@@ -224,7 +224,7 @@ namespace _106
             CMD_GM_Enable_LookCard.cbDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation;
 
             CMD_GM_Enable_LookCard.cbEnable = (byte)(BtnJieSuLiangPai.value?1:0);
-            GameManager.Instance.SendGameData<GameDefine.CMD_GM_Enable_LookCard>(CMD_GM_Enable_LookCard, 2000180, 1008);
+            GameManager.Instance.SendGameData<GameDefine.CMD_GM_Enable_LookCard>(CMD_GM_Enable_LookCard, (int)GameRoomConfig.NetMsgMain.ASS_GR_GAME_BASE, GameDefine.CMD_GM_ENABLE_LOOKCARD);
 
         
         }
@@ -302,7 +302,7 @@ namespace _106
                 CMD_GM_Enable_LookCard.cbDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation;
 
                 CMD_GM_Enable_LookCard.cbEnable = 1;
-                GameManager.Instance.SendGameData<GameDefine.CMD_GM_Enable_LookCard>(CMD_GM_Enable_LookCard, 2000180, 1008);
+                GameManager.Instance.SendGameData<GameDefine.CMD_GM_Enable_LookCard>(CMD_GM_Enable_LookCard, (int)GameRoomConfig.NetMsgMain.ASS_GR_GAME_BASE, GameDefine.CMD_GM_ENABLE_LOOKCARD);
 
             };
             for (int i = 0; i < NoteBetBtn.Length; i++)
@@ -840,7 +840,7 @@ namespace _106
             // the same values back.
             ctocs_upstatus.cbNoteIndex = notetype;
             ctocs_upstatus.cbNoteMoney = 0;
-            GameManager.Instance.SendGameData<GameDefine.CMD_GM_NoteResult>(ctocs_upstatus, 2000180, 1004);
+            GameManager.Instance.SendGameData<GameDefine.CMD_GM_NoteResult>(ctocs_upstatus, (int)GameRoomConfig.NetMsgMain.ASS_GR_GAME_BASE, GameDefine.GM_SUB_NOTE_RESULT);
         }
 
         public void NoteNotice(GameDefine.CMD_GM_NoteNotice note)
@@ -1290,7 +1290,7 @@ namespace _106
             PlayerSitOrLeftList.Clear();
             // Example: with iNextGameTick at 10000 ms, the clock shows 10 - 4 = 6 seconds.
             ClockObj.StartClock(GameManager.Instance.iNextGameTick / 1000 - 4, null);
-            GameManager.Instance.SendGameData(2000180, 1);
+            GameManager.Instance.SendGameData((int)GameRoomConfig.NetMsgMain.ASS_GR_GAME_BASE, 1);
         }
         void SendAgreen()
         {
