@@ -323,7 +323,7 @@ namespace Game_208
                     // values outside ±32767 would wrap.
                     _hitFish.nCaptureNetX = (short)(_x);
                     _hitFish.nCaptureNetY = (short)(_y);
-                    GameManager.Instance.SendGameData<CMD_C_HitFish>(_hitFish, 2000180, 1002);
+                    GameManager.Instance.SendGameData<CMD_C_HitFish>(_hitFish, 2000180, (int)ASS_GAME_TYPE.SUB_C_HIT_FISH);
 
                 }
                 else if (GameUIManager.Instance.MyPlayerGroup.index == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen == true)
@@ -335,7 +335,7 @@ namespace Game_208
                     _hitFish.dwFishID = _fish.FishData.dwFishID;
                     _hitFish.nCaptureNetX = (short)(_x);
                     _hitFish.nCaptureNetY = (short)(_y);
-                    GameManager.Instance.SendGameData<CMD_C_RobotHitFishFromUser>(_hitFish, 2000180, 1015);
+                    GameManager.Instance.SendGameData<CMD_C_RobotHitFishFromUser>(_hitFish, 2000180, (int)ASS_GAME_TYPE.SUB_C_ROBOT_HIT_FISH);
 
                 }
             }
@@ -471,7 +471,7 @@ namespace Game_208
             System.Array.Copy(_structBytes, 0, _bytes, 0, _structBytes.Length);
             System.Array.Copy(_killFishIds, 0, _bytes, _structBytes.Length, _killFishIds.Length);
 
-            GameManager.Instance.SendGameData(_bytes, 2000180, 1013);
+            GameManager.Instance.SendGameData(_bytes, 2000180, (int)ASS_GAME_TYPE.SUB_C_SEND_PARTBOMB_KILLED_LT);
         }
 
         // 根据炮台模式获取子弹的速度比率
