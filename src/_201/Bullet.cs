@@ -186,7 +186,7 @@ namespace _201
                     // wrap.
                     cmd.nCaptureNetX = (short)netX;
                     cmd.nCaptureNetY = (short)netY;
-                    GameManager.Instance.SendGameData(cmd, 2000180, 1004);
+                    GameManager.Instance.SendGameData(cmd, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_SHOOT_FISH);
                 }
                 else if (GameUIManager.Instance.MyPlayerGroup.Direction == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen)
                 {
@@ -197,7 +197,7 @@ namespace _201
                     cmd.dwFishID = hitFish.FishData.dwFishID;
                     cmd.nCaptureNetX = (short)netX;
                     cmd.nCaptureNetY = (short)netY;
-                    GameManager.Instance.SendGameData(cmd, 2000180, 1019);
+                    GameManager.Instance.SendGameData(cmd, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_ANDROID_HIT_FISH);
                 }
             }
         }

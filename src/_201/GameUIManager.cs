@@ -183,7 +183,7 @@ namespace _201
             cmd.dwBulletID = BulletID;
             cmd.fAngle = (short)(manager.IsUpView ? angle + 180 : angle);
             cmd.byCannonLevelIndex = MyPlayerGroup.GunLevel;
-            manager.SendGameData(cmd, 2000180, 1002);
+            manager.SendGameData(cmd, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_SHOOTCANNON);
         }
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace _201
             int count = GameManager.Instance.ConfigData.nCannonLevelValSize;
             MyPlayerGroup.GunLevel = (byte)((MyPlayerGroup.GunLevel + (isAdd ? 1 : count - 1)) % count);
             MyPlayerGroup.ShowGun();
-            GameManager.Instance.SendGameData(new byte[] { MyPlayerGroup.GunLevel }, 2000180, 1020);
+            GameManager.Instance.SendGameData(new byte[] { MyPlayerGroup.GunLevel }, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_SWITCH_CANNON);
         }
 
         public void Send_LockFish(bool isLock, uint fishID, Fish fish)
@@ -229,7 +229,7 @@ namespace _201
             CMD_GM_C_SelectLockFish cmd = new CMD_GM_C_SelectLockFish();
             cmd.dwFishID = fishID;
             cmd.btLock = (byte)(isLock ? 1 : 0);
-            GameManager.Instance.SendGameData(cmd, 2000180, 1013);
+            GameManager.Instance.SendGameData(cmd, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_SELECT_LOCK_FISH);
         }
 
         public void LockFish(int chairID, uint fishID, bool isLock)
