@@ -223,7 +223,7 @@ namespace _203
                     GMCShootfish.dwFishID = fish.FishData.dwFishID;
                     GMCShootfish.nCaptureNetX = (short)hitFishX;
                     GMCShootfish.nCaptureNetY = (short)hitFishY;
-                    GameManager.Instance.SendGameData(GMCShootfish, 2000180, 1004);
+                    GameManager.Instance.SendGameData(GMCShootfish, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_SHOOT_FISH);
                 }
                 else if (GameUIManager.Instance.MyPlayerGroup.Direction == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen)
                 {
@@ -235,7 +235,7 @@ namespace _203
                     JQRFishData.dwFishID = fish.FishData.dwFishID;
                     JQRFishData.nCaptureNetX = (short)hitFishX;
                     JQRFishData.nCaptureNetY = (short)hitFishY;
-                    GameManager.Instance.SendGameData(JQRFishData, 2000180, 1021);
+                    GameManager.Instance.SendGameData(JQRFishData, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_ANDROID_HIT_FISH);
                 }
 
 
