@@ -279,7 +279,7 @@ namespace _205
                     tmpData.nCaptureNetX = (short)hitPos_x;
                     tmpData.nCaptureNetY = (short)hitPos_y;
 
-                    GameManager.Instance.SendGameData<CMD_GM_C_ShootFish>(tmpData, 2000180, 1003);
+                    GameManager.Instance.SendGameData<CMD_GM_C_ShootFish>(tmpData, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_SHOOT_FISH);
                 }
                 else if (GameUIManager.Instance.MyPlayerGroup.index == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen)
                 {
@@ -291,7 +291,7 @@ namespace _205
                     tmpData.nCaptureNetX = (short)hitPos_x;
                     tmpData.nCaptureNetY = (short)hitPos_y;
 
-                    GameManager.Instance.SendGameData<CMD_GM_C_AndroidHitFish>(tmpData, 2000180, 1021);
+                    GameManager.Instance.SendGameData<CMD_GM_C_AndroidHitFish>(tmpData, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_ANDROID_HIT_FISH);
                 }
             }
         }
@@ -422,7 +422,7 @@ namespace _205
             System.Array.Copy(structByte, 0, bytes, 0, structByte.Length);
             System.Array.Copy(killfish, 0, bytes, structByte.Length, killfish.Length);
 
-            GameManager.Instance.SendGameData(bytes, 2000180, 1018);
+            GameManager.Instance.SendGameData(bytes, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_KILLED_FISHLIST);
         }
 
         private float GetSpeedRatioByGunStatus(int gunStatus) {

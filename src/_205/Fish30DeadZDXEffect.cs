@@ -115,7 +115,7 @@ public class Fish30DeadZDXEffect : MonoBehaviour
 			
 			System.Array.Copy(killFishData, 0, sendData, srcBytes.Length, killFishData.Length);
 			
-			GameManager.Instance.SendGameData(sendData, 2000180, 1018);
+			GameManager.Instance.SendGameData(sendData, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_KILLED_FISHLIST);
 		}
 
 		if (_curCount >= _totalCount)
