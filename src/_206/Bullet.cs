@@ -202,7 +202,7 @@ namespace _206
 					shootFish.dwFishID = fish.FishData.dwFishID;
 					shootFish.nCaptureNetX = (short)fish_pos_x;
 					shootFish.nCaptureNetY = (short)fish_pos_y;
-					GameManager.Instance.SendGameData<CMD_GM_C_ShootFish>(shootFish,2000180,1004);
+					GameManager.Instance.SendGameData<CMD_GM_C_ShootFish>(shootFish,2000180,(int)ASS_GAME_TYPE.GM_SUB_C_SHOOT_FISH);
 				}
 				else if (GameUIManager.Instance.MyPlayerGroup.Direction == GameManager.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen)
 				{
@@ -214,7 +214,7 @@ namespace _206
 					shootFish.dwFishID = fish.FishData.dwFishID;
 					shootFish.nCaptureNetX = (short)fish_pos_x;
 					shootFish.nCaptureNetY = (short)fish_pos_y;
-					GameManager.Instance.SendGameData<CMD_GM_C_AndroidHitFish>(shootFish,2000180,1021);
+					GameManager.Instance.SendGameData<CMD_GM_C_AndroidHitFish>(shootFish,2000180,(int)ASS_GAME_TYPE.GM_SUB_C_ANDROID_HIT_FISH);
 				}
 			}
 		}
