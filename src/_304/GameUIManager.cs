@@ -495,7 +495,7 @@ namespace _304
 				nUSerID = CommonBase.MyUserInfo.uiUserID,
 				nDeskStation = 0
 			};
-			GameManager.Instance.SendGameData<CMD_GM_Client_Exit>(cmd, 2000180, 1013);
+			GameManager.Instance.SendGameData<CMD_GM_Client_Exit>(cmd, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
 			GameManager.Instance.GameBase_QuitGame();
 		}
 		public void GameUIShowWinLine(int index)
@@ -835,7 +835,7 @@ namespace _304
 			{
 				CancelInvoke("PlayLightAnima");
 			}
-			GameManager.Instance.SendGameData(2000180, 1011);
+			GameManager.Instance.SendGameData(2000180, (int)ASS_GAME_TYPE.GM_SUB_C_ENTRY_GUESSBIGSMALL);
 		}
 		void OnBtnBetBetterNoteCallback()
 		{
@@ -1057,7 +1057,7 @@ namespace _304
 					nUSerID = CommonBase.MyUserInfo.uiUserID,
 					nDeskStation = 0
 				};
-				GameManager.Instance.SendGameData<CMD_GM_Client_Exit>(cmd, 2000180, 1013);
+				GameManager.Instance.SendGameData<CMD_GM_Client_Exit>(cmd, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
 				GameManager.Instance.GameBase_QuitGame();
 			});
 
@@ -1283,7 +1283,7 @@ namespace _304
 					nPlayerBet = (int)_dataBackScore,
 					nPlayerPoint = (byte)_dataPointNum
 				};
-				GameManager.Instance.SendGameData(dataParam, 2000180, 1010);
+				GameManager.Instance.SendGameData(dataParam, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_PLAY);
 			}
 			else
 			{
