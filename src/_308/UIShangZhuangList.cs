@@ -70,7 +70,7 @@ namespace _308
             set.state = 0; //上庄
             set.bDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation;
             //发送上庄请求
-            GameManager.Instance.SendGameData<CMD_GM_NtInfo>(set, 2000180, 1009);
+            GameManager.Instance.SendGameData<CMD_GM_NtInfo>(set, 2000180, (int)ASS_GAME_MSG_TYPE.GM_SUB_NT_INFO);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace _308
             set.state = 1; //下庄
             set.bDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation;
             //发送下庄请求
-            GameManager.Instance.SendGameData<CMD_GM_NtInfo>(set, 2000180, 1009);
+            GameManager.Instance.SendGameData<CMD_GM_NtInfo>(set, 2000180, (int)ASS_GAME_MSG_TYPE.GM_SUB_NT_INFO);
         }
 
         /// <summary>
