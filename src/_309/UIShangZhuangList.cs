@@ -73,7 +73,7 @@ namespace _309
             CMD_GM_NtInfo ntinfo = new CMD_GM_NtInfo();
             ntinfo.state = 0;
             ntinfo.bDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation;
-            GameManager.Instance.SendGameData(ntinfo, 2000180, 1012);
+            GameManager.Instance.SendGameData(ntinfo, 2000180, (int)ASS_GAME_MSG_TYPE.GM_SUB_NT_INFO);
         }
         /// <summary>
         /// 申请下装
@@ -83,7 +83,7 @@ namespace _309
             CMD_GM_NtInfo ntinfo = new CMD_GM_NtInfo();
             ntinfo.state = 1;
             ntinfo.bDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation;
-            GameManager.Instance.SendGameData(ntinfo, 2000180, 1012);
+            GameManager.Instance.SendGameData(ntinfo, 2000180, (int)ASS_GAME_MSG_TYPE.GM_SUB_NT_INFO);
         }
         #endregion
         /// <summary>
