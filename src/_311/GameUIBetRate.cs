@@ -130,7 +130,7 @@ namespace _311
             CMD_GM_Client_GuessBigSmall guess = new CMD_GM_Client_GuessBigSmall();
             guess.nDeskStation = CommonBase.MyUserInfo.iDeskStation;
             guess.byPlayerChoose = chooseIndex;
-            GameManager.Instance.SendGameData(guess, 2000180, 1012);
+            GameManager.Instance.SendGameData(guess, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_GUESSBIGSMALL);
         }
 
         public void HideUi()

@@ -737,7 +737,7 @@ namespace _311
             exit.nDeskStation = 0;
             // The exit message is sent before quitting. Auto play and line cycling are stopped
             // first, so no new spin is sent after it.
-            GameManager.Instance.SendGameData<CMD_GM_Client_Exit>(exit, 2000180, 1013);
+            GameManager.Instance.SendGameData<CMD_GM_Client_Exit>(exit, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
             GameManager.Instance.GameBase_QuitGame();
         }
 
@@ -1120,7 +1120,7 @@ namespace _311
             }
             // Asking the server for the gamble stops auto play and the line cycle. The gamble
             // panel opens when the server's reply arrives.
-            GameManager.Instance.SendGameData(2000180, 1011);
+            GameManager.Instance.SendGameData(2000180, (int)ASS_GAME_TYPE.GM_SUB_C_ENTRY_GUESSBIGSMALL);
         }
         /// <summary>
         /// 下线路选项事件回调。
@@ -1318,7 +1318,7 @@ namespace _311
                 CMD_GM_Client_Exit exit = new CMD_GM_Client_Exit();
                 exit.nUSerID = CommonBase.MyUserInfo.uiUserID;
                 exit.nDeskStation = 0;
-                GameManager.Instance.SendGameData<CMD_GM_Client_Exit>(exit, 2000180, 1013);
+                GameManager.Instance.SendGameData<CMD_GM_Client_Exit>(exit, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
                 GameManager.Instance.GameBase_QuitGame();
             });
         }
@@ -1555,7 +1555,7 @@ namespace _311
                 CMD_GM_PlayGame dataParam = new CMD_GM_PlayGame();
                 dataParam.nLineCount = _dataLineCount;
                 dataParam.nPlayerBet = (int)_dataBackScore;
-                GameManager.Instance.SendGameData<CMD_GM_PlayGame>(dataParam, 2000180, 1010);
+                GameManager.Instance.SendGameData<CMD_GM_PlayGame>(dataParam, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_PLAY);
             }
             else
             {
