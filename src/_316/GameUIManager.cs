@@ -473,7 +473,7 @@ namespace _316
 
             // Exit is sent to the server before quitting, using the same command as the exit
             // button.
-            GameManager.Instance.SendGameData(tickRoom, 2000180, 1011);
+            GameManager.Instance.SendGameData(tickRoom, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
             GameManager.Instance.GameBase_QuitGame();
         }
 
@@ -929,7 +929,7 @@ namespace _316
                     nDeskStation = 0
                 };
 
-                GameManager.Instance.SendGameData(tickRoom, 2000180, 1011);
+                GameManager.Instance.SendGameData(tickRoom, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
                 GameManager.Instance.GameBase_QuitGame();
             }, null);
         }
@@ -1217,7 +1217,7 @@ namespace _316
                     cbLevel = (byte)_dataYaBet
                 };
 
-                GameManager.Instance.SendGameData(dataParam, 2000180, 1010);
+                GameManager.Instance.SendGameData(dataParam, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_PLAY);
             }
             else
             {
