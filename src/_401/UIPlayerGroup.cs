@@ -178,7 +178,7 @@ namespace _401
                 // into ChouMa.
                 noteData.iNum = GameManager.Instance.ChouMa[GameUIManager.Instance.ChouMaIndex];
                 noteData.bDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation;
-                GameManager.Instance.SendGameData<MD_GM_NoteResult>(noteData, 2000180, 1011);
+                GameManager.Instance.SendGameData<MD_GM_NoteResult>(noteData, 2000180, (int)GAME_MSG_TYPE.GM_SUB_NOTERESULT);
             }
         }
 
