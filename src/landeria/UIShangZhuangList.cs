@@ -73,14 +73,14 @@ namespace landeria
             CMD_GM_NtInfo srvSd = new CMD_GM_NtInfo();
             srvSd.state = 0;
             srvSd.bDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation;
-            GameManager.Instance.SendGameData<CMD_GM_NtInfo>(srvSd, 2000180, 1012);
+            GameManager.Instance.SendGameData<CMD_GM_NtInfo>(srvSd, 2000180, (int)ASS_GAME_MSG_TYPE.GM_SUB_NT_INFO);
         }
         void BtnXiaZhuangPress()
         {
             CMD_GM_NtInfo srvSd = new CMD_GM_NtInfo();
             srvSd.state = 1;
             srvSd.bDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation;
-            GameManager.Instance.SendGameData<CMD_GM_NtInfo>(srvSd, 2000180, 1012);
+            GameManager.Instance.SendGameData<CMD_GM_NtInfo>(srvSd, 2000180, (int)ASS_GAME_MSG_TYPE.GM_SUB_NT_INFO);
         }
         Vector3 mViewPos;
         public void ShowUI(bool ShangOrXiaZhuang = true)
