@@ -31,7 +31,7 @@ namespace _102
             // Amounts below 10 return a single index 0.
             if (targetNum < this.postNum[0])
             {
-                LogUtility.LogError(false, "筹码必须大于100", new object[0]);
+                LogUtility.LogError(false, "筹码必须大于100");
                 data.Add(0);
                 return data;
             }
@@ -40,7 +40,7 @@ namespace _102
                 // Amounts above 10,000,000 return ten copies of the top index.
                 if (targetNum > this.postNum[this.postNum.Length - 1])
                 {
-                    LogUtility.LogError(false, "筹码已经超过或等于1000w", new object[0]);
+                    LogUtility.LogError(false, "筹码已经超过或等于1000w");
                     for (int i = 0; i < 10; i++)
                     {
                         data.Add(this.postNum.Length - 1);
