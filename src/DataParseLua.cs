@@ -31,14 +31,14 @@ public class DataParseLua
             {
                 case "Int32":
                     {
-                        double str = (double)table["data"];
-                        value = BitConverter.GetBytes((Int32)str);
+                        double number = (double)table["data"];
+                        value = BitConverter.GetBytes((Int32)number);
                         break;
                     }
                 case "UInt32":
                     {
-                        double str1 = (double)table["data"];
-                        value = BitConverter.GetBytes((UInt32)str1);
+                        double number = (double)table["data"];
+                        value = BitConverter.GetBytes((UInt32)number);
                         break;
                     }
                 case "Byte":
@@ -49,27 +49,27 @@ public class DataParseLua
                     }
                 case "Int16":
                     {
-                        double str2 = (double)table["data"];
-                        value = BitConverter.GetBytes((Int16)str2);
+                        double number = (double)table["data"];
+                        value = BitConverter.GetBytes((Int16)number);
                         break;
                     }
                 case "UInt16":
                     {
-                        double str3 = (double)table["data"];
-                        value = BitConverter.GetBytes((UInt16)str3);
+                        double number = (double)table["data"];
+                        value = BitConverter.GetBytes((UInt16)number);
                         break;
                     }
                 case "long":
                 case "Int64":
                     {
-                        double str4 = (double)table["data"];
-                        value = BitConverter.GetBytes((Int64)str4);
+                        double number = (double)table["data"];
+                        value = BitConverter.GetBytes((Int64)number);
                         break;
                     }
                 case "UInt64":
                     {
-                        double str5 = (double)table["data"];
-                        value = BitConverter.GetBytes((UInt64)str5);
+                        double number = (double)table["data"];
+                        value = BitConverter.GetBytes((UInt64)number);
                         break;
                     }
                 case "LuaByte[]":
