@@ -74,14 +74,14 @@ public class DataParseLua
                     }
                 case "LuaByte[]":
                     {
-                        LuaTable value3 = (LuaTable)table["data"]; 
-                        int num = (int)((double)table["length"]);
-                        value = new byte[num];
-                        for (int i2 = 0; i2 < num; i2++)
+                        LuaTable data = (LuaTable)table["data"]; 
+                        int length = (int)((double)table["length"]);
+                        value = new byte[length];
+                        for (int i2 = 0; i2 < length; i2++)
                         {
-                            if (value3[i2 + 1] != null)
+                            if (data[i2 + 1] != null)
                             {
-                                value[i2] = (byte)((double)value3[i2 + 1]);
+                                value[i2] = (byte)((double)data[i2 + 1]);
                             }
                             else
                             {
@@ -93,145 +93,145 @@ public class DataParseLua
                 case "Byte[]":
                     {
                         value = (byte[])table["data"];
-                        int num1 = (int)((double)table["length"]);
-                        if (value.Length != num1)
+                        int length = (int)((double)table["length"]);
+                        if (value.Length != length)
                         {
-							byte[] numArray = new byte[num1];
-                            int num2 = (num1 < value.Length ? num1 : value.Length);
-                            Array.Copy(value, 0, numArray, 0, num2);
-                            value = numArray;
+							byte[] resized = new byte[length];
+                            int count = (length < value.Length ? length : value.Length);
+                            Array.Copy(value, 0, resized, 0, count);
+                            value = resized;
                         }
                         break;
                     }
                 case "Int32[]":
                     {
-                        LuaTable table1 = (LuaTable)table["data"];
-                        int num3 = (int)((double)table["length"]);
-                        List<byte> numArray1 = new List<byte>();
-                        for (int i3 = 1; i3 <= num3; i3++)
+                        LuaTable data = (LuaTable)table["data"];
+                        int length = (int)((double)table["length"]);
+                        List<byte> bytes = new List<byte>();
+                        for (int i3 = 1; i3 <= length; i3++)
                         {
-                            double num4 = 0;
-                            if (table1[i3] != null)
+                            double number = 0;
+                            if (data[i3] != null)
                             {
-                                num4 = (double)table1[i3];
+                                number = (double)data[i3];
                             }
-                            byte[] bytes = BitConverter.GetBytes((Int32)num4);
-                            numArray1.AddRange(bytes);
+                            byte[] elementBytes = BitConverter.GetBytes((Int32)number);
+                            bytes.AddRange(elementBytes);
                         }
-                        value = numArray1.ToArray();
+                        value = bytes.ToArray();
                         break;
                     }
                 case "UInt32[]":
                     {
-                        LuaTable value4 = (LuaTable)table["data"];
-                        List<byte> bytes1 = new List<byte>();
-                        int num5 = (int)((double)table["length"]);
-                        for (int j = 1; j <= num5; j++)
+                        LuaTable data = (LuaTable)table["data"];
+                        List<byte> bytes = new List<byte>();
+                        int length = (int)((double)table["length"]);
+                        for (int j = 1; j <= length; j++)
                         {
-                            double num6 = 0;
-                            if (value4[j] != null)
+                            double number = 0;
+                            if (data[j] != null)
                             {
-                                num6 = (double)value4[j];
+                                number = (double)data[j];
                             }
-                            byte[] numArray2 = BitConverter.GetBytes((UInt32)num6);
-                            bytes1.AddRange(numArray2);
+                            byte[] elementBytes = BitConverter.GetBytes((UInt32)number);
+                            bytes.AddRange(elementBytes);
                         }
-                        value = bytes1.ToArray();
+                        value = bytes.ToArray();
                         break;
                     }
                 case "Int64[]":
                     {
-                        LuaTable table2 = (LuaTable)table["data"];
-                        List<byte> numArray3 = new List<byte>();
-                        int num7 = (int)((double)table["length"]);
-                        for (int k = 1; k <= num7; k++)
+                        LuaTable data = (LuaTable)table["data"];
+                        List<byte> bytes = new List<byte>();
+                        int length = (int)((double)table["length"]);
+                        for (int k = 1; k <= length; k++)
                         {
-                            double num8 = 0;
-                            if (table2[k] != null)
+                            double number = 0;
+                            if (data[k] != null)
                             {
-                                num8 = (double)table2[k];
+                                number = (double)data[k];
                             }
-                            byte[] bytes2 = BitConverter.GetBytes((Int64)num8);
-                            numArray3.AddRange(bytes2);
+                            byte[] elementBytes = BitConverter.GetBytes((Int64)number);
+                            bytes.AddRange(elementBytes);
                         }
-                        value = numArray3.ToArray();
+                        value = bytes.ToArray();
                         break;
                     }
                 case "UInt64[]":
                     {
-                        LuaTable value5 = (LuaTable)table["data"];
-                        List<byte> bytes3 = new List<byte>();
-                        int num9 = (int)((double)table["length"]);
-                        for (int l = 1; l <= num9; l++)
+                        LuaTable data = (LuaTable)table["data"];
+                        List<byte> bytes = new List<byte>();
+                        int length = (int)((double)table["length"]);
+                        for (int l = 1; l <= length; l++)
                         {
-                            double num10 = 0;
-                            if (value5[l] != null)
+                            double number = 0;
+                            if (data[l] != null)
                             {
-                                num10 = (double)value5[l];
+                                number = (double)data[l];
                             }
-                            byte[] numArray4 = BitConverter.GetBytes((UInt64)num10);
-                            bytes3.AddRange(numArray4);
+                            byte[] elementBytes = BitConverter.GetBytes((UInt64)number);
+                            bytes.AddRange(elementBytes);
                         }
-                        value = bytes3.ToArray();
+                        value = bytes.ToArray();
                         break;
                     }
                 case "Int16[]":
                     {
-                        LuaTable table3 = (LuaTable)table["data"];
-                        List<byte> numArray5 = new List<byte>();
-                        int num11 = (int)((double)table["length"]);
-                        for (int m = 1; m <= num11; m++)
+                        LuaTable data = (LuaTable)table["data"];
+                        List<byte> bytes = new List<byte>();
+                        int length = (int)((double)table["length"]);
+                        for (int m = 1; m <= length; m++)
                         {
-                            double num12 = 0;
-                            if (table3[m] != null)
+                            double number = 0;
+                            if (data[m] != null)
                             {
-                                num12 = (double)table3[m];
+                                number = (double)data[m];
                             }
-                            byte[] bytes4 = BitConverter.GetBytes((Int16)num12);
-                            numArray5.AddRange(bytes4);
+                            byte[] elementBytes = BitConverter.GetBytes((Int16)number);
+                            bytes.AddRange(elementBytes);
                         }
-                        value = numArray5.ToArray();
+                        value = bytes.ToArray();
                         break;
                     }
                 case "UInt16[]":
                     {
-                        LuaTable value6 = (LuaTable)table["data"];
-                        List<byte> bytes5 = new List<byte>();
-                        int num13 = (int)((double)table["length"]);
-                        for (int n = 1; n <= num13; n++)
+                        LuaTable data = (LuaTable)table["data"];
+                        List<byte> bytes = new List<byte>();
+                        int length = (int)((double)table["length"]);
+                        for (int n = 1; n <= length; n++)
                         {
-                            double value9 = 0;
-                            if (value6[n] != null)
+                            double number = 0;
+                            if (data[n] != null)
                             {
-                                value9 = (double)value6[n];
+                                number = (double)data[n];
                             }
-                            byte[] numArray6 = BitConverter.GetBytes((UInt16)value9);
-                            bytes5.AddRange(numArray6);
+                            byte[] elementBytes = BitConverter.GetBytes((UInt16)number);
+                            bytes.AddRange(elementBytes);
                         }
-                        value = bytes5.ToArray();
+                        value = bytes.ToArray();
                         break;
                     }
                case "Table":
                     {
-                        LuaTable value7 = (LuaTable)table["data"];
-                        value = StructToBytes(value7);
+                        LuaTable data = (LuaTable)table["data"];
+                        value = StructToBytes(data);
                         break;
                     }
                 case "TableArray":
                     {
-                        LuaTable table4 = (LuaTable)table["data"];
-                        int num14 = (int)((double)table["length"]);
+                        LuaTable data = (LuaTable)table["data"];
+                        int length = (int)((double)table["length"]);
                         int luaTableLength = 0;
-                        for (int p = 1; p <= num14 && luaTableLength == 0; p++)
+                        for (int p = 1; p <= length && luaTableLength == 0; p++)
                         {
-                            if (table4[p] != null)
+                            if (data[p] != null)
                             {
-                                luaTableLength = StructToBytes((LuaTable)table4[p]).Length;
+                                luaTableLength = StructToBytes((LuaTable)data[p]).Length;
                             }
                         }
-                        for (int o = 1; o <= num14; o++)
+                        for (int o = 1; o <= length; o++)
                         {
-                            LuaTable luaTable = (LuaTable)table4[o];
+                            LuaTable luaTable = (LuaTable)data[o];
                             if (luaTable != null)
                             {
                                 arrays.AddRange(StructToBytes(luaTable));
@@ -249,8 +249,7 @@ public class DataParseLua
                 arrays.AddRange(value);
             }
         }
-        byte[] numArray7 = arrays.ToArray();
-        return numArray7;
+        return arrays.ToArray();
     }
 
     /// <summary>
