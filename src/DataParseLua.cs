@@ -316,83 +316,83 @@ public class DataParseLua
                     case "LuaByte[]":
                     case "Byte[]":
                         {
-                            int num = (int)((double)ts["length"]);
-                            byte[] value = new byte[num];
-                            Array.Copy(receiveData, start, value, 0, num);
-                            start = start + num;
+                            int length = (int)((double)ts["length"]);
+                            byte[] value = new byte[length];
+                            Array.Copy(receiveData, start, value, 0, length);
+                            start = start + length;
                             obj[item] = value;
                             break;
                         }
                     case "Int32[]":
                         {
-                            int num1 = (int)((double)ts["length"]);
-                            int[] value1 = new int[num1];
-                            for (int j = 0; j < num1; j++)
+                            int length = (int)((double)ts["length"]);
+                            int[] values = new int[length];
+                            for (int j = 0; j < length; j++)
                             {
-                                value1[j] = BitConverter.ToInt32(receiveData, start);
+                                values[j] = BitConverter.ToInt32(receiveData, start);
                                 start += 4;
                             }
-                            obj[item] = value1;
+                            obj[item] = values;
                             break;
                         }
                     case "UInt32[]":
                         {
-                            int num2 = (int)((double)ts["length"]);
-                            uint[] uInt32 = new UInt32[num2];
-                            for (int k = 0; k < num2; k++)
+                            int length = (int)((double)ts["length"]);
+                            uint[] values = new UInt32[length];
+                            for (int k = 0; k < length; k++)
                             {
-                                uInt32[k] = BitConverter.ToUInt32(receiveData, start);
+                                values[k] = BitConverter.ToUInt32(receiveData, start);
                                 start += 4;
                             }
-                            obj[item] = uInt32;
+                            obj[item] = values;
                             break;
                         }
                     case "Int16[]":
                         {
-                            int num3 = (int)((double)ts["length"]);
-                            short[] int16 = new short[num3];
-                            for (int l = 0; l < num3; l++)
+                            int length = (int)((double)ts["length"]);
+                            short[] values = new short[length];
+                            for (int l = 0; l < length; l++)
                             {
-                                int16[l] = BitConverter.ToInt16(receiveData, start);
+                                values[l] = BitConverter.ToInt16(receiveData, start);
                                 start += 2;
                             }
-                            obj[item] = int16;
+                            obj[item] = values;
                             break;
                         }
                     case "UInt16[]":
                         {
-                            int num4 = (int)((double)ts["length"]);
-                            ushort[] uInt16 = new ushort[num4];
-                            for (int m = 0; m < num4; m++)
+                            int length = (int)((double)ts["length"]);
+                            ushort[] values = new ushort[length];
+                            for (int m = 0; m < length; m++)
                             {
-                                uInt16[m] = BitConverter.ToUInt16(receiveData, start);
+                                values[m] = BitConverter.ToUInt16(receiveData, start);
                                 start += 2;
                             }
-                            obj[item] = uInt16;
+                            obj[item] = values;
                             break;
                         }
                     case "Int64[]":
                         {
-                            int num5 = (int)((double)ts["length"]);
-                            double[] int64 = new double[num5];
-                            for (int n = 0; n < num5; n++)
+                            int length = (int)((double)ts["length"]);
+                            double[] values = new double[length];
+                            for (int n = 0; n < length; n++)
                             {
-                                int64[n] = BitConverter.ToInt64(receiveData, start);
+                                values[n] = BitConverter.ToInt64(receiveData, start);
                                 start += 8;
                             }
-                            obj[item] = int64;
+                            obj[item] = values;
                             break;
                         }
                     case "UInt64[]":
                         {
-                            int num6 = (int)((double)ts["length"]);
-                            double[] uInt64 = new double[num6];
-                            for (int i1 = 0; i1 < num6; i1++)
+                            int length = (int)((double)ts["length"]);
+                            double[] values = new double[length];
+                            for (int i1 = 0; i1 < length; i1++)
                             {
-                                uInt64[i1] = BitConverter.ToUInt64(receiveData, start);
+                                values[i1] = BitConverter.ToUInt64(receiveData, start);
                                 start += 8;
                             }
-                            obj[item] = uInt64;
+                            obj[item] = values;
                             break;
                         }
                     case "Table":
@@ -405,15 +405,15 @@ public class DataParseLua
                     case "TableArray":
                         {
                             LuaTable table = (LuaTable)ts["data"];
-                            int num7 = (int)((double)ts["length"]);
-                            LuaTable ts1 = lua.NewTable();
+                            int length = (int)((double)ts["length"]);
+                            LuaTable items = lua.NewTable();
                             int luaTableLength = GetLuaTableLength(table);
-                            for (int i2 = 0; i2 < num7; i2++)
+                            for (int i2 = 0; i2 < length; i2++)
                             {
-                                ts1[i2 + 1] = BytesToStruct(receiveData, table, start);
+                                items[i2 + 1] = BytesToStruct(receiveData, table, start);
                                 start += luaTableLength;
                             }
-                            obj[item] = ts1;
+                            obj[item] = items;
                             break;
                         }
                 }
@@ -478,7 +478,7 @@ public class DataParseLua
             Debug.LogError("Erro1 : LuaTable is Null!");
             return 0;
         }
-        int num = 0;
+        int size = 0;
         for (int i = 0; i < tb.Length; i++)
         {
             if (tb[i + 1] == null)
@@ -497,71 +497,71 @@ public class DataParseLua
                 case "Int32":
                 case "UInt32":
                     {
-                        num = num + 4;
+                        size = size + 4;
                         break;
                     }
                 case "Byte":
                     {
-                        num++;
+                        size++;
                         break;
                     }
                 case "Int16":
                 case "UInt16":
                     {
-                        num = num + 2;
+                        size = size + 2;
                         break;
                     }
                 case "long":
                 case "Int64":
                 case "UInt64":
                     {
-                        num = num + 8;
+                        size = size + 8;
                         break;
                     }
                 case "LuaByte[]":
                 case "Byte[]":
                     {
-                        int num1 = (int)((double)ts["length"]);
-                        num = num + num1;
+                        int length = (int)((double)ts["length"]);
+                        size = size + length;
                         break;
                     }
                 case "Int32[]":
                 case "UInt32[]":
                     {
-                        int num2 = (int)((double)ts["length"]);
-                        num = num + num2 * 4;
+                        int length = (int)((double)ts["length"]);
+                        size = size + length * 4;
                         break;
                     }
                 case "Int64[]":
                 case "UInt64[]":
                     {
-                        int num3 = (int)((double)ts["length"]);
-                        num = num + num3 * 8;
+                        int length = (int)((double)ts["length"]);
+                        size = size + length * 8;
                         break;
                     }
                 case "Int16[]":
                 case "UInt16[]":
                     {
-                        int num4 = (int)((double)ts["length"]);
-                        num = num + num4 * 2;
+                        int length = (int)((double)ts["length"]);
+                        size = size + length * 2;
                         break;
                     }
                 case "Table":
                     {
                         LuaTable data = (LuaTable)ts["data"];
-                        num += GetLuaTableLength(data);
+                        size += GetLuaTableLength(data);
                         break;
                     }
                 case "TableArray":
                     {
                         LuaTable table = (LuaTable)ts["data"];
-                        int num5 = (int)((double)ts["length"]);
-                        num += GetLuaTableLength(table) * num5;
+                        int length = (int)((double)ts["length"]);
+                        size += GetLuaTableLength(table) * length;
                         break;
                     }
             }
         }
-        return num;
+        return size;
     }
 
 }
