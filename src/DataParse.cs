@@ -68,7 +68,7 @@ public class DataParse
                     int EndStart1 = 0;
                     for (int i = 0; i < intlist.Length; ++i)
                     {
-                        byte[] Data2 = BitConverter.GetBytes((int)intlist[i]);
+                        byte[] Data2 = BitConverter.GetBytes(intlist[i]);
                         MemCpy(Data1, Data2, EndStart1);
                         EndStart1 += 4;
                     }
@@ -80,7 +80,7 @@ public class DataParse
                     int EndStart2 = 0;
                     for (int i = 0; i < uintlist.Length; ++i)
                     {
-                        byte[] Data4 = BitConverter.GetBytes((uint)uintlist[i]);
+                        byte[] Data4 = BitConverter.GetBytes(uintlist[i]);
                         MemCpy(Data3, Data4, EndStart2);
                         EndStart2 += 4;
                     }
@@ -92,7 +92,7 @@ public class DataParse
                     int EndStart3 = 0;
                     for (int i = 0; i < longlist.Length; ++i)
                     {
-                        byte[] Data6 = BitConverter.GetBytes((long)longlist[i]);
+                        byte[] Data6 = BitConverter.GetBytes(longlist[i]);
                         MemCpy(Data5, Data6, EndStart3);
                         EndStart3 += 8;
                     }
@@ -104,7 +104,7 @@ public class DataParse
                     int EndStart4 = 0;
                     for (int i = 0; i < ulonglist.Length; ++i)
                     {
-                        byte[] Data8 = BitConverter.GetBytes((ulong)ulonglist[i]);
+                        byte[] Data8 = BitConverter.GetBytes(ulonglist[i]);
                         MemCpy(Data7, Data8, EndStart4);
                         EndStart4 += 8;
                     }
@@ -116,7 +116,7 @@ public class DataParse
                     int EndStart5 = 0;
                     for (int i = 0; i < shortlist.Length; ++i)
                     {
-                        byte[] Data10 = BitConverter.GetBytes((short)shortlist[i]);
+                        byte[] Data10 = BitConverter.GetBytes(shortlist[i]);
                         MemCpy(Data9, Data10, EndStart5);
                         EndStart5 += 2;
                     }
@@ -128,7 +128,7 @@ public class DataParse
                     int EndStart6 = 0;
                     for (int i = 0; i < ushortlist.Length; ++i)
                     {
-                        byte[] Data12 = BitConverter.GetBytes((ushort)ushortlist[i]);
+                        byte[] Data12 = BitConverter.GetBytes(ushortlist[i]);
                         MemCpy(Data11, Data12, EndStart6);
                         EndStart6 += 2;
                     }
@@ -140,7 +140,7 @@ public class DataParse
                     int EndStart7 = 0;
                     for (int i = 0; i < charlist.Length; ++i)
                     {
-                        byte[] Data12 = BitConverter.GetBytes((char)charlist[i]);
+                        byte[] Data12 = BitConverter.GetBytes(charlist[i]);
                         MemCpy(Data13, Data12, EndStart7);
                         EndStart7 += 2;
                     }

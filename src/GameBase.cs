@@ -46,8 +46,8 @@ public class GameBase : CommonBase
     {
         // Music and sound switches are read from PlayerPrefs and default to on when the key has
         // never been saved.
-        EventManager.Instance.Excute(AUDIOMANAGER.BGSOURCESWITCH, new EventParams((object)UICommonHelp.GetPlayerPrefsBool("is_open_music_game", true)));
-        EventManager.Instance.Excute(AUDIOMANAGER.SOURCESWITCH, new EventParams((object)UICommonHelp.GetPlayerPrefsBool("is_open_sound_game", true)));
+        EventManager.Instance.Excute(AUDIOMANAGER.BGSOURCESWITCH, new EventParams(UICommonHelp.GetPlayerPrefsBool("is_open_music_game", true)));
+        EventManager.Instance.Excute(AUDIOMANAGER.SOURCESWITCH, new EventParams(UICommonHelp.GetPlayerPrefsBool("is_open_sound_game", true)));
     }
 
 
