@@ -411,7 +411,7 @@ namespace Game_208
             if (fishId <= 13)
             {
                 GoldNumTransform = GamePoolManager.Instance.GoldNumSpawnPool.Spawn(GamePoolManager.Instance.Trans_MoneyNum);
-                GoldNumTransform.GetComponent<UILabel>().text = GameBase.ParseValue((double)val, false);
+                GoldNumTransform.GetComponent<UILabel>().text = GameBase.ParseValue(val, false);
                 TweenScale transformTween = GoldNumTransform.GetComponent<TweenScale>();
                 transformTween.ResetToBeginning();
                 transformTween.enabled = true;
@@ -425,7 +425,7 @@ namespace Game_208
             else if (fishId <= 19)
             {
                 GoldNumTransform = GamePoolManager.Instance.GoldNumSpawnPool.Spawn(GamePoolManager.Instance.Trans_MoneyNum_Big);
-                GoldNumTransform.GetComponent<UILabel>().text = GameBase.ParseValue((double)val, false);
+                GoldNumTransform.GetComponent<UILabel>().text = GameBase.ParseValue(val, false);
             }
             if (GoldNumTransform == null)
                 return;
