@@ -207,7 +207,7 @@ namespace _311
             // stacked at fixed intervals. This removes any leftover from the settle motion.
             for (int i = 0; i < 5; i++)
             {
-                num = this.GetIndex((int)(this.mFirstIndex[ColIndex] + (byte)i));
+                num = this.GetIndex(this.mFirstIndex[ColIndex] + (byte)i);
                 this.AniGroup[ColIndex, num].transform.localPosition = localPosition;
                 localPosition.y += this.AnimationVInter;
             }
@@ -215,10 +215,10 @@ namespace _311
             int kind = 0;
             for (int j = 0; j < 3; j++)
             {
-                num2 = this.GetIndex((int)(this.mFirstIndex[ColIndex] + (byte)j));
+                num2 = this.GetIndex(this.mFirstIndex[ColIndex] + (byte)j);
                 // j = 0 is the lowest visible slot, which maps to row 2. For example, column 1
                 // with j = 0 reads mLastAnimation[11].
-                kind = (int)this.mLastAnimation[(2 - j) * 5 + ColIndex];
+                kind = this.mLastAnimation[(2 - j) * 5 + ColIndex];
                 this.SetAnimationKind(this.AniGroup[ColIndex, num2], kind);
             }
         }
@@ -344,7 +344,7 @@ namespace _311
         {
             // Index is a byte, so it can never be negative. The modulo is taken before the range
             // check, but its result is used only for indices 0..14.
-            int num = (int)(Index % 5);
+            int num = Index % 5;
             if (Index < 0 || Index >= 15)
             {
                 return null;
@@ -428,7 +428,7 @@ namespace _311
             }
             for (int i = 0; i < 5; i++)
             {
-                Data[i] = array[(int)LineIndex, i];
+                Data[i] = array[LineIndex, i];
             }
             return true;
         }
@@ -515,11 +515,11 @@ namespace _311
                     // least 90 bytes.
                     if (data[j * 10 + k] == 1)
                     {
-                        array2[(int)array[j, k]] = data[j * 10 + k];
+                        array2[array[j, k]] = data[j * 10 + k];
                     }
                     if (data[j * 10 + k + 5] == 1)
                     {
-                        array2[(int)array[j, k]] = data[j * 10 + k + 5];
+                        array2[array[j, k]] = data[j * 10 + k + 5];
                     }
                 }
             }
@@ -589,8 +589,8 @@ namespace _311
                     // The atlas is chosen by symbol + 1, while the win-animation name uses the
                     // symbol itself.
                     uISprite2.atlas = this.GetAtlas((byte)(resultData[i] + 1));
-                    uISprite2.spriteName = this.SpriteWinAnima[(int)resultData[i]] + "00";
-                    uISprite2.GetComponent<UISpriteAnimation>().namePrefix = this.SpriteWinAnima[(int)resultData[i]];
+                    uISprite2.spriteName = this.SpriteWinAnima[resultData[i]] + "00";
+                    uISprite2.GetComponent<UISpriteAnimation>().namePrefix = this.SpriteWinAnima[resultData[i]];
                     uISprite2.gameObject.SetActive(true);
                 }
                 else
@@ -622,7 +622,7 @@ namespace _311
             byte b = this.mFirstIndex[Index];
             // Recycle every cell that has fallen a full interval below the roll bottom. A loop is
             // used because one large step can drop more than one cell.
-            while (this.AniGroup[Index, (int)b].transform.localPosition.y <= this.AniRollRange.y - this.AnimationVInter)
+            while (this.AniGroup[Index, b].transform.localPosition.y <= this.AniRollRange.y - this.AnimationVInter)
             {
                 if (!this.IsRollLast(Index))
                 {
@@ -630,7 +630,7 @@ namespace _311
                 }
                 else
                 {
-                    this.mFirstIndex[Index] = (byte)this.GetIndex((int)(this.mFirstIndex[Index] + 1));
+                    this.mFirstIndex[Index] = (byte)this.GetIndex(this.mFirstIndex[Index] + 1);
                     this.mCurRollCount[Index]++;
                 }
                 b = this.mFirstIndex[Index];
@@ -734,7 +734,7 @@ namespace _311
             for (int i = 0; i < 15; i++)
             {
                 int num = i % 5;
-                this.SetAnimationKind(this.AniGroup[num,this.GetIndex(this.mFirstIndex[num] + 2 - i / 5)], (int)Data[i]);
+                this.SetAnimationKind(this.AniGroup[num,this.GetIndex(this.mFirstIndex[num] + 2 - i / 5)], Data[i]);
             }
         }
 
@@ -748,7 +748,7 @@ namespace _311
                 {
                     // Lays each column out upward from its bottom position, starting at the ring's
                     // first slot.
-                    num = this.GetIndex((int)(this.mFirstIndex[i] + (byte)j));
+                    num = this.GetIndex(this.mFirstIndex[i] + (byte)j);
                     this.AniGroup[i, num].transform.localPosition = localPosition;
                     localPosition.y += this.AnimationVInter;
                 }
@@ -878,7 +878,7 @@ namespace _311
             // A sine ease-out lifts the reels up to Step_Start (35). The current offset is
             // subtracted, so the total lift is set directly and does not add up across frames.
             float num2 = this.Step_Start * (float)Math.Sin((double)(this.M_PI_2 * num));
-            num2 -= this.AniGroup[0, (int)this.mFirstIndex[0]].transform.localPosition.y - this.AniRollRange.y;
+            num2 -= this.AniGroup[0, this.mFirstIndex[0]].transform.localPosition.y - this.AniRollRange.y;
             this.UpdateAnimationPos(num2, -1);
         }
 
@@ -887,16 +887,16 @@ namespace _311
             // Called only while the state is END, so this branch does not run from UpdateUI.
             if (this.mRollState[Index] == AnimationRollLogic.RollSpeedState.ROLL_STATE_MAX)
             {
-                s = this.AniRollRange.y - this.AniGroup[Index, (int)this.mFirstIndex[Index]].transform.localPosition.y;
+                s = this.AniRollRange.y - this.AniGroup[Index, this.mFirstIndex[Index]].transform.localPosition.y;
                 this.UpdateAnimationPos(s, Index);
                 return false;
             }
             // Moves only the three visible slots during the settle.
             for (int i = 0; i < 3; i++)
             {
-                Vector3 localPosition = this.AniGroup[Index, this.GetIndex((int)(this.mFirstIndex[Index] + (byte)i))].transform.localPosition;
+                Vector3 localPosition = this.AniGroup[Index, this.GetIndex(this.mFirstIndex[Index] + (byte)i)].transform.localPosition;
                 localPosition.y += s;
-                this.AniGroup[Index, this.GetIndex((int)(this.mFirstIndex[Index] + (byte)i))].transform.localPosition = localPosition;
+                this.AniGroup[Index, this.GetIndex(this.mFirstIndex[Index] + (byte)i)].transform.localPosition = localPosition;
             }
             return true;
         }
@@ -909,7 +909,7 @@ namespace _311
 
         private void ChangeAnimation(int Index)
         {
-            int num = (int)this.mFirstIndex[Index];
+            int num = this.mFirstIndex[Index];
             int num2 = 0;
             // Within the last three recycles, the entering cell takes its symbol from the result.
             // remaining − 1 selects the row, so the bottom row enters first and the top row last.
@@ -917,7 +917,7 @@ namespace _311
             if (this.mRollCount[Index] <= this.mCurRollCount[Index] + 3)
             {
                 num2 = this.mRollCount[Index] - this.mCurRollCount[Index] - 1;
-                num2 = (int)this.mLastAnimation[5 * num2 + Index];
+                num2 = this.mLastAnimation[5 * num2 + Index];
             }
             else
             {
@@ -934,7 +934,7 @@ namespace _311
             // slot just before it in the ring.
             localPosition.y += this.AnimationVInter;
             this.AniGroup[Index, num].transform.localPosition = localPosition;
-            this.mFirstIndex[Index] = (byte)this.GetIndex((int)(this.mFirstIndex[Index] + 1));
+            this.mFirstIndex[Index] = (byte)this.GetIndex(this.mFirstIndex[Index] + 1);
             this.mCurRollCount[Index]++;
             if (this.IsIncRoll(Index))
             {
@@ -942,7 +942,7 @@ namespace _311
                 // Braking distance: from the cell two above the lowest down to Step_End (80) below
                 // the roll bottom. With a = −v²/(2d), the speed reaches zero after exactly d. For
                 // example, v = 2300 and d = 500 give a = −5290.
-                float num5 = this.AniGroup[Index, this.GetIndex((int)(this.mFirstIndex[Index] + 2))].transform.localPosition.y - (this.AniRollRange.y - this.Step_End);
+                float num5 = this.AniGroup[Index, this.GetIndex(this.mFirstIndex[Index] + 2)].transform.localPosition.y - (this.AniRollRange.y - this.Step_End);
                 this.Move_a[Index] = -1f * this.MoveSpeed * this.MoveSpeed / (2f * num5);
                 this.CurMoveSpeed[Index] = this.MoveSpeed;
             }
@@ -997,7 +997,7 @@ namespace _311
                             // BomttomPos is shared by all columns. This works only because one
                             // column is in END at a time; the staggered roll counts make columns
                             // stop in order.
-                            this.BomttomPos = this.AniGroup[Index, (int)this.mFirstIndex[Index]].transform.localPosition.y + num;
+                            this.BomttomPos = this.AniGroup[Index, this.mFirstIndex[Index]].transform.localPosition.y + num;
                             // Truncated to whole units and then raised by one, so the settle pass
                             // always moves at least one unit.
                             this.BomttomDistance = (int)(this.AniRollRange.y - this.BomttomPos);
@@ -1021,8 +1021,8 @@ namespace _311
                         // minus what has already been moved, so each frame's steps add up to
                         // BomttomDistance and do not build up error.
                         float num5 = this.mCurVariableTick[Index] * 1f / 0.1f;
-                        float num6 = (float)this.BomttomDistance * num5;
-                        num = num6 - (this.AniGroup[Index, (int)this.mFirstIndex[Index]].transform.localPosition.y - this.BomttomPos);
+                        float num6 = this.BomttomDistance * num5;
+                        num = num6 - (this.AniGroup[Index, this.mFirstIndex[Index]].transform.localPosition.y - this.BomttomPos);
                         break;
                     }
                 default:
