@@ -1037,7 +1037,7 @@ namespace _312 {
                         mCurVariableTick[Index] = 0.0f;
                         // Records where the bottom tile will rest, and the rounded-up gap back to
                         // the bottom boundary, which the settle phase closes.
-                        BomttomPos = AniGroup[Index, (int)mFirstIndex[Index]].transform.localPosition.y + s;
+                        BomttomPos = AniGroup[Index, mFirstIndex[Index]].transform.localPosition.y + s;
                         BomttomDistance = (int)(AniRollRange.y - BomttomPos);
                         BomttomDistance++;
                     } else {
@@ -1054,7 +1054,7 @@ namespace _312 {
                     }
                     float Sn = (mCurVariableTick[Index] * 1.0f) / 0.1f;
                     float StepMove = BomttomDistance * Sn;
-                    s = StepMove - (AniGroup[Index, (int)mFirstIndex[Index]].transform.localPosition.y - BomttomPos);
+                    s = StepMove - (AniGroup[Index, mFirstIndex[Index]].transform.localPosition.y - BomttomPos);
                     break;
                 default:
                     s = MoveSpeed * dt;
