@@ -353,7 +353,7 @@ namespace _316
             {
                 // Id 7 cells are replaced by cbAnzingToIndex; the return value shows whether any
                 // column had one.
-                if (IconObjArray[i].IconId == (byte)7)
+                if (IconObjArray[i].IconId == 7)
                 {
                     IconObjArray[i].PlayAni(cbAnzingToIndex);
                     IsAnyType = true;
