@@ -416,7 +416,7 @@ namespace _318
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					if ((int)_byWinLine[i] == 1)
+					if (_byWinLine[i] == 1)
 					{
 						Lines[i].SetActive(true);
 					}
