@@ -78,7 +78,7 @@ namespace landeria
                 {
                     IconNum[i].gameObject.SetActive(true);
                     IconNum[i].spriteName = "nub_chouma_" + t[i];
-                    IconNum[i].transform.localPosition = new Vector3((float)(startPos + i * 16), 0, 0);
+                    IconNum[i].transform.localPosition = new Vector3(startPos + i * 16, 0, 0);
                     IconNum[i].depth = 91 + count % 300;
                 }
             }
@@ -123,7 +123,7 @@ namespace landeria
                 {
                     IconNum[i].gameObject.SetActive(true);
                     IconNum[i].spriteName = "nub_chouma_" + t[i];
-                    IconNum[i].transform.localPosition = new Vector3((float)(startPos + i * 16), 0, 0);
+                    IconNum[i].transform.localPosition = new Vector3(startPos + i * 16, 0, 0);
                     IconNum[i].depth = 91 + count % 300;
                 }
             }

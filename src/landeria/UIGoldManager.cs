@@ -29,7 +29,7 @@ namespace landeria
             {
                 goldAnimaList[GoldCount].gameObject.SetActive(true);
                 goldAnimaList[GoldCount].gameObject.name = "GoldItem" + GoldCount;
-                tempGold = goldAnimaList[GoldCount] as UIGoldAnima;
+                tempGold = goldAnimaList[GoldCount];
                 tempGold.ReSetData(money, checkIndex, GoldCount);
             }
             else
