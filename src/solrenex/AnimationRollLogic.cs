@@ -488,7 +488,7 @@ namespace solrenex
             {
                 return;
             }
-            GameObject ObjectVar = AniGroup[nCol, GetIndex(mFirstIndex[nCol] + 2 - (int)(Index / 5))];
+            GameObject ObjectVar = AniGroup[nCol, GetIndex(mFirstIndex[nCol] + 2 - Index / 5)];
             if (ObjectVar == null)
             {
                 return;
@@ -511,7 +511,7 @@ namespace solrenex
             {
                 return null;
             }
-            GameObject ObjectVar = AniGroup[nCol, GetIndex(mFirstIndex[nCol] + 2 - (int)(Index / 5))];
+            GameObject ObjectVar = AniGroup[nCol, GetIndex(mFirstIndex[nCol] + 2 - Index / 5)];
 
             return ObjectVar;
         }
@@ -523,7 +523,7 @@ namespace solrenex
                 return String.Empty;
             }
             int nCol = Index % 5;
-            GameObject ObjectVar = AniGroup[nCol, GetIndex(mFirstIndex[nCol] + 2 - (int)(Index / 5))];
+            GameObject ObjectVar = AniGroup[nCol, GetIndex(mFirstIndex[nCol] + 2 - Index / 5)];
             if (ObjectVar == null)
             {
                 return String.Empty;
@@ -804,7 +804,7 @@ namespace solrenex
                 }
                 TmpNumber = Index % 5;
 
-                if (AniGroup[TmpNumber, GetIndex(mFirstIndex[TmpNumber] + 2 - (int)(Index / 5))] == null)
+                if (AniGroup[TmpNumber, GetIndex(mFirstIndex[TmpNumber] + 2 - Index / 5)] == null)
                 {
                     continue;
                 }
