@@ -215,7 +215,7 @@ namespace _110
                 victory.bDeskStation = (byte)CommonBase.MyUserInfo.iDeskStation;
                 // The message is sent only to the server; the labels change only when an update
                 // comes back.
-                GameManager.Instance.SendGameData(victory, 2000180, 1011);
+                GameManager.Instance.SendGameData(victory, 2000180, (int)GAME_MSG_TYPE.GM_SUB_NOTERESULT);
             }
         }
 
