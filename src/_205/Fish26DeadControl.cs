@@ -83,7 +83,7 @@ namespace _205
             CMD_GM_C_BeatDrum msg;
             msg = new CMD_GM_C_BeatDrum();
             msg.nFinalMul = _getRate;
-            GameManager.Instance.SendGameData<CMD_GM_C_BeatDrum>(msg, 2000180, 1030);
+            GameManager.Instance.SendGameData<CMD_GM_C_BeatDrum>(msg, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_BEAT_DRUM);
         }
 
         private void CreateGold()
