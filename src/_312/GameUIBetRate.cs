@@ -212,7 +212,7 @@ namespace _312
             CMD_GM_Client_GuessBigSmall mGuessBigSmall = new CMD_GM_Client_GuessBigSmall();
             mGuessBigSmall.nDeskStation = CommonBase.MyUserInfo.iDeskStation;
             mGuessBigSmall.byPlayerChoose = chooseIndex;
-            GameManager.Instance.SendGameData(mGuessBigSmall, 2000180, 1012);
+            GameManager.Instance.SendGameData(mGuessBigSmall, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_GUESSBIGSMALL);
             
         }
         public void ShowUi(Action _CallBack)

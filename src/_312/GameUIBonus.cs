@@ -82,7 +82,7 @@ namespace _312
             CMD_GM_Client_Bonus mBonus;
             mBonus = new CMD_GM_Client_Bonus();
             mBonus.nDeskStation = CommonBase.MyUserInfo.iDeskStation;
-            GameManager.Instance.SendGameData(mBonus, 2000180, 1013);
+            GameManager.Instance.SendGameData(mBonus, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_BONUS);
         }
         private void ResetGameData()
         {

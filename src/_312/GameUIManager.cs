@@ -520,7 +520,7 @@ namespace _312 {
             CMD_GM_Client_Exit clientData = new CMD_GM_Client_Exit();
             clientData.nUSerID = CommonBase.MyUserInfo.uiUserID;
             clientData.nDeskStation = 0;
-            GameManager.Instance.SendGameData(clientData, 2000180, 1014);
+            GameManager.Instance.SendGameData(clientData, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
             //辨别游戏开启状态-
             GameManager.Instance.GameBase_QuitGame();
         }
@@ -768,7 +768,7 @@ namespace _312 {
             _isGameAuto = false;
             _isGameAutoGuaJi = false;
             BtnAutoCancel.gameObject.SetActive(false);
-            GameManager.Instance.SendGameData(2000180, 1011);
+            GameManager.Instance.SendGameData(2000180, (int)ASS_GAME_TYPE.GM_SUB_C_ENTRY_GUESSBIGSMALL);
         }
 
         //快速下注
@@ -1002,7 +1002,7 @@ namespace _312 {
                 CMD_GM_Client_Exit clientData = new CMD_GM_Client_Exit();
                 clientData.nUSerID = CommonBase.MyUserInfo.uiUserID;
                 clientData.nDeskStation = 0;
-                GameManager.Instance.SendGameData(clientData, 2000180, 1014);
+                GameManager.Instance.SendGameData(clientData, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
                 GameManager.Instance.GameBase_QuitGame();
             });
         }
@@ -1257,7 +1257,7 @@ namespace _312 {
                     nLineCount = _dataLineCount,
                     nPlayerBet = (int)_dataChips[_dataPointNum]
                 };
-                GameManager.Instance.SendGameData(dataParam, 2000180, 1010);
+                GameManager.Instance.SendGameData(dataParam, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_PLAY);
             }
             else {
                 long bank = CommonBase.MyUserInfo.iBank;
