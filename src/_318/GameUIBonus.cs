@@ -77,7 +77,7 @@ namespace _318
                 nDeskStation = CommonBase.MyUserInfo.iDeskStation,
                 nSelectIndex = byte.Parse(name)
             };
-            GameManager.Instance.SendGameData(SendData, 2000180, 1011);
+            GameManager.Instance.SendGameData(SendData, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_BONUS);
         }
 
         /// <summary>

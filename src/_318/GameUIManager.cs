@@ -513,7 +513,7 @@ namespace _318
 				nUSerID = CommonBase.MyUserInfo.uiUserID,
 				nDeskStation = 0,
 			};
-			GameManager.Instance.SendGameData(dataParam, 2000180, 1012);
+			GameManager.Instance.SendGameData(dataParam, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
 			GameManager.Instance.GameBase_QuitGame();
 		}
 		#endregion
@@ -1148,7 +1148,7 @@ namespace _318
 					nUSerID = CommonBase.MyUserInfo.uiUserID,
 					nDeskStation = 0,
 				};
-				GameManager.Instance.SendGameData(dataParam, 2000180, 1012);
+				GameManager.Instance.SendGameData(dataParam, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
 				GameManager.Instance.GameBase_QuitGame();
 			}), null);
 		}
@@ -1376,7 +1376,7 @@ namespace _318
                     nLineCount = _dataLineCount,
                     nPlayerBet = (int)_dataChips[_dataPointNum],
                 };
-                GameManager.Instance.SendGameData(dataParam, 2000180, 1010);
+                GameManager.Instance.SendGameData(dataParam, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_PLAY);
 
             }
 			else
