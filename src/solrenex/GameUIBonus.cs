@@ -36,7 +36,7 @@ namespace solrenex
             CMD_GM_Client_Bonus bonus = new CMD_GM_Client_Bonus();
             bonus.nDeskStation = CommonBase.MyUserInfo.iDeskStation;
             bonus.nSelectIndex = index;
-            GameManager.Instance.SendGameData(bonus, 2000180, 1011);
+            GameManager.Instance.SendGameData(bonus, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_BONUS);
         }
 
         public void ShowUi(EventDelegate.Callback callBack)

@@ -499,7 +499,7 @@ namespace solrenex
             hbClient.nUSerID = CommonBase.MyUserInfo.uiUserID;
             hbClient.nDeskStation = 0;
             // Sends the exit packet before quitting, the same as a confirmed exit.
-            GameManager.Instance.SendGameData(hbClient, 2000180, 1012);
+            GameManager.Instance.SendGameData(hbClient, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
             GameManager.Instance.GameBase_QuitGame();
         }
 
@@ -984,7 +984,7 @@ namespace solrenex
                 CMD_GM_Client_Exit hbClient = new CMD_GM_Client_Exit();
                 hbClient.nUSerID = CommonBase.MyUserInfo.uiUserID;
                 hbClient.nDeskStation = 0;
-                GameManager.Instance.SendGameData(hbClient, 2000180, 1012);
+                GameManager.Instance.SendGameData(hbClient, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_HAND_EXITGAME);
                 GameManager.Instance.GameBase_QuitGame();
             });
         }
@@ -1286,7 +1286,7 @@ namespace solrenex
                     nLineCount = _dataLineCount,
                     nPlayerBet = (int)_dataChips[_dataPointNum]
                 };
-                GameManager.Instance.SendGameData(dataParam, 2000180, 1010);
+                GameManager.Instance.SendGameData(dataParam, 2000180, (int)ASS_GAME_TYPE.GM_SUB_C_PLAY);
             }
             else
             {
