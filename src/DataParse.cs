@@ -64,87 +64,87 @@ public class DataParse
                     break;
                 case "Int32[]":
                     int[] intlist = (int[])type.GetField(field.Name).GetValue(obj);
-                    byte[] Data1 = new byte[intlist.Length * 4];
-                    int EndStart1 = 0;
+                    byte[] intBytes = new byte[intlist.Length * 4];
+                    int intOffset = 0;
                     for (int i = 0; i < intlist.Length; ++i)
                     {
-                        byte[] Data2 = BitConverter.GetBytes(intlist[i]);
-                        MemCpy(Data1, Data2, EndStart1);
-                        EndStart1 += 4;
+                        byte[] elementBytes = BitConverter.GetBytes(intlist[i]);
+                        MemCpy(intBytes, elementBytes, intOffset);
+                        intOffset += 4;
                     }
-                    data = Data1;
+                    data = intBytes;
                     break;
                 case "UInt32[]":
                     uint[] uintlist = (uint[])type.GetField(field.Name).GetValue(obj);
-                    byte[] Data3 = new byte[uintlist.Length * 4];
-                    int EndStart2 = 0;
+                    byte[] uintBytes = new byte[uintlist.Length * 4];
+                    int uintOffset = 0;
                     for (int i = 0; i < uintlist.Length; ++i)
                     {
-                        byte[] Data4 = BitConverter.GetBytes(uintlist[i]);
-                        MemCpy(Data3, Data4, EndStart2);
-                        EndStart2 += 4;
+                        byte[] elementBytes = BitConverter.GetBytes(uintlist[i]);
+                        MemCpy(uintBytes, elementBytes, uintOffset);
+                        uintOffset += 4;
                     }
-                    data = Data3;
+                    data = uintBytes;
                     break;
                 case "Int64[]":
                     long[] longlist = (long[])type.GetField(field.Name).GetValue(obj);
-                    byte[] Data5 = new byte[longlist.Length * 8];
-                    int EndStart3 = 0;
+                    byte[] longBytes = new byte[longlist.Length * 8];
+                    int longOffset = 0;
                     for (int i = 0; i < longlist.Length; ++i)
                     {
-                        byte[] Data6 = BitConverter.GetBytes(longlist[i]);
-                        MemCpy(Data5, Data6, EndStart3);
-                        EndStart3 += 8;
+                        byte[] elementBytes = BitConverter.GetBytes(longlist[i]);
+                        MemCpy(longBytes, elementBytes, longOffset);
+                        longOffset += 8;
                     }
-                    data = Data5;
+                    data = longBytes;
                     break;
                 case "UInt64[]":
                     ulong[] ulonglist = (ulong[])type.GetField(field.Name).GetValue(obj);
-                    byte[] Data7 = new byte[ulonglist.Length * 8];
-                    int EndStart4 = 0;
+                    byte[] ulongBytes = new byte[ulonglist.Length * 8];
+                    int ulongOffset = 0;
                     for (int i = 0; i < ulonglist.Length; ++i)
                     {
-                        byte[] Data8 = BitConverter.GetBytes(ulonglist[i]);
-                        MemCpy(Data7, Data8, EndStart4);
-                        EndStart4 += 8;
+                        byte[] elementBytes = BitConverter.GetBytes(ulonglist[i]);
+                        MemCpy(ulongBytes, elementBytes, ulongOffset);
+                        ulongOffset += 8;
                     }
-                    data = Data7;
+                    data = ulongBytes;
                     break;
                 case "Int16[]":
                     short[] shortlist = (short[])type.GetField(field.Name).GetValue(obj);
-                    byte[] Data9 = new byte[shortlist.Length * 2];
-                    int EndStart5 = 0;
+                    byte[] shortBytes = new byte[shortlist.Length * 2];
+                    int shortOffset = 0;
                     for (int i = 0; i < shortlist.Length; ++i)
                     {
-                        byte[] Data10 = BitConverter.GetBytes(shortlist[i]);
-                        MemCpy(Data9, Data10, EndStart5);
-                        EndStart5 += 2;
+                        byte[] elementBytes = BitConverter.GetBytes(shortlist[i]);
+                        MemCpy(shortBytes, elementBytes, shortOffset);
+                        shortOffset += 2;
                     }
-                    data = Data9;
+                    data = shortBytes;
                     break;
                 case "UInt16[]":
                     ushort[] ushortlist = (ushort[])type.GetField(field.Name).GetValue(obj);
-                    byte[] Data11 = new byte[ushortlist.Length * 2];
-                    int EndStart6 = 0;
+                    byte[] ushortBytes = new byte[ushortlist.Length * 2];
+                    int ushortOffset = 0;
                     for (int i = 0; i < ushortlist.Length; ++i)
                     {
-                        byte[] Data12 = BitConverter.GetBytes(ushortlist[i]);
-                        MemCpy(Data11, Data12, EndStart6);
-                        EndStart6 += 2;
+                        byte[] elementBytes = BitConverter.GetBytes(ushortlist[i]);
+                        MemCpy(ushortBytes, elementBytes, ushortOffset);
+                        ushortOffset += 2;
                     }
-                    data = Data11;
+                    data = ushortBytes;
                     break;
                 case "Char[]":
                     char[] charlist = (char[])type.GetField(field.Name).GetValue(obj);
-                    byte[] Data13 = new byte[charlist.Length * 2];
-                    int EndStart7 = 0;
+                    byte[] charBytes = new byte[charlist.Length * 2];
+                    int charOffset = 0;
                     for (int i = 0; i < charlist.Length; ++i)
                     {
-                        byte[] Data12 = BitConverter.GetBytes(charlist[i]);
-                        MemCpy(Data13, Data12, EndStart7);
-                        EndStart7 += 2;
+                        byte[] elementBytes = BitConverter.GetBytes(charlist[i]);
+                        MemCpy(charBytes, elementBytes, charOffset);
+                        charOffset += 2;
                     }
-                    data = Data13;
+                    data = charBytes;
                     break;
                 default:
                     if (fieldType.IsPrimitive == false)
