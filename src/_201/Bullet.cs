@@ -144,13 +144,13 @@ namespace _201
         /// </summary>
         public float GetBulletRotateAngle(Vector3 moveDirection,Transform parentTrans)
         {
-            float value = Vector3.Angle(moveDirection, parentTrans.InverseTransformDirection(Vector3.right));
-            float value2 = Vector3.Angle(moveDirection, parentTrans.InverseTransformDirection(Vector3.up));
-            if (value2 < 90)
+            float angle = Vector3.Angle(moveDirection, parentTrans.InverseTransformDirection(Vector3.right));
+            float upAngle = Vector3.Angle(moveDirection, parentTrans.InverseTransformDirection(Vector3.up));
+            if (upAngle < 90)
             {
-                value = -value;
+                angle = -angle;
             }
-            return value;
+            return angle;
         }
 
         void OnTriggerEnter(Collider other)
