@@ -272,8 +272,8 @@ namespace _205
         protected int GetHalfFishSize()
         {
             // Fish kinds start at 1 while the config array starts at 0, so kind 1 uses element 0.
-            int value1 = GameManager.Instance.ConfigData.fishTypeBaseMul[FishData.btFishKind - 1].nFishWidth;
-            int width = value1 / 2;
+            int fishWidth = GameManager.Instance.ConfigData.fishTypeBaseMul[FishData.btFishKind - 1].nFishWidth;
+            int width = fishWidth / 2;
 
             return width;
         }
