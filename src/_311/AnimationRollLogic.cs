@@ -344,12 +344,12 @@ namespace _311
         {
             // Index is a byte, so it can never be negative. The modulo is taken before the range
             // check, but its result is used only for indices 0..14.
-            int num = Index % 5;
+            int column = Index % 5;
             if (Index < 0 || Index >= 15)
             {
                 return null;
             }
-            return this.AniGroup[num,this.GetIndex(this.mFirstIndex[num] + 2 - Index / 5)];
+            return this.AniGroup[column,this.GetIndex(this.mFirstIndex[column] + 2 - Index / 5)];
         }
 
         private bool GetLineData(byte LineIndex, byte[] Data)
