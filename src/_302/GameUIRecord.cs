@@ -808,9 +808,9 @@ namespace _302
 		/// </summary>
 		public void Init(RecordIterm iterm, bool bFirst)
 		{
-			IconAnimal.spriteName = "UI_Game_JS_" +strAnimal[(int)iterm.animaltype];
-			IconColor.spriteName = "UI_Game_JS_" + strColor[(int)iterm.colortype];
-			IconZXH.spriteName = "txt_yazhu_" + strXHX[(int)iterm.bettype];
+			IconAnimal.spriteName = "UI_Game_JS_" +strAnimal[iterm.animaltype];
+			IconColor.spriteName = "UI_Game_JS_" + strColor[iterm.colortype];
+			IconZXH.spriteName = "txt_yazhu_" + strXHX[iterm.bettype];
 			GoEffect.SetActive(bFirst);
 			IconBig.gameObject.SetActive(0 < iterm.special);
 			if (iterm.special == 1)
