@@ -68,7 +68,7 @@ namespace _303
             go.transform.localScale = Vector3.one;
 
             ItemParent.GetComponent<UIGrid>().Reposition();
-            UIPrizeItem info = go.AddComponent<UIPrizeItem>() as UIPrizeItem;
+            UIPrizeItem info = go.AddComponent<UIPrizeItem>();
             listIterm.Add(info);
             return info;
         }
