@@ -90,7 +90,7 @@ namespace _103
             listData.AddRange(ListInfo);
             // The grid is shifted 120 units per extra entry, e.g. 4 entries give an x of 360; an
             // empty list gives -120.
-            int iMoveSize = 120 * ((int)listData.Count - 1);
+            int iMoveSize = 120 * (listData.Count - 1);
             ItemParent.transform.localPosition = new Vector3(iMoveSize, 0);
             UpdateRecord();
         }
