@@ -86,7 +86,7 @@ namespace _311
 
         public bool UpdateUI()
         {
-            float s = 0f;
+            float distance = 0f;
             float deltaTime = Time.deltaTime;
             // mTimeFactor becomes 2 after StopRun, which makes the remaining spin play at double
             // speed.
@@ -115,8 +115,8 @@ namespace _311
             }
             else if (this.mRollState[0] == AnimationRollLogic.RollSpeedState.ROLL_STATE_ADD)
             {
-                s = this.GetMoveDistance(0, deltaTime);
-                this.UpdateAnimationPos(-1f * s, -1);
+                distance = this.GetMoveDistance(0, deltaTime);
+                this.UpdateAnimationPos(-1f * distance, -1);
             }
             else
             {
@@ -126,8 +126,8 @@ namespace _311
                     {
                         if (this.mRollState[i] == AnimationRollLogic.RollSpeedState.ROLL_STATE_END)
                         {
-                            s = this.GetMoveDistance(i, deltaTime);
-                            if (!this.Update_End(i, s))
+                            distance = this.GetMoveDistance(i, deltaTime);
+                            if (!this.Update_End(i, distance))
                             {
                                 this.mRollState[i] = AnimationRollLogic.RollSpeedState.ROLL_STATE_MAX;
                                 // Column 4 stops last, so only its stop ends the spin, stops the
@@ -149,10 +149,10 @@ namespace _311
                         }
                         else if (this.mRollRunState[i] == 1)
                         {
-                            s = this.GetMoveDistance(i, deltaTime);
+                            distance = this.GetMoveDistance(i, deltaTime);
                             if (this.mRollState[i] == AnimationRollLogic.RollSpeedState.ROLL_STATE_INC)
                             {
-                                if (!this.Update_Normal(i, s))
+                                if (!this.Update_Normal(i, distance))
                                 {
                                     this.mRollRunState[i] = 0;
                                 }
@@ -165,7 +165,7 @@ namespace _311
                                 // own braking motion.
                                 for (int j = i; j < 5; j++)
                                 {
-                                    this.Update_Normal(j, s);
+                                    this.Update_Normal(j, distance);
                                 }
                                 break;
                             }
@@ -201,25 +201,25 @@ namespace _311
 
         public void SetLastPrize(int ColIndex)
         {
-            int num = 0;
+            int index = 0;
             Vector3 localPosition = this.AniPosition[ColIndex];
             // Snaps the column so its lowest slot sits at the bottom position and the rest are
             // stacked at fixed intervals. This removes any leftover from the settle motion.
             for (int i = 0; i < 5; i++)
             {
-                num = this.GetIndex(this.mFirstIndex[ColIndex] + (byte)i);
-                this.AniGroup[ColIndex, num].transform.localPosition = localPosition;
+                index = this.GetIndex(this.mFirstIndex[ColIndex] + (byte)i);
+                this.AniGroup[ColIndex, index].transform.localPosition = localPosition;
                 localPosition.y += this.AnimationVInter;
             }
-            int num2 = 0;
+            int rowIndex = 0;
             int kind = 0;
             for (int j = 0; j < 3; j++)
             {
-                num2 = this.GetIndex(this.mFirstIndex[ColIndex] + (byte)j);
+                rowIndex = this.GetIndex(this.mFirstIndex[ColIndex] + (byte)j);
                 // j = 0 is the lowest visible slot, which maps to row 2. For example, column 1
                 // with j = 0 reads mLastAnimation[11].
                 kind = this.mLastAnimation[(2 - j) * 5 + ColIndex];
-                this.SetAnimationKind(this.AniGroup[ColIndex, num2], kind);
+                this.SetAnimationKind(this.AniGroup[ColIndex, rowIndex], kind);
             }
         }
 
