@@ -252,9 +252,9 @@ namespace _311
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    byte b = Data[5 * i + 3];
+                    byte temp = Data[5 * i + 3];
                     Data[5 * i + 3] = Data[5 * i + 4];
-                    Data[5 * i + 4] = b;
+                    Data[5 * i + 4] = temp;
                 }
             }
             Array.Copy(Data, this.mLastAnimation, 15);
@@ -265,13 +265,13 @@ namespace _311
             }
             if (this.isSpecial)
             {
-                GameObject gameObject = null;
+                GameObject tempObj = null;
                 for (int k = 0; k < 5; k++)
                 {
-                    gameObject = this.AniGroup[3, k];
+                    tempObj = this.AniGroup[3, k];
                     this.AniGroup[3, k] = this.AniGroup[4, k];
-                    this.AniGroup[4, k] = gameObject;
-                    gameObject = null;
+                    this.AniGroup[4, k] = tempObj;
+                    tempObj = null;
                 }
                 byte first = this.mFirstIndex[3];
                 this.mFirstIndex[3] = this.mFirstIndex[4];
@@ -288,17 +288,17 @@ namespace _311
                 this.isSpecial = false;
                 for (int i = 0; i < 3; i++)
                 {
-                    byte b = this.mLastAnimation[5 * i + 3];
+                    byte temp = this.mLastAnimation[5 * i + 3];
                     this.mLastAnimation[5 * i + 3] = this.mLastAnimation[5 * i + 4];
-                    this.mLastAnimation[5 * i + 4] = b;
+                    this.mLastAnimation[5 * i + 4] = temp;
                 }
-                GameObject gameObject = null;
+                GameObject tempObj = null;
                 for (int j = 0; j < 5; j++)
                 {
-                    gameObject = this.AniGroup[3, j];
+                    tempObj = this.AniGroup[3, j];
                     this.AniGroup[3, j] = this.AniGroup[4, j];
-                    this.AniGroup[4, j] = gameObject;
-                    gameObject = null;
+                    this.AniGroup[4, j] = tempObj;
+                    tempObj = null;
                 }
                 byte first = this.mFirstIndex[3];
                 this.mFirstIndex[3] = this.mFirstIndex[4];
@@ -322,22 +322,22 @@ namespace _311
 
         public void PlayAnimation(int Index, int AniPoint, bool bPlay, bool bLoop = true)
         {
-            int num = Index % 5;
+            int column = Index % 5;
             if (Index < 0 || Index >= 15)
             {
                 return;
             }
             // Row 0 maps to slot first + 2 (the top visible cell) and row 2 maps to the lowest
             // slot. GetIndex wraps the ring.
-            GameObject gameObject = this.AniGroup[num,this.GetIndex(this.mFirstIndex[num] + 2 - Index / 5)];
-            if (gameObject == null)
+            GameObject iconObject = this.AniGroup[column,this.GetIndex(this.mFirstIndex[column] + 2 - Index / 5)];
+            if (iconObject == null)
             {
                 return;
             }
-            UICommonHelp.FindChildByName(gameObject, "Icon_Win").gameObject.SetActive(false);
-            this.ShowAnimationBg(gameObject, !bPlay);
-            UISprite uISprite = UICommonHelp.FindChildByName<UISprite>(gameObject, "Icon");
-            uISprite.color = Color.white;
+            UICommonHelp.FindChildByName(iconObject, "Icon_Win").gameObject.SetActive(false);
+            this.ShowAnimationBg(iconObject, !bPlay);
+            UISprite sprite = UICommonHelp.FindChildByName<UISprite>(iconObject, "Icon");
+            sprite.color = Color.white;
         }
 
         private GameObject GetIconObject(byte Index)
