@@ -356,7 +356,7 @@ namespace _311
         {
             // Nine paylines as cell indices (row * 5 + column). For example, line 3 is the V shape
             // 0, 6, 12, 8, 4.
-            byte[,] array = new byte[,]
+            byte[,] lines = new byte[,]
             {
                {
         5,
@@ -428,14 +428,14 @@ namespace _311
             }
             for (int i = 0; i < 5; i++)
             {
-                Data[i] = array[LineIndex, i];
+                Data[i] = lines[LineIndex, i];
             }
             return true;
         }
 
         private byte[] GetPrizeData(byte[] data)
         {
-            byte[,] array = new byte[,]
+            byte[,] lines = new byte[,]
             {
                 {
                     5,
@@ -501,10 +501,10 @@ namespace _311
                     9
                 }
             };
-            byte[] array2 = new byte[15];
+            byte[] prizeData = new byte[15];
             for (int i = 0; i < 15; i++)
             {
-                array2[i] = 0;
+                prizeData[i] = 0;
             }
             for (int j = 0; j < 9; j++)
             {
@@ -515,15 +515,15 @@ namespace _311
                     // least 90 bytes.
                     if (data[j * 10 + k] == 1)
                     {
-                        array2[array[j, k]] = data[j * 10 + k];
+                        prizeData[lines[j, k]] = data[j * 10 + k];
                     }
                     if (data[j * 10 + k + 5] == 1)
                     {
-                        array2[array[j, k]] = data[j * 10 + k + 5];
+                        prizeData[lines[j, k]] = data[j * 10 + k + 5];
                     }
                 }
             }
-            return array2;
+            return prizeData;
         }
 
         public void PlayQuestionMarkAnimation(byte[] prizePosArr, int questionIcon)
