@@ -528,16 +528,16 @@ namespace _311
 
         public void PlayQuestionMarkAnimation(byte[] prizePosArr, int questionIcon)
         {
-            GameObject gameObject = null;
+            GameObject tempAniObject = null;
             for (int i = 0; i < prizePosArr.Length; i++)
             {
                 if (prizePosArr[i] == 10)
                 {
-                    gameObject = this.GetIconObject((byte)i);
-                    if (gameObject != null)
+                    tempAniObject = this.GetIconObject((byte)i);
+                    if (tempAniObject != null)
                     {
-                        UICommonHelp.FindChildByName(gameObject, "Icon_Win").gameObject.SetActive(true);
-                        SetAnimationKind(gameObject, questionIcon);
+                        UICommonHelp.FindChildByName(tempAniObject, "Icon_Win").gameObject.SetActive(true);
+                        SetAnimationKind(tempAniObject, questionIcon);
                     }
                 }
             }
@@ -545,58 +545,58 @@ namespace _311
 
         public void PlayLineAnimation(byte[] Data, int StartIndex, int LineIndex, int AniPoint, bool bPlay, bool bLoop)
         {
-            GameObject gameObject = null;
-            byte[] array = new byte[5];
-            if (!this.GetLineData((byte)LineIndex, array))
+            GameObject iconObject = null;
+            byte[] lineData = new byte[5];
+            if (!this.GetLineData((byte)LineIndex, lineData))
             {
                 return;
             }
             for (int i = 0; i < 15; i++)
             {
-                gameObject = this.GetIconObject((byte)i);
-                UISprite uISprite = UICommonHelp.FindChildByName<UISprite>(gameObject, "Icon");
-                uISprite.color = new Color(0.4f, 0.4f, 0.4f, 1f);
+                iconObject = this.GetIconObject((byte)i);
+                UISprite sprite = UICommonHelp.FindChildByName<UISprite>(iconObject, "Icon");
+                sprite.color = new Color(0.4f, 0.4f, 0.4f, 1f);
             }
             for (int j = 0; j < 5; j++)
             {
                 if (Data[j + StartIndex] == 1)
                 {
-                    gameObject = this.GetIconObject(array[j]);
-                    UISprite uISprite2 = UICommonHelp.FindChildByName<UISprite>(gameObject, "Icon");
-                    uISprite2.color = Color.white;
+                    iconObject = this.GetIconObject(lineData[j]);
+                    UISprite sprite = UICommonHelp.FindChildByName<UISprite>(iconObject, "Icon");
+                    sprite.color = Color.white;
                 }
                 if (Data[j + StartIndex + 5] == 1)
                 {
-                    gameObject = this.GetIconObject(array[j]);
-                    UISprite uISprite3 = UICommonHelp.FindChildByName<UISprite>(gameObject, "Icon");
-                    uISprite3.color = Color.white;
+                    iconObject = this.GetIconObject(lineData[j]);
+                    UISprite sprite = UICommonHelp.FindChildByName<UISprite>(iconObject, "Icon");
+                    sprite.color = Color.white;
                 }
             }
         }
 
         public void PlayPrizeAnimation(byte[] Data, byte[] resultData)
         {
-            GameObject gameObject = null;
+            GameObject iconObject = null;
             byte[] prizeData = this.GetPrizeData(Data);
             for (int i = 0; i < 15; i++)
             {
-                gameObject = this.GetIconObject((byte)i);
-                UISprite uISprite = UICommonHelp.FindChildByName<UISprite>(gameObject, "Icon");
-                UISprite uISprite2 = UICommonHelp.FindChildByName<UISprite>(gameObject, "Icon_Win");
+                iconObject = this.GetIconObject((byte)i);
+                UISprite sprite = UICommonHelp.FindChildByName<UISprite>(iconObject, "Icon");
+                UISprite winSprite = UICommonHelp.FindChildByName<UISprite>(iconObject, "Icon_Win");
                 if (prizeData[i] == 1)
                 {
-                    uISprite.color = Color.white;
+                    sprite.color = Color.white;
                     // The atlas is chosen by symbol + 1, while the win-animation name uses the
                     // symbol itself.
-                    uISprite2.atlas = this.GetAtlas((byte)(resultData[i] + 1));
-                    uISprite2.spriteName = this.SpriteWinAnima[resultData[i]] + "00";
-                    uISprite2.GetComponent<UISpriteAnimation>().namePrefix = this.SpriteWinAnima[resultData[i]];
-                    uISprite2.gameObject.SetActive(true);
+                    winSprite.atlas = this.GetAtlas((byte)(resultData[i] + 1));
+                    winSprite.spriteName = this.SpriteWinAnima[resultData[i]] + "00";
+                    winSprite.GetComponent<UISpriteAnimation>().namePrefix = this.SpriteWinAnima[resultData[i]];
+                    winSprite.gameObject.SetActive(true);
                 }
                 else
                 {
-                    uISprite.color = new Color(0.4f, 0.4f, 0.4f, 1f);
-                    uISprite2.gameObject.SetActive(false);
+                    sprite.color = new Color(0.4f, 0.4f, 0.4f, 1f);
+                    winSprite.gameObject.SetActive(false);
                 }
             }
         }
