@@ -619,10 +619,10 @@ namespace _311
 
         protected void AdjustAnimationPos(int Index)
         {
-            byte b = this.mFirstIndex[Index];
+            byte aniIndex = this.mFirstIndex[Index];
             // Recycle every cell that has fallen a full interval below the roll bottom. A loop is
             // used because one large step can drop more than one cell.
-            while (this.AniGroup[Index, b].transform.localPosition.y <= this.AniRollRange.y - this.AnimationVInter)
+            while (this.AniGroup[Index, aniIndex].transform.localPosition.y <= this.AniRollRange.y - this.AnimationVInter)
             {
                 if (!this.IsRollLast(Index))
                 {
@@ -633,7 +633,7 @@ namespace _311
                     this.mFirstIndex[Index] = (byte)this.GetIndex(this.mFirstIndex[Index] + 1);
                     this.mCurRollCount[Index]++;
                 }
-                b = this.mFirstIndex[Index];
+                aniIndex = this.mFirstIndex[Index];
             }
         }
 
@@ -656,9 +656,9 @@ namespace _311
             {
                 for (int k = 0; k < 5; k++)
                 {
-                    Vector3 localPosition2 = this.AniGroup[Index, k].transform.localPosition;
-                    localPosition2.y += s;
-                    this.AniGroup[Index, k].transform.localPosition = localPosition2;
+                    Vector3 localPosition = this.AniGroup[Index, k].transform.localPosition;
+                    localPosition.y += s;
+                    this.AniGroup[Index, k].transform.localPosition = localPosition;
                 }
                 this.AdjustAnimationPos(Index);
             }
@@ -683,15 +683,15 @@ namespace _311
 
         private void SetAnimationKind(GameObject ObjectVar, int Index)
         {
-            UISprite uISprite = null;
-            GameObject gameObject = UICommonHelp.FindChildByName(ObjectVar, "Icon").gameObject;
-            uISprite = gameObject.GetComponent<UISprite>();
-            if (uISprite == null)
+            UISprite sprite = null;
+            GameObject spriteObject = UICommonHelp.FindChildByName(ObjectVar, "Icon").gameObject;
+            sprite = spriteObject.GetComponent<UISprite>();
+            if (sprite == null)
             {
                 Debug.LogError("InitAnimation  SpriteObject==null！");
             }
-            uISprite.spriteName = this.SpriteImageName[Index];
-            uISprite.SetDimensions(this.AniSize[Index, 0], this.AniSize[Index, 1]);
+            sprite.spriteName = this.SpriteImageName[Index];
+            sprite.SetDimensions(this.AniSize[Index, 0], this.AniSize[Index, 1]);
         }
 
         private UIAtlas GetAtlas(byte data)
