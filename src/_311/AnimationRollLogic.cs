@@ -733,14 +733,14 @@ namespace _311
         {
             for (int i = 0; i < 15; i++)
             {
-                int num = i % 5;
-                this.SetAnimationKind(this.AniGroup[num,this.GetIndex(this.mFirstIndex[num] + 2 - i / 5)], Data[i]);
+                int column = i % 5;
+                this.SetAnimationKind(this.AniGroup[column,this.GetIndex(this.mFirstIndex[column] + 2 - i / 5)], Data[i]);
             }
         }
 
         private void InitAnimationPosition()
         {
-            int num = 0;
+            int index = 0;
             for (int i = 0; i < 5; i++)
             {
                 Vector3 localPosition = this.AniPosition[i];
@@ -748,8 +748,8 @@ namespace _311
                 {
                     // Lays each column out upward from its bottom position, starting at the ring's
                     // first slot.
-                    num = this.GetIndex(this.mFirstIndex[i] + (byte)j);
-                    this.AniGroup[i, num].transform.localPosition = localPosition;
+                    index = this.GetIndex(this.mFirstIndex[i] + (byte)j);
+                    this.AniGroup[i, index].transform.localPosition = localPosition;
                     localPosition.y += this.AnimationVInter;
                 }
             }
@@ -780,12 +780,12 @@ namespace _311
 
         private void SaveAnimationPos(GameObject[] ObjectVar)
         {
-            int num = 0;
+            int index = 0;
             for (int i = 0; i < 5; i++)
             {
                 // Reads the bottom cell position of column i from ObjectVar[i * 3 + 2].
-                num = i * 3 + 2;
-                this.AniPosition[i] = ObjectVar[num].transform.localPosition;
+                index = i * 3 + 2;
+                this.AniPosition[i] = ObjectVar[index].transform.localPosition;
             }
             // The spacing comes from icons 0 and 1, and the roll bottom from icon 2's height. The
             // y value of each column's lowest slot is compared against this.
@@ -857,9 +857,9 @@ namespace _311
             // least 11 entries laid out in symbol order.
             for (int i = 0; i < 11; i++)
             {
-                UISprite uISprite = UICommonHelp.FindChildByName<UISprite>(ObjectVar[i], "Icon");
-                this.AniSize[i, 0] = uISprite.width;
-                this.AniSize[i, 1] = uISprite.height;
+                UISprite sprite = UICommonHelp.FindChildByName<UISprite>(ObjectVar[i], "Icon");
+                this.AniSize[i, 0] = sprite.width;
+                this.AniSize[i, 1] = sprite.height;
             }
         }
 
