@@ -797,40 +797,40 @@ namespace _311
 
         private void CreateAnimation(GameObject[] ObjectVar)
         {
-            GameObject gameObject = ObjectVar[0];
-            GameObject gameObject2 = null;
-            string str = string.Empty;
-            int num = 0;
+            GameObject baseObject = ObjectVar[0];
+            GameObject aniObject = null;
+            string iconName = string.Empty;
+            int index = 0;
             for (int i = 0; i < 5; i++)
             {
                 for (int j = 0; j < 5; j++)
                 {
                     // Numbers the cells row-major from 1. The first 15 reuse scene objects, and
                     // the rest are clones of the first icon under the same parent.
-                    num = j * 5 + i + 1;
-                    str = "Icon_" + num;
-                    if (num <= 15)
+                    index = j * 5 + i + 1;
+                    iconName = "Icon_" + index;
+                    if (index <= 15)
                     {
-                        if (num == 1)
+                        if (index == 1)
                         {
-                            gameObject2 = gameObject;
+                            aniObject = baseObject;
                         }
                         else
                         {
-                            gameObject2 = ObjectVar[num - 1];
+                            aniObject = ObjectVar[index - 1];
                         }
-                        this.AniGroup[i, j] = gameObject2;
+                        this.AniGroup[i, j] = aniObject;
                     }
                     else
                     {
-                        gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);
-                        this.AniGroup[i, j] = gameObject2;
-                        if (gameObject2 != null)
+                        aniObject = UnityEngine.Object.Instantiate<GameObject>(baseObject);
+                        this.AniGroup[i, j] = aniObject;
+                        if (aniObject != null)
                         {
-                            gameObject2.transform.parent = gameObject.transform.parent;
-                            gameObject2.name = str;
-                            gameObject2.transform.localPosition = Vector3.zero;
-                            gameObject2.transform.localScale = Vector3.one;
+                            aniObject.transform.parent = baseObject.transform.parent;
+                            aniObject.name = iconName;
+                            aniObject.transform.localPosition = Vector3.zero;
+                            aniObject.transform.localScale = Vector3.one;
                         }
                         else
                         {
