@@ -874,12 +874,12 @@ namespace _311
                 this.Move_a[0] = this.MoveSpeed / 0.2f;
                 this.mCurVariableTick[0] = 0.2f;
             }
-            float num = this.mCurVariableTick[0] * 1f / 0.2f;
+            float progress = this.mCurVariableTick[0] * 1f / 0.2f;
             // A sine ease-out lifts the reels up to Step_Start (35). The current offset is
             // subtracted, so the total lift is set directly and does not add up across frames.
-            float num2 = this.Step_Start * (float)Math.Sin((double)(this.M_PI_2 * num));
-            num2 -= this.AniGroup[0, this.mFirstIndex[0]].transform.localPosition.y - this.AniRollRange.y;
-            this.UpdateAnimationPos(num2, -1);
+            float stepMove = this.Step_Start * (float)Math.Sin((double)(this.M_PI_2 * progress));
+            stepMove -= this.AniGroup[0, this.mFirstIndex[0]].transform.localPosition.y - this.AniRollRange.y;
+            this.UpdateAnimationPos(stepMove, -1);
         }
 
         private bool Update_End(int Index, float s)
@@ -909,7 +909,7 @@ namespace _311
 
         private void ChangeAnimation(int Index)
         {
-            int num = this.mFirstIndex[Index];
+            int aniChangeIndex = this.mFirstIndex[Index];
             int num2 = 0;
             // Within the last three recycles, the entering cell takes its symbol from the result.
             // remaining − 1 selects the row, so the bottom row enters first and the top row last.
@@ -927,13 +927,13 @@ namespace _311
                 }
                 while ((Index == 0 || Index == 4) && num2 == 9);
             }
-            this.SetAnimationKind(this.AniGroup[Index, num], num2);
-            int num3 = this.GetIndex(num - 1);
-            Vector3 localPosition = this.AniGroup[Index, num3].transform.localPosition;
+            this.SetAnimationKind(this.AniGroup[Index, aniChangeIndex], num2);
+            int lastIndex = this.GetIndex(aniChangeIndex - 1);
+            Vector3 localPosition = this.AniGroup[Index, lastIndex].transform.localPosition;
             // The recycled cell is placed one interval above the current top cell, which is the
             // slot just before it in the ring.
             localPosition.y += this.AnimationVInter;
-            this.AniGroup[Index, num].transform.localPosition = localPosition;
+            this.AniGroup[Index, aniChangeIndex].transform.localPosition = localPosition;
             this.mFirstIndex[Index] = (byte)this.GetIndex(this.mFirstIndex[Index] + 1);
             this.mCurRollCount[Index]++;
             if (this.IsIncRoll(Index))
@@ -942,8 +942,8 @@ namespace _311
                 // Braking distance: from the cell two above the lowest down to Step_End (80) below
                 // the roll bottom. With a = −v²/(2d), the speed reaches zero after exactly d. For
                 // example, v = 2300 and d = 500 give a = −5290.
-                float num5 = this.AniGroup[Index, this.GetIndex(this.mFirstIndex[Index] + 2)].transform.localPosition.y - (this.AniRollRange.y - this.Step_End);
-                this.Move_a[Index] = -1f * this.MoveSpeed * this.MoveSpeed / (2f * num5);
+                float brakeDistance = this.AniGroup[Index, this.GetIndex(this.mFirstIndex[Index] + 2)].transform.localPosition.y - (this.AniRollRange.y - this.Step_End);
+                this.Move_a[Index] = -1f * this.MoveSpeed * this.MoveSpeed / (2f * brakeDistance);
                 this.CurMoveSpeed[Index] = this.MoveSpeed;
             }
         }
