@@ -950,21 +950,21 @@ namespace _311
 
         public float GetMoveDistance(int Index, float dt)
         {
-            float num = 0f;
+            float distance = 0f;
             switch (this.mRollState[Index])
             {
                 case AnimationRollLogic.RollSpeedState.ROLL_STATE_ADD:
                     {
-                        float num2 = this.CurMoveSpeed[Index] + this.Move_a[Index] * dt;
-                        if (this.MoveSpeed <= num2)
+                        float newSpeed = this.CurMoveSpeed[Index] + this.Move_a[Index] * dt;
+                        if (this.MoveSpeed <= newSpeed)
                         {
                             // The speed would pass MoveSpeed inside this frame. The frame is split
                             // into an accelerating part (v² − v0²)/2a and a constant part at
                             // MoveSpeed for the leftover time, so no distance is lost or gained at
                             // the switch.
-                            float num3 = (this.MoveSpeed - this.CurMoveSpeed[Index]) / this.Move_a[Index];
-                            num = (this.MoveSpeed * this.MoveSpeed - this.CurMoveSpeed[Index] * this.CurMoveSpeed[Index]) / (2f * this.Move_a[Index]);
-                            num += this.MoveSpeed * (dt - num3);
+                            float realDt = (this.MoveSpeed - this.CurMoveSpeed[Index]) / this.Move_a[Index];
+                            distance = (this.MoveSpeed * this.MoveSpeed - this.CurMoveSpeed[Index] * this.CurMoveSpeed[Index]) / (2f * this.Move_a[Index]);
+                            distance += this.MoveSpeed * (dt - realDt);
                             for (int i = 0; i < 5; i++)
                             {
                                 // Column 0 alone drives the speed-up phase, so reaching top speed
@@ -974,30 +974,30 @@ namespace _311
                         }
                         else
                         {
-                            num = this.CurMoveSpeed[Index] * dt + 0.5f * this.Move_a[Index] * dt * dt;
+                            distance = this.CurMoveSpeed[Index] * dt + 0.5f * this.Move_a[Index] * dt * dt;
                         }
-                        this.CurMoveSpeed[Index] = num2;
+                        this.CurMoveSpeed[Index] = newSpeed;
                         break;
                     }
                 case AnimationRollLogic.RollSpeedState.ROLL_STATE_INC:
                     {
-                        float num4 = this.CurMoveSpeed[Index] + this.Move_a[Index] * dt;
-                        if (num4 < 1E-06f)
+                        float newSpeed = this.CurMoveSpeed[Index] + this.Move_a[Index] * dt;
+                        if (newSpeed < 1E-06f)
                         {
-                            num4 = 0f;
+                            newSpeed = 0f;
                         }
                         // Distance from v² = v0² + 2as. When the speed clamps to zero this covers
                         // exactly the rest of the braking distance, so the reel halts where
                         // ChangeAnimation aimed it.
-                        num = (num4 * num4 - this.CurMoveSpeed[Index] * this.CurMoveSpeed[Index]) / (2f * this.Move_a[Index]);
-                        if (num4 < 1E-07)
+                        distance = (newSpeed * newSpeed - this.CurMoveSpeed[Index] * this.CurMoveSpeed[Index]) / (2f * this.Move_a[Index]);
+                        if (newSpeed < 1E-07)
                         {
                             this.mRollState[Index] = AnimationRollLogic.RollSpeedState.ROLL_STATE_END;
                             this.mCurVariableTick[Index] = 0f;
                             // BomttomPos is shared by all columns. This works only because one
                             // column is in END at a time; the staggered roll counts make columns
                             // stop in order.
-                            this.BomttomPos = this.AniGroup[Index, this.mFirstIndex[Index]].transform.localPosition.y + num;
+                            this.BomttomPos = this.AniGroup[Index, this.mFirstIndex[Index]].transform.localPosition.y + distance;
                             // Truncated to whole units and then raised by one, so the settle pass
                             // always moves at least one unit.
                             this.BomttomDistance = (int)(this.AniRollRange.y - this.BomttomPos);
@@ -1005,7 +1005,7 @@ namespace _311
                         }
                         else
                         {
-                            this.CurMoveSpeed[Index] = num4;
+                            this.CurMoveSpeed[Index] = newSpeed;
                         }
                         break;
                     }
@@ -1020,23 +1020,23 @@ namespace _311
                         // Linear settle over 0.1 s. The distance returned is the target offset
                         // minus what has already been moved, so each frame's steps add up to
                         // BomttomDistance and do not build up error.
-                        float num5 = this.mCurVariableTick[Index] * 1f / 0.1f;
-                        float num6 = this.BomttomDistance * num5;
-                        num = num6 - (this.AniGroup[Index, this.mFirstIndex[Index]].transform.localPosition.y - this.BomttomPos);
+                        float progress = this.mCurVariableTick[Index] * 1f / 0.1f;
+                        float stepMove = this.BomttomDistance * progress;
+                        distance = stepMove - (this.AniGroup[Index, this.mFirstIndex[Index]].transform.localPosition.y - this.BomttomPos);
                         break;
                     }
                 default:
-                    num = this.MoveSpeed * dt;
+                    distance = this.MoveSpeed * dt;
                     break;
             }
-            return num;
+            return distance;
         }
 
         private void InitRollCount()
         {
             // Staggered ranges make columns stop from left to right. The upper bound is exclusive,
             // so column 0 gets 15..19 recycles.
-            int[,] array = new int[,]
+            int[,] rollCount = new int[,]
             {
                 {
                     15,
@@ -1061,7 +1061,7 @@ namespace _311
             };
             for (int i = 0; i < 5; i++)
             {
-                this.mRollCount[i] = UnityEngine.Random.Range(array[i, 0], array[i, 1]);
+                this.mRollCount[i] = UnityEngine.Random.Range(rollCount[i, 0], rollCount[i, 1]);
                 // The count starts at 5, so the recycles counted for a spin are rollCount − 5.
                 this.mCurRollCount[i] = 5;
             }
