@@ -280,10 +280,10 @@ namespace _306
 					Anim.Play("Hide");
 					length = action.length;
 				}
-				// Any pending hide is dropped so that only one deactivation runs.
-				StopAllCoroutines();
-				StartCoroutine(yieldHide(length));
 			}
+			// Any pending hide is dropped so that only one deactivation runs.
+			StopAllCoroutines();
+			StartCoroutine(yieldHide(length));
 		}
 
 		IEnumerator yieldHide(float time)

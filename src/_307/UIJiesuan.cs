@@ -392,12 +392,12 @@ namespace _307
                     // waiting for an animation.
                     delayTime = showClip.length;
                 }
-                // Repeated Hide calls restart the timer instead of stacking several delayed
-                // deactivations.
-                StopAllCoroutines();
-                StartCoroutine(yieldHide(delayTime));
-
             }
+            // Repeated Hide calls restart the timer instead of stacking several delayed
+            // deactivations.
+            StopAllCoroutines();
+            StartCoroutine(yieldHide(delayTime));
+
 
 
         } 

@@ -298,11 +298,11 @@ namespace _308
                     Anim.Play("Hide");
                     time = ac.length;
                 }
-                // Cancels a pending hide, so two Hide calls during the animation schedule only one
-                // deactivation.
-                this.StopAllCoroutines();
-                StartCoroutine(yieldHide(time));
             }
+            // Cancels a pending hide, so two Hide calls during the animation schedule only one
+            // deactivation.
+            this.StopAllCoroutines();
+            StartCoroutine(yieldHide(time));
         }
 
         IEnumerator yieldHide(float time)

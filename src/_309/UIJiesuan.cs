@@ -257,12 +257,12 @@ namespace _309
                     Anim.Play("Hide");
                     time = ac.length;
                 }
-                // Earlier coroutines are stopped so a pending hide cannot deactivate the panel
-                // ahead of this clip. Without a Hide clip, time stays 0 and deactivation still
-                // waits at least a frame.
-                StopAllCoroutines();
-                StartCoroutine(yieldHide(time));
             }
+            // Earlier coroutines are stopped so a pending hide cannot deactivate the panel
+            // ahead of this clip. Without a Hide clip, time stays 0 and deactivation still
+            // waits at least a frame.
+            StopAllCoroutines();
+            StartCoroutine(yieldHide(time));
         }
 
         /// <summary>

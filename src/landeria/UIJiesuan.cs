@@ -311,11 +311,11 @@ namespace landeria
                     // seconds.
                     ftime = (clipClose.length );
                 }
-                // Stop any pending hide before starting a new one so that only one deactivation is
-                // scheduled.
-                StopAllCoroutines();
-                StartCoroutine(yieldHide(ftime));
             }
+            // Stop any pending hide before starting a new one so that only one deactivation is
+            // scheduled.
+            StopAllCoroutines();
+            StartCoroutine(yieldHide(ftime));
         }
         IEnumerator yieldHide(float time)
         {

@@ -92,6 +92,11 @@ namespace Game.Tests
                 Assert.Equal("-12000", Text("Jiesuan/UIGroup/Score_Group0/IconBox_Zhuang/Label_Lose"));
                 Assert.Equal("five", Text("Jiesuan/UIGroup/ScrollView_Player/Grid/iterm0/Label_Name"));
                 Assert.Equal("me", Text("Jiesuan/UIGroup/ScrollView_Player/Grid/iterm1/Label_Name"));
+                // a panel without an Animation closes too
+                Object.DestroyImmediate(Root.Find("Jiesuan").GetComponent<Animation>());
+                UICamera.Click(Root.Find("Jiesuan/UIGroup/BtnClose").gameObject);
+                Engine.Step(2);
+                Assert.False(Root.Find("Jiesuan").gameObject.activeSelf);
                 Assert.Equal("LD_Panda", Root.Find("Record/UITable_First/iterm0/LZIcon").GetComponent<UISprite>().spriteName);
                 Assert.False(Root.Find("Gold/GoldItem0").gameObject.activeSelf);
             }

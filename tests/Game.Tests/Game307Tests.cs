@@ -90,6 +90,11 @@ namespace Game.Tests
                 Assert.Equal("x30", Text("Jiesuan/UIGroup/LbCarBet"));
                 Assert.Equal("+29000", Text("Jiesuan/UIGroup/Score_Group0/IconBox_Xian/Label_Win"));
                 Assert.Equal("me", Text("Jiesuan/UIGroup/ScrollView_Player/Grid/iterm0/Label_Name"));
+                // a panel without an Animation closes too
+                Object.DestroyImmediate(Root.Find("Jiesuan").GetComponent<Animation>());
+                UICamera.Click(Root.Find("Jiesuan/UIGroup/BtnClose").gameObject);
+                Engine.Step(2);
+                Assert.False(Root.Find("Jiesuan").gameObject.activeSelf);
                 Assert.Equal("UI_BT_BMW_Big", Root.Find("Result/Scroll View/Grid/iterm0/Icon").GetComponent<UISprite>().spriteName);
                 Assert.Equal("UI_BT_Volkswagen_Small", Root.Find("Result/Scroll View/Grid/iterm1/Icon").GetComponent<UISprite>().spriteName);
                 Assert.Equal("1", Text("ShangZhuang/Shanghuang_Box/IconTips/Label_Num"));

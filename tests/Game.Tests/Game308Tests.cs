@@ -90,6 +90,11 @@ namespace Game.Tests
             Assert.Equal("other", Text(ui, "UIJiesuan/UIGroup/ScrollView_Player/Grid/iterm1/Label_Name"));
             Assert.Equal("13900", Text(ui, "LbMoney"));
             Assert.Equal("1000", Text(ui, "Areas/Area_2/LbBet"));
+            // a panel without an Animation closes too
+            UnityEngine.Object.DestroyImmediate(Find<UnityEngine.Animation>(ui, "UIJiesuan"));
+            UICamera.Click(Find<UIButton>(ui, "UIJiesuan/UIGroup/BtnClose").gameObject);
+            UnityEngine.Engine.Step(2);
+            Assert.False(Shown(ui, "UIJiesuan"));
         }
 
         [Fact]

@@ -98,6 +98,11 @@ namespace Game.Tests
             Assert.Equal("banker", Text(ui, "UIJiesuan/UIGroup/Score_Group/IconBox_Zhuang/Label_Name"));
             Assert.Equal("-6000", Text(ui, "UIJiesuan/UIGroup/Score_Group/IconBox_Zhuang/Label_Lose"));
             Assert.Equal("other", Text(ui, "UIJiesuan/UIGroup/ScrollView_Player/Grid/iterm0/Label_Name"));
+            // a panel without an Animation closes too
+            Object.DestroyImmediate(Find<Animation>(ui, "UIJiesuan"));
+            UICamera.Click(Find<UIButton>(ui, "UIJiesuan/UIGroup/BtnClose").gameObject);
+            Engine.Step(2);
+            Assert.False(Shown(ui, "UIJiesuan"));
             Assert.Equal("LD_6", Find<UISprite>(ui, "UIRecord/LZ_ScrollView/UITable_First/iterm1/Icon_ShaiZi_Target2").spriteName);
             Assert.True(Shown(ui, "UIRecord/LZ_ScrollView/UITable_First/iterm1/IsFirst_Ray"));
             Assert.False(Shown(ui, "UIRecord/LZ_ScrollView/UITable_First/iterm0/IsFirst_Ray"));

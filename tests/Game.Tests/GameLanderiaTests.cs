@@ -86,6 +86,11 @@ namespace Game.Tests
             Assert.Equal("banker", Text(ui, "UIJiesuan/UIGroup/Score_Group/IconBox_Zhuang/Label_Name"));
             Assert.Equal("-5900", Text(ui, "UIJiesuan/UIGroup/Score_Group/IconBox_Zhuang/Label_Lose"));
             Assert.Equal("other", Text(ui, "UIJiesuan/UIGroup/ScrollView_Player/Grid/iterm0/Label_Name"));
+            // a panel without an Animation closes too
+            UnityEngine.Object.DestroyImmediate(Find<UnityEngine.Animation>(ui, "UIJiesuan"));
+            UICamera.Click(Find<UIButton>(ui, "UIJiesuan/UIGroup/BtnClose").gameObject);
+            UnityEngine.Engine.Step(2);
+            Assert.False(Shown(ui, "UIJiesuan"));
             Assert.Equal("Ico_Game_7", Find<UISprite>(ui, "UIRecord/LZ_ScrollView/UITable_First/iterm0/Icon_Card_Target7").spriteName);
             Assert.Equal("LD_200", Find<UISprite>(ui, "UIRecord/LZ_ScrollView/UITable_First/iterm0/Icon_PaiXing_2").spriteName);
             Assert.True(Shown(ui, "UIRecord/LZ_ScrollView/UITable_First/iterm0/IsFirst_Ray"));
