@@ -1350,7 +1350,7 @@ namespace _312 {
                 for (int i = 0; i < tempChip.Length; i++) {
                     _dataChips[i] = tempChip[i];
                     // The selected stake becomes the last chip index whose value equals the server
-                    // bet. If none matches, the previous index is kept.
+                    // bet. If none matches, the previous index is kept, at most the last chip sent.
                     if (_dataChips[i] == msgData.nPlayerBet) {
                         _dataPointNum = i;
                     }
@@ -1363,11 +1363,12 @@ namespace _312 {
 
 
                 _dataLineMin = 1;					//压线数最小值
-                // The line maximum is capped at 25 and at the restored line count.
-                _dataLineMax = Mathf.Min(25, _dataLineCount);					//压线数最大值
+                // The line maximum is 25, or the restored line count when that is more.
+                _dataLineMax = Mathf.Max(25, _dataLineCount);					//压线数最大值
 
                 _dataPointMin = 0;					//压注数最小值
                 _dataPointMax = Mathf.Clamp(msgData.NoteChipCount - 1, 0, 9);
+                _dataPointNum = Mathf.Min(_dataPointNum, _dataPointMax);
 
                 GameUISetLblBetLine(_dataLineCount);
                 GameUISetLblBetPoint(_dataChips[_dataPointNum]);
@@ -1416,10 +1417,11 @@ namespace _312 {
 
 
                 _dataLineMin = 1;					//压线数最小值
-                _dataLineMax = Mathf.Min(25, _dataLineCount);					//压线数最大值
+                _dataLineMax = Mathf.Max(25, _dataLineCount);					//压线数最大值
 
                 _dataPointMin = 0;					//压注数最小值
                 _dataPointMax = Mathf.Clamp(msgData.NoteChipCount - 1, 0, 9);
+                _dataPointNum = Mathf.Min(_dataPointNum, _dataPointMax);
 
 
                 GameUISetLblBetLine(_dataLineCount);
@@ -1469,11 +1471,12 @@ namespace _312 {
                 PoolPlaneRefresh(msgData.PoolMoney);
 
                 _dataLineMin = 1;					//压线数最小值
-                _dataLineMax = Mathf.Min(25, _dataLineCount);					//压线数最大值
+                _dataLineMax = Mathf.Max(25, _dataLineCount);					//压线数最大值
 
 
                 _dataPointMin = 0;					//压注数最小值
                 _dataPointMax = Mathf.Clamp(msgData.NoteChipCount - 1, 0, 9);
+                _dataPointNum = Mathf.Min(_dataPointNum, _dataPointMax);
 
                 GameUISetLblBetLine(_dataLineCount);
                 GameUISetLblBetPoint(_dataChips[_dataPointNum]);

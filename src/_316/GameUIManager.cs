@@ -1285,7 +1285,7 @@ namespace _316
             Array.Copy(_dataAllData.NoteChip, chips, chips.Length);
             // Each chip value is copied into the long array, and the slot whose value equals the
             // server's current bet becomes the bet index. If several slots match, the last match
-            // wins. If none match, the old index is kept.
+            // wins. If none match, the old index is kept, at most the last chip sent.
             for (int i=0;i< chips.Length; i++)
             {
                 _dataChips[i] = chips[i];
@@ -1300,6 +1300,7 @@ namespace _316
             int iNoteCount = _dataAllData.NoteChipCount;
             // The bet index walks from 0 to NoteChipCount - 1, kept within the 10 slots of _dataChips.
             _dataPointMax = Mathf.Clamp(iNoteCount - 1, 0, 9);
+            _dataPointNum = Mathf.Min(_dataPointNum, _dataPointMax);
 
             GameUISetLblBetPoint(_dataChips[_dataPointNum]);
             GameUISetLblBetAll(_dataYaBet * _dataChips[_dataPointNum]);

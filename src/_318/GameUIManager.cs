@@ -1472,7 +1472,7 @@ namespace _318
 				{
 					_dataChips[i] = tempChips[i];
 					// Selects the chip slot matching the server's current bet. If none matches,
-					// the previous index stays.
+					// the previous index stays, at most the last chip sent.
 					if (_dataChips[i] == dataInfor.nPlayerBet)
 					{
 						_dataPointNum = i;
@@ -1483,13 +1483,14 @@ namespace _318
 					GameUISetLbFreeCount(true, _iFreeCount);
 				}
 				_dataLineMin = 1;
-				// The line limit is the server's line count, capped at 25. Increase and decrease
-				// wrap within 1 to this value.
-				_dataLineMax = Mathf.Min(25, _dataLineCount);
+				// The line limit is 25, or the server's line count when that is more. Increase
+				// and decrease wrap within 1 to this value.
+				_dataLineMax = Mathf.Max(25, _dataLineCount);
 				_dataPointMin = 0;
 				// The chip index range is 0 to (NoteChipCount - 1), kept within 0 and 9. Increase
 				// and decrease wrap inside it.
 				_dataPointMax = Mathf.Clamp(dataInfor.NoteChipCount - 1, 0, 9);
+				_dataPointNum = Mathf.Min(_dataPointNum, _dataPointMax);
 				GameUISetLblBetLine(_dataLineCount);
 				GameUISetLblBetPoint(_dataChips[_dataPointNum]);
 				GameUISetLblBetAll(_dataLineCount * _dataChips[_dataPointNum]);
@@ -1530,9 +1531,10 @@ namespace _318
 					}
 				}
 				_dataLineMin = 1;
-				_dataLineMax = Mathf.Min(25, _dataLineCount);
+				_dataLineMax = Mathf.Max(25, _dataLineCount);
 				_dataPointMin = 0;
 				_dataPointMax = Mathf.Clamp(dataInfor.NoteChipCount - 1, 0, 9);
+				_dataPointNum = Mathf.Min(_dataPointNum, _dataPointMax);
 				GameUISetLblBetLine(_dataLineCount);
 				GameUISetLblBetPoint(_dataChips[_dataPointNum]);
 				GameUISetLblBetAll(_dataLineCount * _dataChips[_dataPointNum]);

@@ -1424,7 +1424,7 @@ namespace solrenex
                 {
                     _dataChips[i] = NoteChip[i];
                     // The stake index is set to the chip that equals the player's current bet. If
-                    // no chip matches, the index keeps its old value.
+                    // no chip matches, the index keeps its old value, at most the last chip sent.
                     if (_dataChips[i] == gameData.nPlayerBet)
                     {
                         _dataPointNum = i;
@@ -1438,6 +1438,7 @@ namespace solrenex
                 PoolPlaneRefresh(gameData.PoolMoney);           //接受到的数据调出大奖池的显示
                 _dataPointMin = 0;
                 _dataPointMax = Mathf.Clamp(gameData.NoteChipCount - 1, 0, _dataChips.Length - 1);      //最大筹码索引
+                _dataPointNum = Mathf.Min(_dataPointNum, _dataPointMax);
                 /*当前玩家的赌注信息*/
                 GameUISetLblBetPoint(_dataLineCount * _dataChips[_dataPointNum]);   //设置筹码和设置投注额-----都需要乘以线数
                 GameUISetLblBetAll(_dataLineCount * _dataChips[_dataPointNum]);                         //投注额=筹码*线数；
@@ -1488,6 +1489,7 @@ namespace solrenex
                 PoolPlaneRefresh(gameData.PoolMoney);
                 _dataPointMin = 0;
                 _dataPointMax = Mathf.Clamp(gameData.NoteChipCount - 1, 0, _dataChips.Length - 1);
+                _dataPointNum = Mathf.Min(_dataPointNum, _dataPointMax);
 
                 GameUISetLblBetPoint(_dataLineCount * _dataChips[_dataPointNum]);
                 GameUISetLblBetAll(_dataLineCount * _dataChips[_dataPointNum]);

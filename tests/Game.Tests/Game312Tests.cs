@@ -63,6 +63,24 @@ namespace Game.Tests
             Assert.Equal("5", Label("UIStretch/Group/Game_Group/FreeGame_Group/Free_Box/Label_Free"));
         }
 
+        [Fact]
+        public void AStationOfOneLineBetOnNoneOfItsChipsLetsTheLinesGrowAndBetsTheLastChip()
+        {
+            using (ServerLog server = new ServerLog("312"))
+            {
+                CMD_GM_Station_Play station = Station(100000);
+                station.NoteChip = new[] { 10, 20, 50, 100, 0, 0, 0, 0, 0, 0 };
+                station.NoteChipCount = 4;
+                station.nPlayerBet = 0;
+                station.nBetLineCount = 1;
+                GameTable.Receive(GameManager.Instance, 1001, station);
+                UICamera.Click(Child("UIStretch/Group/Game_Group/Button_Team/Button_Line_+"));
+                UICamera.Click(Child("UIStretch/Group/Game_Group/Button_Team/Button_Start"));
+                Assert.True(server.Received(1010));
+                Assert.Contains("sub 1010 body 000000000200000064000000", server.Text);
+            }
+        }
+
         [Theory]
         [InlineData(900, true)]
         [InlineData(899, false)]

@@ -67,6 +67,22 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AStationBetOnNoneOfItsChipsBetsTheLastChip()
+        {
+            using (ServerLog server = new ServerLog("316"))
+            {
+                CMD_GM_Station_Play station = Station(100000, Grid);
+                station.NoteChip = new[] { 10, 20, 50, 100, 0, 0, 0, 0, 0, 0 };
+                station.NoteChipCount = 4;
+                station.nPlayerBet = 0;
+                GameTable.Receive(GameManager.Instance, 1001, station);
+                UICamera.Click(Child(Group + "Button_Team/Button_Start"));
+                Assert.True(server.Received(1010));
+                Assert.Contains("sub 1010 body 000000006400000001", server.Text);
+            }
+        }
+
         [Theory]
         [InlineData(1, 100, true, "000000006400000001")]
         [InlineData(3, 299, false, "")]

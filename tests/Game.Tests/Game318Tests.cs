@@ -87,6 +87,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AStationOfOneLineBetOnNoneOfItsChipsLetsTheLinesGrowAndBetsTheLastChip()
+        {
+            using (ServerLog server = new ServerLog("318"))
+            {
+                CMD_GM_Station_Play station = Station(100000);
+                station.NoteChip = new[] { 10, 20, 50, 100, 0, 0, 0, 0, 0, 0 };
+                station.NoteChipCount = 4;
+                station.nPlayerBet = 0;
+                station.nBetLineCount = 1;
+                GameTable.Receive(GameManager.Instance, 1001, station);
+                UICamera.Click(Child(Group + "Button_Team/Button_Line_+"));
+                UICamera.Click(Child(Group + "Button_Team/Button_Start"));
+                Assert.True(server.Received(1010));
+                Assert.Contains("sub 1010 body 000000000200000064000000", server.Text);
+            }
+        }
+
+        [Fact]
         public void MaxBetTakesTheLastChipTheServerSends()
         {
             using (ServerLog server = new ServerLog("318"))
@@ -98,7 +116,7 @@ namespace Game.Tests
                 UICamera.Click(Child(Group + "Button_Team/Button_Max"));
                 UICamera.Click(Child(Group + "Button_Team/Button_Start"));
                 Assert.True(server.Received(1010));
-                Assert.Contains("sub 1010 body 0000000009000000C8000000", server.Text);
+                Assert.Contains("sub 1010 body 0000000019000000C8000000", server.Text);
             }
         }
 

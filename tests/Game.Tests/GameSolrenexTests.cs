@@ -74,6 +74,22 @@ namespace Game.Tests
             Assert.Equal("900000", Label(Group + "Big_JiangChi/Label_Coin"));
         }
 
+        [Fact]
+        public void AStationBetOnNoneOfItsChipsBetsTheLastChip()
+        {
+            using (ServerLog server = new ServerLog("solrenex"))
+            {
+                CMD_GM_Station_Play station = Station(100000);
+                station.NoteChip = new[] { 10, 20, 50, 100, 0, 0, 0, 0, 0, 0 };
+                station.NoteChipCount = 4;
+                station.nPlayerBet = 0;
+                GameTable.Receive(GameManager.Instance, 1001, station);
+                UICamera.Click(Child(Group + "Button_Team/Button_Start"));
+                Assert.True(server.Received(1010));
+                Assert.Contains("sub 1010 body 000000000900000064000000", server.Text);
+            }
+        }
+
         [Theory]
         [InlineData(900, true)]
         [InlineData(899, false)]
