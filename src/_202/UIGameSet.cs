@@ -1,4 +1,5 @@
 using UnityEngine;
+using ConfigConst;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -112,21 +113,25 @@ namespace _202
 
         void Click_CloseMusic()
         {
+            PlayerPrefs.SetInt(ConstPlayerPrefs.IS_OPEN_MUSIC_GAME, 1);
             RefreshUI(true);
             SaveData(true);
         }
         void Click_OpenMusic()
         {
+            PlayerPrefs.SetInt(ConstPlayerPrefs.IS_OPEN_MUSIC_GAME, 0);
             RefreshUI(true);
             SaveData(true);
         }
         void Click_CloseSound()
         {
+            PlayerPrefs.SetInt(ConstPlayerPrefs.IS_OPEN_SOUND_GAME, 1);
             RefreshUI(false);
             SaveData(false);
         }
         void Click_OpenSound()
         {
+            PlayerPrefs.SetInt(ConstPlayerPrefs.IS_OPEN_SOUND_GAME, 0);
             RefreshUI(false);
             SaveData(false);
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ConfigConst;
 using System.Collections;
 using Common;
 namespace _203
@@ -113,24 +114,28 @@ namespace _203
 		#region 按钮设置
 		private void Click_CloseMusic()
 		{
+			PlayerPrefs.SetInt(ConstPlayerPrefs.IS_OPEN_MUSIC_GAME, 1);
 			RefreshUI (true);
 			SaveData (true);
 		}
 		
 		private void Click_OpenMusic()
 		{
+			PlayerPrefs.SetInt(ConstPlayerPrefs.IS_OPEN_MUSIC_GAME, 0);
 			RefreshUI (true);
 			SaveData (true);
 		}
 		
 		private void Click_CloseSound()
 		{
+			PlayerPrefs.SetInt(ConstPlayerPrefs.IS_OPEN_SOUND_GAME, 1);
 			RefreshUI (false);
 			SaveData (false);
 		}
 		
 		private void Click_OpenSound()
 		{
+			PlayerPrefs.SetInt(ConstPlayerPrefs.IS_OPEN_SOUND_GAME, 0);
 			RefreshUI (false);
 			SaveData (false);
 		}

@@ -205,5 +205,26 @@ namespace Game.Tests
             Engine.Step(50);
             Assert.True(fish.transform.localPosition.x < -100);
         }
+
+        [Fact]
+        public void TheSettingsPanelsMusicOffButtonSwitchesTheMusicOff()
+        {
+            GameTable.Enter("202");
+            UIGameSet panel = new GameObject("UIGameSet").AddComponent<UIGameSet>();
+            panel.btn_music_close = new GameObject("btn_music_close").AddComponent<UIButton>();
+            bool music = true;
+            System.Action<EventParams> seen = e => music = (bool)e[0];
+            EventManager.Instance.Regist(AUDIOMANAGER.BGSOURCESWITCH, seen);
+            try
+            {
+                Engine.Step(2);
+                UICamera.Click(panel.btn_music_close.gameObject);
+                Assert.False(music);
+            }
+            finally
+            {
+                EventManager.Instance.UnRegist(AUDIOMANAGER.BGSOURCESWITCH, seen);
+            }
+        }
     }
 }

@@ -193,5 +193,28 @@ namespace Game.Tests
             Engine.Step(50);
             Assert.True(fish.transform.localPosition.x < -100);
         }
+
+        [Fact]
+        public void TheSettingsPanelsSoundOffButtonSwitchesTheSoundOffAtTheConfirm()
+        {
+            GameTable.Enter("203");
+            UIGameSet panel = new GameObject("UIGameSet").AddComponent<UIGameSet>();
+            panel.btn_sound_close = new GameObject("btn_sound_close").AddComponent<UIButton>();
+            panel.UIBtn_Ok = new GameObject("UIBtn_Ok").AddComponent<UIButton>();
+            bool sound = true;
+            System.Action<EventParams> seen = e => sound = (bool)e[0];
+            EventManager.Instance.Regist(AUDIOMANAGER.SOURCESWITCH, seen);
+            try
+            {
+                Engine.Step(2);
+                UICamera.Click(panel.btn_sound_close.gameObject);
+                UICamera.Click(panel.UIBtn_Ok.gameObject);
+                Assert.False(sound);
+            }
+            finally
+            {
+                EventManager.Instance.UnRegist(AUDIOMANAGER.SOURCESWITCH, seen);
+            }
+        }
     }
 }
