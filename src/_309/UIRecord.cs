@@ -77,7 +77,7 @@ namespace _309
             return ld;
         }
 
-        public void InsertRecordIterm(byte iterm)
+        public void InsertRecordIterm(uint iterm)
         {
             // The oldest entries are dropped so the list holds at most 100 after the Add. A list
             // above 100 is trimmed down to 99 first.
